@@ -1,0 +1,23 @@
+using NationalInstruments.DAQmx.Api.Internal;
+using NationalInstruments.InstrumentFramework.DAQmx.Internal;
+
+namespace NationalInstruments.InstrumentFramework.DAQmx.CounterInput.Internal
+{
+    /// <summary>
+    /// Counter-input sample clock operations, overriding only how the continuous buffer is sized.
+    /// </summary>
+    internal sealed class SampleClockTimingOperations : global::NationalInstruments.InstrumentFramework.DAQmx.Internal.SampleClockTimingOperations
+    { 
+        public SampleClockTimingOperations(IDaqTask task, ILogger warningLogger)
+            : base(task, warningLogger)
+        {
+        }
+
+        protected override void ConfigureContinousTimingOperations(double sampleRate)
+        {
+            // The buffer holds ten times the rate, so 1000 samples per second gives 10000 samples
+            // per channel. The cast to ulong drops any fraction before multiplying.
+            Task.SetSampQuantSampPerChan(10 * (ulong)sampleRate); // sampleRate is configured by driver. Since it is calculated, the data type is double.
+        }
+    }
+}

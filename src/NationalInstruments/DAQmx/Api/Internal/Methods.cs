@@ -1,0 +1,14 @@
+using System;
+using System.Runtime.InteropServices;
+using AnsiString = System.String;
+using WAnsiString = System.String;
+
+namespace NationalInstruments.DAQmx.Api.Internal
+{
+	/// <summary>
+	/// Uses Cdecl to match the native caller; the delegate instance must stay referenced while
+	/// registered, or the garbage collector can free it.
+	/// </summary>
+	[UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+	internal delegate int DAQmxDoneEventCallbackPtr(UIntPtr taskHandle, int status, IntPtr callbackData);
+}

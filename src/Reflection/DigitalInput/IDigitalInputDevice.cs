@@ -1,0 +1,66 @@
+using System.Collections.Generic;
+
+
+namespace NationalInstruments.InstrumentFramework.DAQmx.Reflection.DigitalInput
+{
+	/// <summary>
+	/// Represents a digital input device.
+	/// </summary>
+	internal interface IDigitalInputDevice
+	{
+		/// <summary>
+		/// Gets the physical lines.
+		/// </summary>
+		/// <value>
+		/// The physical lines.
+		/// </value>
+		IEnumerable<string> PhysicalLines { get; }
+
+		/// <summary>
+		/// Gets a value indicating whether [bank device].
+		/// </summary>
+		/// <value>
+		///   <c>true</c> if [bank device]; otherwise, <c>false</c>.
+		/// </value>
+		bool IsBankDevice { get; }
+
+		/// <summary>
+		/// Gets the slot number.
+		/// </summary>
+		/// <value>
+		/// The slot number.
+		/// </value>
+		uint SlotNumber { get; }
+
+		/// <summary>
+		/// Gets the name of the product.
+		/// </summary>
+		/// <value>
+		/// The name of the product.
+		/// </value>
+		string ProductName { get; }
+
+		/// <summary>
+		/// Gets the type of the bus.
+		/// </summary>
+		/// <value>
+		/// The type of the bus.
+		/// </value>
+		BusType BusType { get; }
+	}
+
+	/// <summary>
+	/// Factory class for creating reflection classes.
+	/// </summary>
+	internal interface IDigitalInputReflectionFactory
+	{
+		/// <summary>
+		/// Creates an instance of <see cref="IDigitalInputDevice"/>.
+		/// </summary>
+		/// <param name="deviceManager">The device manager.</param>
+		/// <param name="physicalChannelName">The reflection channel.</param>
+		/// <param name="deviceInfo">The device information.</param>
+		/// <returns>An instance of <see cref="IDigitalInputDevice"/>.</returns>
+		IDigitalInputDevice CreateDevice(IDeviceManager deviceManager, string physicalChannelName, Internal.IDAQmxDeviceInformation deviceInfo = null);
+	}
+}
