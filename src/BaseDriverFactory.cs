@@ -30,7 +30,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx
         public override INameValidator CreateNameValidator()
         {
             // Each call returns a new validator; none is shared between callers.
-            return new NameValidator();
+            return new NationalInstruments.DAQmx.NameValidation.NameValidator();
         }
 
         /// <inheritdoc/>

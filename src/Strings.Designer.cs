@@ -350,6 +350,83 @@ namespace NationalInstruments.InstrumentFramework.DAQmx
         }
 
         /// <summary>
+        ///    Looks up a localized string similar to Amplitude.
+        /// </summary>
+        public static string MergeScriptAmplitudeLabel
+        {
+            get
+            {
+                return ResourceManager.GetString("MergeScriptAmplitudeLabel", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///    Looks up a localized string similar to duration.
+        /// </summary>
+        public static string MergeScriptDurationLabel
+        {
+            get
+            {
+                return ResourceManager.GetString("MergeScriptDurationLabel", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///    Looks up a localized string similar to duty cycle.
+        /// </summary>
+        public static string MergeScriptDutyCycleLabel
+        {
+            get
+            {
+                return ResourceManager.GetString("MergeScriptDutyCycleLabel", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///    Looks up a localized string similar to frequency.
+        /// </summary>
+        public static string MergeScriptFrequencyLabel
+        {
+            get
+            {
+                return ResourceManager.GetString("MergeScriptFrequencyLabel", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///    Looks up a localized string similar to number of samples written per channel.
+        /// </summary>
+        public static string MergeScriptNumberOfSamplesWrittenPerChannelLabel
+        {
+            get
+            {
+                return ResourceManager.GetString("MergeScriptNumberOfSamplesWrittenPerChannelLabel", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///    Looks up a localized string similar to Plot.
+        /// </summary>
+        public static string MergeScriptPlotLabel
+        {
+            get
+            {
+                return ResourceManager.GetString("MergeScriptPlotLabel", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///    Looks up a localized string similar to Time.
+        /// </summary>
+        public static string MergeScriptTimeLabel
+        {
+            get
+            {
+                return ResourceManager.GetString("MergeScriptTimeLabel", resourceCulture);
+            }
+        }
+
+        /// <summary>
         ///    Looks up a localized string similar to Unable find matching device type for the device(myDAQ) in which ref is &apos;{0}&apos;.
         /// </summary>
         public static string MyDAQRefException

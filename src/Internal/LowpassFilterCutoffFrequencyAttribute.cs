@@ -181,7 +181,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Internal
             // 0 is shown as the disable-filter label, not as "0 Hz".
             if (cutoff == 0.0)
             {
-                return Resources.Strings.DisableFilter;
+                return Strings.DisableFilter;
             }
 
             return valueFormatter.FormatValueWithUnit(cutoff,

@@ -1,23 +1,4 @@
-using NationalInstruments.Core;
-using NationalInstruments.DAQmx;
-using NationalInstruments.DAQmx.Api.Internal;
-using NationalInstruments.DAQmx.Api.Internal.Constants;
-using NationalInstruments.DAQmx.Editor.Base.ControlsDatasource.Internal;
-using NationalInstruments.InstrumentFramework.DAQmx.Internal.PanelParameters;
-using NationalInstruments.Shared;
-using NationalInstruments.VI;
-using NationalInstruments.VI.Diagram;
-using NationalInstruments.VI.Refnums;
-using NationalInstruments.VI.SemanticModel;
-using NationalInstruments.VI.SemanticModel.Shared;
-using SharedInternals = NationalInstruments.InstrumentFramework.DAQmx.Internal;
 using System;
-using NationalInstruments.Datasheet.Internal;
-using NationalInstruments.InstrumentFramework.DAQmx.Reflection;
-using NationalInstruments.InstrumentFramework.DAQmx;
-using NationalInstruments.InstrumentFramework.DAQmx.PanelParameters;
-using NationalInstruments.InstrumentFramework.DAQmx.Internal;
-using NationalInstruments.VI.SemanticModel.Internal;
 
 namespace NationalInstruments.InstrumentFramework.DAQmx.Internal
 {

@@ -20,7 +20,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Internal
             : base(AttributeAccessBehavior.MonitorModeReadOnly, UpdateBehavior.NotifyIfSucceeded, new HelpSource(), false, 
                     NationalInstruments.InstrumentFramework.Resources.Strings.True, NationalInstruments.InstrumentFramework.Resources.Strings.False)
         {
-            Label = NationalInstruments.InstrumentFramework.DAQmx.Resources.Strings.PowerFaultDetectionEnable;
+            Label = Strings.PowerFaultDetectionEnable;
             HelpSource.UpdateIdentifier(AttributeTag);
             // Verification failures do not throw.
             DisableThrowOnFailedVerification();

@@ -1,5 +1,4 @@
 using NationalInstruments.DAQmx.Api.Internal;
-using NationalInstruments.InstrumentFramework.DAQmx.Internal.Resources;
 
 namespace NationalInstruments.InstrumentFramework.DAQmx.Internal
 {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using NationalInstruments.DAQmx.Api.Internal;
 using NationalInstruments.DAQmx.Internal;
+using NationalInstruments.InstrumentFramework.DAQmx.Internal;
 using RootResources = NationalInstruments.InstrumentFramework.Resources;
 
 namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal

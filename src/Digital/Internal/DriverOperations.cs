@@ -2,11 +2,12 @@ using System;
 using System.Linq;
 using NationalInstruments.DAQmx.Api.Internal;
 using NationalInstruments.InstrumentFramework.DAQmx.Internal;
+using NationalInstruments.InstrumentFramework.Timing;
 
 namespace NationalInstruments.InstrumentFramework.DAQmx.Digital.Internal
 {
     internal sealed class DriverOperations
-        : BaseDriverOperations,
+        : DAQmx.Internal.BaseDriverOperations,
         NationalInstruments.InstrumentFramework.Digital.IDriverOperations,
         IDriverOperations
     {
@@ -162,6 +163,19 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Digital.Internal
                 FillMode.GroupByChannel,
                 lineData,
                 out entriesWritten);
+        }
+
+        /// <summary>
+        /// Digital lines are read and written one sample at a time, without a sample clock.
+        /// </summary>
+        public override ITimingCapabilities CreateSampleClockTimingCapabilities()
+        {
+            throw new NotSupportedException();
+        }
+
+        public override ITimingOperations CreateSampleClockTimingOperations(double pollInterval)
+        {
+            throw new NotSupportedException();
         }
 
         #endregion methods

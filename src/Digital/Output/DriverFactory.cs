@@ -19,7 +19,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Digital.Output
         /// <summary>
         /// Driver factory constructor for Digital Output driver.
         /// </summary>
-        public DriverFactory() : base(new DiagramMergeScript())
+        public DriverFactory() : base(new Internal.DiagramMergeScript())
         {
         }
 

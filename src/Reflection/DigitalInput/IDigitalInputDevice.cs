@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using BusType = NationalInstruments.InstrumentFramework.DAQmx.Plugin.BusType;
 
 
 namespace NationalInstruments.InstrumentFramework.DAQmx.Reflection.DigitalInput
@@ -61,6 +62,6 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Reflection.DigitalInput
 		/// <param name="physicalChannelName">The reflection channel.</param>
 		/// <param name="deviceInfo">The device information.</param>
 		/// <returns>An instance of <see cref="IDigitalInputDevice"/>.</returns>
-		IDigitalInputDevice CreateDevice(IDeviceManager deviceManager, string physicalChannelName, Internal.IDAQmxDeviceInformation deviceInfo = null);
+		IDigitalInputDevice CreateDevice(IDeviceManager deviceManager, string physicalChannelName, NationalInstruments.InstrumentFramework.DAQmx.Internal.IDAQmxDeviceInformation deviceInfo = null);
 	}
 }

@@ -3,6 +3,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Reflection.Internal
     using NationalInstruments.DAQmx.Datasheet.Internal;
     using System.Collections.Generic;
     using System.Linq;
+    using BusType = NationalInstruments.InstrumentFramework.DAQmx.Plugin.BusType;
 
     /// <summary>
     /// Base for device-level reflection. It exposes identity and bus data from the datasheet.

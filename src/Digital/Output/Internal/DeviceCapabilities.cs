@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using BusType = NationalInstruments.InstrumentFramework.DAQmx.Plugin.BusType;
 using NationalInstruments.InstrumentFramework.DAQmx.Internal;
 using NationalInstruments.InstrumentFramework.DAQmx.Reflection.DigitalOutput;
 

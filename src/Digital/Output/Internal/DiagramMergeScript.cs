@@ -3,7 +3,6 @@ using System.Linq;
 using Newtonsoft.Json.Linq;
 using NationalInstruments.InstrumentFramework.DAQmx.Internal;
 using System.Xml;
-using NationalInstruments.InstrumentFramework.Digital.Output;
 
 namespace NationalInstruments.InstrumentFramework.DAQmx.Digital.Output.Internal
 {

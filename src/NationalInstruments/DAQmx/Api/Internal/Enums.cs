@@ -493,4 +493,88 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		FromCustomScale = 10065,
 	}
 
+	internal enum FillMode : int
+	{
+		GroupByChannel = 0,
+		GroupByScanNumber = 1,
+	}
+
+	/// <summary>
+	/// Driver property identifiers; the values are the numbers the driver writes after ':' in a
+	/// raw error description.
+	/// </summary>
+	internal enum Id : int
+	{
+		AIMin = 5000,
+		AIMax = 5001,
+		AIStrainGageGageFactor = 5006,
+		AIBridgeNomResistance = 5007,
+		AIBridgeShuntCalGainAdjust = 5008,
+		AIExcitVal = 5009,
+		AIExcitSrc = 5010,
+		AIRTDR0 = 5011,
+		AIRTDA = 5012,
+		AIRTDB = 5013,
+		AIRTDC = 5014,
+		AIAccelSensitivity = 5015,
+		AIMicrophoneSensitivity = 5016,
+		AIForceIEPESensorSensitivity = 5017,
+		AIVelocityIEPESensorSensitivity = 5018,
+	}
+
+	/// <summary>
+	/// Languages of the driver's error texts; Raw gives the untranslated keys.
+	/// </summary>
+	internal enum Language : int
+	{
+		Eng = 0,
+		Chs = 1,
+		Deu = 2,
+		Fra = 3,
+		Jpn = 4,
+		Kor = 5,
+		Raw = 6,
+	}
+
+	internal enum LineGrouping : int
+	{
+		ChanPerLine = 0,
+		ChanForAllLines = 1,
+	}
+
+	internal enum ProductCategory : int
+	{
+		Unknown = 0,
+		MSeriesDAQ = 1,
+		XSeriesDAQ = 2,
+		CSeriesModule = 3,
+		CompactDAQChassis = 4,
+	}
+
+	internal enum SampleTimingType : int
+	{
+		OnDemand = 0,
+		SampleClock = 1,
+		Implicit = 2,
+	}
+
+	/// <summary>
+	/// The name is returned as the configuration format, so JSON must keep its spelling.
+	/// </summary>
+	internal enum TaskStringFormat : int
+	{
+		JSON = 0,
+	}
+
+	internal enum TaskMode : int
+	{
+		TaskStart = 0,
+		TaskStop = 1,
+		TaskVerify = 2,
+		TaskCommit = 3,
+		TaskReserve = 4,
+		TaskUnreserve = 5,
+		TaskAbort = 6,
+	}
+
 }

@@ -1,0 +1,14 @@
+using NationalInstruments.DAQmx.Datasheet.Internal;
+
+namespace NationalInstruments.InstrumentFramework.DAQmx.Internal
+{
+    /// <summary>
+    /// Creates the datasheet of each kind of channel for a product.
+    /// </summary>
+    internal interface IDAQmxDatasheetFactory : IDatasheetFactory
+    {
+        IDigitalInputDatasheet CreateDigitalInputDatasheet(HardwareIdentifier identifier);
+
+        IDigitalOutputDatasheet CreateDigitalOutputDatasheet(HardwareIdentifier identifier);
+    }
+}

@@ -1,0 +1,17 @@
+// Stand-in for the DAQ driver's shared managed types (NationalInstruments.DAQmx.Internal) that the host program ships.
+using NationalInstruments.DAQmx.Simulated;
+
+namespace NationalInstruments.DAQmx.Internal
+{
+    /// <summary>
+    /// Kinds of the usage items in a driver error description; the values are the numbers the
+    /// driver writes after ':' in a raw usage key.
+    /// </summary>
+    public enum UsageTypes
+    {
+        AttributeIdentifier = UsageType.AttributeIdentifier,
+        ChannelName = UsageType.ChannelName,
+        Property = UsageType.Property,
+        ScaleName = UsageType.ScaleName
+    }
+}
