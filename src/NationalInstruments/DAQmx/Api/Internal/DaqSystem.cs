@@ -6,7 +6,7 @@ namespace NationalInstruments.DAQmx.Api.Internal
     /// Driver calls that concern no task: devices and error texts. Each passes its status to
     /// DaqException.ThrowOnError.
     /// </summary>
-    internal static class DaqSystem
+    internal static partial class DaqSystem
     {
         public static void GetSysDevNames(out string data, ILogger logger) => DaqException.ThrowOnError(SimulatedDriver.GetSystemDevices(out data), logger);
 

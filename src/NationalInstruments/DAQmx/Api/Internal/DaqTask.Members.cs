@@ -64,7 +64,15 @@ internal sealed partial class DaqTask
 
     public void ResetSampClkRate() => Check(SimulatedDriver.ResetTaskProperty(taskHandle, "SampClkRate"));
 
-    public void SetSampTimingType(SampleTimingType data) => Check(SimulatedDriver.SetTaskProperty(taskHandle, "SampTimingType", data.ToString()));
+    public void SetSampTimingType(SampleTimingType data) => Check(SimulatedDriver.SetTaskProperty(taskHandle, "SampTimingType", data));
+
+    public void GetSampClkRate(out double data) => Check(SimulatedDriver.GetTaskProperty(taskHandle, "SampClkRate", out data));
+
+    public void SetSampClkRate(double data) => Check(SimulatedDriver.SetTaskProperty(taskHandle, "SampClkRate", data));
+
+    public void GetSampClkMaxRate(out double data) => Check(SimulatedDriver.GetTaskProperty(taskHandle, "SampClkMaxRate", out data));
+
+    public void SetSampQuantSampMode(AcquisitionType data) => Check(SimulatedDriver.SetTaskProperty(taskHandle, "SampQuantSampMode", data));
 
     public void ReadDigitalLines(int numSampsPerChan, double timeout, FillMode fillMode, byte[] readArray, out int sampsPerChanRead, out int numBytesPerSamp)
     {

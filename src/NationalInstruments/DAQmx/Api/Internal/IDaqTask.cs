@@ -3,7 +3,7 @@ namespace NationalInstruments.DAQmx.Api.Internal
     /// <summary>
     /// One driver task; every member is one driver call, and a failed call throws DaqException.
     /// </summary>
-    internal interface IDaqTask
+    internal partial interface IDaqTask
     {
         void CreateDIChan(string lines, string nameToAssignToLines, LineGrouping lineGrouping);
 
@@ -30,6 +30,14 @@ namespace NationalInstruments.DAQmx.Api.Internal
         void ResetSampClkRate();
 
         void SetSampTimingType(SampleTimingType data);
+
+        void GetSampClkRate(out double data);
+
+        void SetSampClkRate(double data);
+
+        void GetSampClkMaxRate(out double data);
+
+        void SetSampQuantSampMode(AcquisitionType data);
 
         void ReadDigitalLines(int numSampsPerChan, double timeout, FillMode fillMode, byte[] readArray, out int sampsPerChanRead, out int numBytesPerSamp);
 
