@@ -60,6 +60,22 @@ namespace Example
             Console.WriteLine($"Device {capabilities.DeviceName}: {capabilities.ProductName} (0x{capabilities.ProductIdentifier:X}), serial {capabilities.SerialNumber}, bus {capabilities.BusType}, simulated {capabilities.IsSimulated}");
             Console.WriteLine($"  sources: {string.Join(", ", capabilities.Sources)}");
             Console.WriteLine($"  slot of {capabilities.DefaultSource}: {capabilities.CapabilitiesForSource(capabilities.DefaultSource).SlotNumber}");
+            var diagram = factories["NationalInstruments.InstrumentFramework.DigitalOutput"].DiagramMergeScript.CreateMergeScriptString(
+                "DigitalOutputTask", "{\"channels\": [{\"state\": true}, {\"state\": false}]}", null);
+            Console.WriteLine($"Digital output diagram: {diagram}");
+            try
+            {
+                output.Initialize("DigitalOutputTask", false);
+                output.ConfigureWrite("missing", true, Device + "/port9/line0", update);
+            }
+            catch (Exception error)
+            {
+                var translator = factories["NationalInstruments.InstrumentFramework.DigitalOutput"].CreateDriverExceptionTranslator();
+                var information = translator.ErrorDelegate(error, "Digital output", new InstrumentInformation(new System.Collections.Generic.Dictionary<string, string>()));
+                Console.WriteLine($"Translated error {information.Code}: {information.Text.Replace(Environment.NewLine, " | ")}");
+                output.Close();
+            }
+
             foreach (var notification in notifications)
             {
                 Console.WriteLine($"Warning {notification.Title}: {notification.Message}");

@@ -37,6 +37,14 @@ namespace NationalInstruments.SourceModel.Envoys
 
     public abstract class EnvoyServiceFactory
     {
+        /// <summary>
+        /// The host's way to have the factory create its service.
+        /// </summary>
+        public EnvoyService GetService()
+        {
+            return CreateService();
+        }
+
         protected abstract EnvoyService CreateService();
     }
 
@@ -77,6 +85,14 @@ namespace NationalInstruments.VI.SourceModel
 
     public abstract class UdrResourceRegistrationService : EnvoyService
     {
+        /// <summary>
+        /// The entry the host registers for a resource: the UDR file, its class and the resource's name.
+        /// </summary>
+        public string RegistrationFor(QualifiedName resource)
+        {
+            return UdrNamespace + "/" + UdrClass + "/" + GetName(resource);
+        }
+
         protected abstract string UdrNamespace { get; }
 
         protected abstract string UdrClass { get; }
