@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Reflection;
 using NationalInstruments.InstrumentFramework;
+using CounterOutput = NationalInstruments.InstrumentFramework.CounterOutput;
 using Digital = NationalInstruments.InstrumentFramework.Digital;
 
 namespace Example
@@ -60,6 +61,13 @@ namespace Example
             Console.WriteLine($"Device {capabilities.DeviceName}: {capabilities.ProductName} (0x{capabilities.ProductIdentifier:X}), serial {capabilities.SerialNumber}, bus {capabilities.BusType}, simulated {capabilities.IsSimulated}");
             Console.WriteLine($"  sources: {string.Join(", ", capabilities.Sources)}");
             Console.WriteLine($"  slot of {capabilities.DefaultSource}: {capabilities.CapabilitiesForSource(capabilities.DefaultSource).SlotNumber}");
+            var pulse = (CounterOutput.IDriverOperations)factories["NationalInstruments.InstrumentFramework.CounterOutput"].CreateDriverOperations(deviceManager, notifications);
+            pulse.Initialize("CounterOutputTask", false);
+            pulse.ConfigurePulse("pulse", true, Device + "/ctr0", TerminalSource.Preferred, string.Empty, 1000, 25, 0, CounterOutput.IdleState.Low, update);
+            pulse.QueryPulse("pulse", out _, out var counter, out var terminal, out var frequency, out var dutyCycle, out _, out var idleState);
+            Console.WriteLine($"Counter output pulse on {counter} at {terminal}: {frequency} Hz, {dutyCycle} % duty cycle, idle {idleState}");
+            pulse.Close();
+
             foreach (var notification in notifications)
             {
                 Console.WriteLine($"Warning {notification.Title}: {notification.Message}");

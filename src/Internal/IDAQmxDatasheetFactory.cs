@@ -10,5 +10,13 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Internal
         IDigitalInputDatasheet CreateDigitalInputDatasheet(HardwareIdentifier identifier);
 
         IDigitalOutputDatasheet CreateDigitalOutputDatasheet(HardwareIdentifier identifier);
+
+        ICounterInputDatasheet CreateCounterInputDatasheet(HardwareIdentifier identifier);
+
+        ICounterInputDatasheet CreateCounterInputPfiLineDatasheet(HardwareIdentifier identifier);
+
+        ICounterOutputDatasheet CreateCounterOutputDatasheet(HardwareIdentifier identifier);
+
+        ICounterOutputDatasheet CreateCounterOutputPfiLineDatasheet(HardwareIdentifier identifier);
     }
 }

@@ -36,6 +36,8 @@ namespace NationalInstruments.DAQmx.Simulated
             { "AIBridgeShuntCalGainAdjust", 1.0 },
             { "CIMin", 0.0 },
             { "CIMax", 1000.0 },
+            { "CICountEdgesCountResetEnable", 0 },
+            { "CICtrTimebaseRate", Computed },
         };
 
         /// <summary>Task property defaults; entries marked Computed are derived from the task.</summary>
@@ -406,6 +408,14 @@ namespace NationalInstruments.DAQmx.Simulated
             }
         }
 
+        /// <summary>Implicit timing (the channel's own signal times the task): sets the timing type, sample mode and samples per channel.</summary>
+        public static int CfgImplicitTiming(nuint handle, object sampleMode, ulong samplesPerChannel)
+        {
+            int status = SetTaskProperty(handle, "SampTimingType", "Implicit");
+            status = status != 0 ? status : SetTaskProperty(handle, "SampQuantSampMode", sampleMode);
+            return status != 0 ? status : SetTaskProperty(handle, "SampQuantSampPerChan", samplesPerChannel);
+        }
+
         /// <summary>Removes a stored task property so the default comes back.</summary>
         public static int ResetTaskProperty(nuint handle, string property)
         {
@@ -630,6 +640,7 @@ namespace NationalInstruments.DAQmx.Simulated
                     case "AIMAX": value = ch.Device.AiMax; break;
                     case "AOMIN": value = ch.Device.AoMin; break;
                     case "AOMAX": value = ch.Device.AoMax; break;
+                    case "CICTRTIMEBASERATE": value = ch.Device.MaxTimebase; break;
                     case "COPULSETERM": value = "/" + ch.Device.Name + "/" + local + "InternalOutput"; break;
                     default: value = "/" + ch.Device.Name + "/PFI0"; break;
                 }

@@ -179,5 +179,18 @@ namespace NationalInstruments.InstrumentFramework
         {
             return (bool?)channel["state"] ?? false;
         }
+
+        public double GetFrequencyValue(JToken channel)
+        {
+            return (double?)channel["frequency"] ?? 0;
+        }
+
+        /// <summary>
+        /// The duty cycle of a channel, in percent.
+        /// </summary>
+        public double GetDutyCycleValue(JToken channel)
+        {
+            return (double?)channel["dutyCycle"] ?? 0;
+        }
     }
 }

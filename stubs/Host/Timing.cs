@@ -41,4 +41,17 @@ namespace NationalInstruments.InstrumentFramework.Timing
 
         void Query(out TimingType timingType, out double sampleRate, out long sampleCount);
     }
+
+    /// <summary>
+    /// A channel of the host's task, as timing capabilities see it.
+    /// </summary>
+    public interface IChannel
+    {
+        IChannelSource Source { get; }
+    }
+
+    public interface IChannelSource
+    {
+        string CurrentValue { get; }
+    }
 }

@@ -111,6 +111,14 @@ namespace NationalInstruments.InstrumentFramework
             return new Range(minimum, maximum, units);
         }
 
+        /// <summary>
+        /// The name is the host's label of the range; a range is the same without it.
+        /// </summary>
+        public static IRange CreateDoubleRange(double minimum, double maximum, IUnits units, string name)
+        {
+            return new Range(minimum, maximum, units);
+        }
+
         private sealed class Range : IRange
         {
             public Range(double minimum, double maximum, IUnits units)

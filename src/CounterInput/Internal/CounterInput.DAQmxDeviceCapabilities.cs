@@ -15,6 +15,7 @@ using NationalInstruments.InstrumentFramework.DAQmx.Reflection.CounterInput;
 using NationalInstruments.InstrumentFramework.DAQmx.Reflection.CounterInput.Internal;
 using NationalInstruments.InstrumentFramework.Timing;
 using Device = NationalInstruments.InstrumentFramework.DAQmx.Reflection.CounterInput.Internal.Device;
+using BusType = NationalInstruments.InstrumentFramework.DAQmx.Plugin.BusType;
 
 namespace NationalInstruments.InstrumentFramework.DAQmx.CounterInput.Internal
 {
@@ -123,7 +124,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.CounterInput.Internal
         /// </summary>
         private IRange DefaultEncoderRange => RangeFactory.CreateDoubleRange(-DefaultCountMaximumValue / 2, DefaultCountMaximumValue / 2, UnitsFactory.CreateMetricUnits(Units.Events));
 
-        private IRange DefaultPulseWidthRange => RangeFactory.CreateDoubleRange(0.0, DefaultCountMaximumValue, UnitsFactory.CreateMetricUnits(Units.Events));
+        private IRange DefaultPulseWidthRange => RangeFactory.CreateDoubleRange(0.0, DefaultCountMaximumValue, UnitsFactory.CreateMetricUnits(Units.Ticks));
 
         #endregion Default Ranges
 
@@ -218,10 +219,10 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.CounterInput.Internal
                 { MeasurementType.DutyCycle, new List<Units> { Units.Percent } },
                 { MeasurementType.Event, new List<Units> { Units.Events } },
                 { MeasurementType.Frequency, new List<Units> { Units.Hertz } },
-                { MeasurementType.AngularVelocity, new List<Units> { Units.Cycles, Units.RadiansPerSecond, Units.Rpm } },
+                { MeasurementType.AngularVelocity, new List<Units> { Units.DegreesPerSeconds, Units.RadiansPerSecond, Units.Rpm } },
                 { MeasurementType.AngularPosition, new List<Units> { Units.Degrees, Units.Radians } },
                 { MeasurementType.LinearVelocity, new List<Units> { Units.MetersPerSecond, Units.InchesPerSecond } },
-                { MeasurementType.LinearPosition, new List<Units> { Units.Feet, Units.Inches } },
+                { MeasurementType.LinearPosition, new List<Units> { Units.Meters, Units.Inches } },
                 { MeasurementType.PulseWidth, new List<Units> { Units.Seconds, Units.Ticks } }
             };
 
@@ -336,12 +337,12 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.CounterInput.Internal
 
         protected override uint GetMaximumCounterSizeForDevice(string deviceName)
         {
-            return ReflectionFactory.CreateDevice(DeviceManager, DeviceName, DAQmxDeviceInformation).MaximumSize;
+            return ReflectionFactory.CreateDevice(DeviceManager, deviceName, DAQmxDeviceInformation).MaximumSize;
         }
 
         protected override double GetMaximumTimebaseForDevice(string deviceName)
         {
-            return ReflectionFactory.CreateDevice(DeviceManager, DeviceName, DAQmxDeviceInformation).MaximumTimebase;
+            return ReflectionFactory.CreateDevice(DeviceManager, deviceName, DAQmxDeviceInformation).MaximumTimebase;
         }
 
         protected override IEnumerable<string> GetTerminals(string source)

@@ -1,5 +1,4 @@
 using NationalInstruments.DAQmx.Api.Internal;
-using NationalInstruments.Design;
 using NationalInstruments.InstrumentFramework.CounterInput;
 using NationalInstruments.InstrumentFramework.CounterInput.DutyCycle;
 using NationalInstruments.InstrumentFramework.CounterInput.Encoder;
@@ -7,7 +6,6 @@ using NationalInstruments.InstrumentFramework.CounterInput.Encoder.Position;
 using NationalInstruments.InstrumentFramework.CounterInput.EventCounter;
 using NationalInstruments.InstrumentFramework.CounterInput.FrequencyCounter;
 using NationalInstruments.InstrumentFramework.CounterInput.PulseWidth;
-using NationalInstruments.InstrumentFramework.DAQmx.CounterInput.Design;
 using NationalInstruments.InstrumentFramework.DAQmx.Internal;
 using NationalInstruments.InstrumentFramework.DAQmx.Reflection;
 using NationalInstruments.InstrumentFramework.DAQmx.Reflection.CounterInput;
@@ -23,7 +21,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.CounterInput.Internal
 	/// <summary>
 	/// Implements driver-specific functionality for the DAQmx Counter Input.
 	/// </summary>
-	internal sealed class DriverOperations : BaseDriverOperations, Counter.IDriverOperations
+	internal sealed class DriverOperations : DAQmx.Internal.BaseDriverOperations, Counter.IDriverOperations
 	{
 		#region Member Variables
 
@@ -361,9 +359,8 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.CounterInput.Internal
 				if (measurementTypes[0] == CIMeasurementType.PulseFrequency)
 				{
 					ReadPulseFrequency(Task, numberOfCounters, out counterSamples);
-					// The per-channel count used below for slicing comes from samplesToRead here,
-					// not from the driver's reply.
-					samplesPerChannelRead = (Int32)samplesToRead;
+					// ReadPulseFrequency gives one value per counter.
+					samplesPerChannelRead = 1;
 				}
 				else
 				{

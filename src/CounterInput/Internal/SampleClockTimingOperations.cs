@@ -19,5 +19,10 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.CounterInput.Internal
             // per channel. The cast to ulong drops any fraction before multiplying.
             Task.SetSampQuantSampPerChan(10 * (ulong)sampleRate); // sampleRate is configured by driver. Since it is calculated, the data type is double.
         }
+
+        protected override void ConfigureFiniteTimingOperations(long sampleCount)
+        {
+            Task.SetSampQuantSampPerChan((ulong)sampleCount);
+        }
     }
 }

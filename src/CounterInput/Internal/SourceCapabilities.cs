@@ -3,7 +3,6 @@ using NationalInstruments.InstrumentFramework.CounterInput;
 using NationalInstruments.InstrumentFramework.DAQmx.Internal;
 using NationalInstruments.InstrumentFramework.DAQmx.Reflection.CounterInput;
 using NationalInstruments.InstrumentFramework.DAQmx.Reflection.CounterInput.Internal;
-using NationalInstruments.InstrumentFramework.DAQmx.Reflection.Device.Internal;
 using MeasurementType = NationalInstruments.InstrumentFramework.CounterInput.MeasurementType;
 using System;
 using System.Collections.Generic;

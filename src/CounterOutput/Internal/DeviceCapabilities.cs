@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using BusType = NationalInstruments.InstrumentFramework.DAQmx.Plugin.BusType;
 using NationalInstruments.InstrumentFramework.DAQmx.Internal;
 using NationalInstruments.InstrumentFramework.DAQmx.Reflection.CounterOutput;
 
@@ -80,18 +81,14 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.CounterOutput.Internal
             return device.PhysicalChannels;
         }
 
-        /// <summary>
-        /// The deviceName argument is ignored; the device this object was created for is used
-        /// instead.
-        /// </summary>
         protected override uint GetMaximumCounterSizeForDevice(string deviceName)
         {
-            return ReflectionFactory.CreateDevice(this.DeviceManager, this.DeviceName, this.DAQmxDeviceInformation).MaximumSize;
+            return ReflectionFactory.CreateDevice(this.DeviceManager, deviceName, this.DAQmxDeviceInformation).MaximumSize;
         }
 
         protected override double GetMaximumTimebaseForDevice(string deviceName)
         {
-            return ReflectionFactory.CreateDevice(this.DeviceManager, this.DeviceName, this.DAQmxDeviceInformation).MaximumTimebase;
+            return ReflectionFactory.CreateDevice(this.DeviceManager, deviceName, this.DAQmxDeviceInformation).MaximumTimebase;
         }
 
         protected override IEnumerable<string> GetTerminals(string source)

@@ -3,13 +3,14 @@ using NationalInstruments.DAQmx.Api.Internal;
 using NationalInstruments.InstrumentFramework.DAQmx.Internal;
 using NationalInstruments.InstrumentFramework.CounterOutput;
 using NationalInstruments.InstrumentFramework.DAQmx.Reflection.CounterOutput;
+using NationalInstruments.InstrumentFramework.Timing;
 
 namespace NationalInstruments.InstrumentFramework.DAQmx.CounterOutput.Internal
 {
     /// <summary>
     /// Counter output operations that configure a frequency-defined pulse train on a task channel.
     /// </summary>
-    internal sealed class DriverOperations : BaseDriverOperations, NationalInstruments.InstrumentFramework.CounterOutput.IDriverOperations, IDriverOperations
+    internal sealed class DriverOperations : DAQmx.Internal.BaseDriverOperations, NationalInstruments.InstrumentFramework.CounterOutput.IDriverOperations, IDriverOperations
     {
         #region fields
 
@@ -153,6 +154,20 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.CounterOutput.Internal
         {
             int isDone;
             this.Task.IsTaskDone(out isDone);
+        }
+
+        /// <summary>
+        /// A pulse train is timed by its own frequency (implicit timing), not by a sample clock,
+        /// so a timing request gets the software-timed answer.
+        /// </summary>
+        public override ITimingCapabilities CreateSampleClockTimingCapabilities()
+        {
+            return new SoftwareTimingCapabilities();
+        }
+
+        public override ITimingOperations CreateSampleClockTimingOperations(double pollInterval)
+        {
+            return new SoftwareTimingOperations(this.Task, pollInterval, this.WarningLogger);
         }
 
         #endregion methods

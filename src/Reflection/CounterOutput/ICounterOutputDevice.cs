@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using BusType = NationalInstruments.InstrumentFramework.DAQmx.Plugin.BusType;
 
 
 namespace NationalInstruments.InstrumentFramework.DAQmx.Reflection.CounterOutput

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.InstrumentFramework.DAQmx.Internal;
@@ -118,6 +119,16 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Reflection.CounterInput.
                 IEnumerable<SourceSelection> controlTypes = Datasheet.SupportedResetControlTypes;
                 return ControlTypeConverter.ConvertAndFilterValuesFromDriver(controlTypes);
             }
+        }
+
+        public override IEnumerable<Units> SupportedUnits
+        {
+            get { throw new NotImplementedException(); }
+        }
+
+        public override Units DefaultUnit
+        {
+            get { throw new NotImplementedException(); }
         }
 
         public IEnumerable<string> Terminals

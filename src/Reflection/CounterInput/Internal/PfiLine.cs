@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using NationalInstruments.InstrumentFramework.DAQmx.Internal;
 using NationalInstruments.InstrumentFramework.DAQmx.Reflection.Internal;
 using NationalInstruments.DAQmx.Datasheet.Internal;
@@ -14,7 +16,17 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Reflection.CounterInput.
             : base(deviceManager, physicalChannelName, deviceInfo)
         {
         }
-        
+
+        public override IEnumerable<Units> SupportedUnits
+        {
+            get { throw new NotImplementedException(); }
+        }
+
+        public override Units DefaultUnit
+        {
+            get { throw new NotImplementedException(); }
+        }
+
         protected override ICounterInputDatasheet CreateDatasheet(HardwareIdentifier identifier)
         {
             return DatasheetFactory.CreateCounterInputPfiLineDatasheet(identifier);

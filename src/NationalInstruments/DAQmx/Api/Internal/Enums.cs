@@ -493,10 +493,42 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		FromCustomScale = 10065,
 	}
 
+	internal enum Edge1 : int
+	{
+		Rising = 1,
+		Falling = 2,
+	}
+
+	internal enum EncoderType2 : int
+	{
+		X1 = 1,
+		X2 = 2,
+		X4 = 4,
+		TwoPulseCounting = 3,
+	}
+
+	internal enum EncoderZIndexPhase1 : int
+	{
+		AHighBHigh = 1,
+		AHighBLow = 2,
+		ALowBHigh = 3,
+		ALowBLow = 4,
+	}
+
 	internal enum FillMode : int
 	{
 		GroupByChannel = 0,
 		GroupByScanNumber = 1,
+	}
+
+	internal enum FrequencyUnits2 : int
+	{
+		Hertz = 1,
+	}
+
+	internal enum FrequencyUnits3 : int
+	{
+		Hertz = 1,
 	}
 
 	/// <summary>
@@ -536,10 +568,30 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		Raw = 6,
 	}
 
+	internal enum LengthUnits3 : int
+	{
+		Meters = 1,
+		Inches = 2,
+		Ticks = 10304,
+		FromCustomScale = 10065,
+	}
+
+	internal enum Level1 : int
+	{
+		High = 1,
+		Low = 2,
+	}
+
 	internal enum LineGrouping : int
 	{
 		ChanPerLine = 0,
 		ChanForAllLines = 1,
+	}
+
+	internal enum OverwriteMode1 : int
+	{
+		OverwriteUnreadSamples = 1,
+		DoNotOverwriteUnreadSamples = 2,
 	}
 
 	internal enum ProductCategory : int
@@ -556,6 +608,12 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		OnDemand = 0,
 		SampleClock = 1,
 		Implicit = 2,
+	}
+
+	internal enum SourceSelection : int
+	{
+		Internal = 10200,
+		External = 10167,
 	}
 
 	/// <summary>
@@ -575,6 +633,19 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		TaskReserve = 4,
 		TaskUnreserve = 5,
 		TaskAbort = 6,
+	}
+
+	internal enum TimeUnits3 : int
+	{
+		Seconds = 1,
+		Ticks = 10304,
+	}
+
+	internal enum VelocityUnits : int
+	{
+		MetersPerSecond = 1,
+		InchesPerSecond = 2,
+		FromCustomScale = 10065,
 	}
 
 }
