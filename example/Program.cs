@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Reflection;
 using NationalInstruments.InstrumentFramework;
+using CounterInput = NationalInstruments.InstrumentFramework.CounterInput;
 using CounterOutput = NationalInstruments.InstrumentFramework.CounterOutput;
 using Digital = NationalInstruments.InstrumentFramework.Digital;
 
@@ -67,6 +68,22 @@ namespace Example
             pulse.QueryPulse("pulse", out _, out var counter, out var terminal, out var frequency, out var dutyCycle, out _, out var idleState);
             Console.WriteLine($"Counter output pulse on {counter} at {terminal}: {frequency} Hz, {dutyCycle} % duty cycle, idle {idleState}");
             pulse.Close();
+
+            var counters = (CounterInput.IDriverOperations)factories["NationalInstruments.InstrumentFramework.CounterInput"].CreateDriverOperations(deviceManager, notifications);
+            counters.Initialize("CounterInputTask", false);
+            counters.ConfigureCounter(new CounterInput.CounterChannelParameters("edges", true, Device + "/ctr0", TerminalSource.Default, null), CounterInput.EventCounter.CounterCapabilities.DefaultCounterParameters, update);
+            counters.ConfigureCounter(new CounterInput.CounterChannelParameters("frequency", true, Device + "/ctr1", TerminalSource.Default, null), new CounterInput.FrequencyCounter.CounterParameters(10, 1000, Units.Hertz), update);
+            var timing = counters.CreateTimingOperations(NationalInstruments.InstrumentFramework.Timing.TimingType.SampleClock, 100);
+            timing.Configure(NationalInstruments.InstrumentFramework.Timing.TimingMode.Finite, 1000, 3);
+            counters.Start();
+            counters.Read(timing, 3, out var counterNames, out _, out var interval, out var counterSamples);
+            for (int i = 0; i < counterNames.Length; i++)
+            {
+                counters.QueryCounter(counterNames[i], out _, out var measurementType);
+                Console.WriteLine($"Counter input {counterNames[i]} ({measurementType}) every {interval} s: {string.Join(", ", counterSamples[i])}");
+            }
+
+            counters.Close();
 
             foreach (var notification in notifications)
             {

@@ -106,7 +106,7 @@ namespace Tests
         public void TimingRequestIsAnsweredWithSoftwareTiming()
         {
             var pulse = Host.Operations<CounterOutput.IDriverOperations>(Output, "PulseTiming");
-            var timing = ((NationalInstruments.InstrumentFramework.DAQmx.Internal.BaseDriverOperations)pulse).CreateTimingCapabilities(TimingType.SampleClock);
+            var timing = pulse.CreateTimingCapabilities(TimingType.SampleClock);
             Assert.Equal(TimingType.Software, timing.TimingType);
             pulse.Close();
         }

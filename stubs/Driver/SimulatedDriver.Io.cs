@@ -99,13 +99,14 @@ namespace NationalInstruments.DAQmx.Simulated
             }
         }
 
-        /// <summary>Reads CI values: CIMin + (CIMax - CIMin) * ((n % 10) + 1) / 11.</summary>
+        /// <summary>Reads CI values: CIMin + (CIMax - CIMin) * ((n % 10) + 1) / 11; a duty-cycle channel (its range is the signal's frequency) reads 0.5.</summary>
         public static int ReadCounter(nuint handle, int samplesPerChannel, double[] data, out int samplesPerChannelRead)
         {
             return Read(handle, "CI", samplesPerChannel, data?.Length ?? 0, out samplesPerChannelRead, (ch, i, n) =>
             {
                 double min = ChannelDouble(ch, "CIMin"), max = ChannelDouble(ch, "CIMax");
-                data[i] = min + ((max - min) * ((n % 10) + 1) / 11.0);
+                bool dutyCycle = ch.Props.TryGetValue("CIMeasType", out object type) && Ci.Equals(Convert.ToString(type, CultureInfo.InvariantCulture), "DutyCycle");
+                data[i] = dutyCycle ? 0.5 : min + ((max - min) * ((n % 10) + 1) / 11.0);
             });
         }
 
@@ -284,7 +285,7 @@ namespace NationalInstruments.DAQmx.Simulated
             }
         }
 
-        /// <summary>Common checks: task, channels of the kind, sample count (-1: all available / from data length), buffer size, auto-start.</summary>
+        /// <summary>Common checks: task, channels of the kind, sample count (-1: all available / from data length), samples left in a finite acquisition, buffer size, auto-start.</summary>
         private static int Begin(nuint handle, string kind, int samplesPerChannel, int length, bool read, bool autoStart, out SimTask task, out List<Channel> channels, out int k)
         {
             k = 0;
@@ -306,6 +307,11 @@ namespace NationalInstruments.DAQmx.Simulated
             }
 
             k = samplesPerChannel >= 0 ? samplesPerChannel : !read ? length / channels.Count : IsSampleClock(task) ? (int)AvailableSamples(task) : 1;
+            if (read && IsFiniteSampleClock(task) && k > AvailableSamples(task))
+            {
+                return Fail(DriverStatus.SamplesNotYetAcquired, task: task.Name);
+            }
+
             return length < channels.Count * k ? Fail(DriverStatus.BufferTooSmall, task: task.Name) : 0;
         }
 

@@ -98,6 +98,10 @@ namespace NationalInstruments.InstrumentFramework
         void ImportConfiguration(string configuration);
 
         void ExportConfiguration(string taskName, out string configuration, out string configurationFormat);
+
+        Timing.ITimingCapabilities CreateTimingCapabilities(Timing.TimingType timingType);
+
+        Timing.ITimingOperations CreateTimingOperations(Timing.TimingType timingType, double pollInterval);
     }
 
     /// <summary>
