@@ -1,13 +1,9 @@
 using NationalInstruments.Core;
 using NationalInstruments.DAQmx.Api.Internal;
-using NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal.StaticLexicon;
 using NationalInstruments.InstrumentFramework.DAQmx.Internal;
 using NationalInstruments.InstrumentFramework.DAQmx.Reflection.AnalogInput;
 using System.Collections.Generic;
-using NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal.Passthrough;
-using NationalInstruments.InstrumentFramework.DAQmx.Resources.AnalogInput;
 
-using Resources = NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal.Resources;
 using SharedInternals = NationalInstruments.InstrumentFramework.DAQmx.Internal;
 
 namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput

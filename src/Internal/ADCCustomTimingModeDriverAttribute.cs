@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using NationalInstruments.DAQmx.Api.Internal;
-using NationalInstruments.InstrumentFramework.AnalogInput.Internal;
 using NationalInstruments.InstrumentFramework.DAQmx.Internal;
 
 namespace NationalInstruments.InstrumentFramework.DAQmx.Internal

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.DAQmx.Internal;
-using NationalInstruments.InstrumentFramework.AnalogInput.Internal;
 using NationalInstruments.InstrumentFramework.DAQmx.Internal;
 using DriverADCTimingMode = NationalInstruments.DAQmx.Api.Internal.ADCTimingMode;
 
@@ -22,6 +21,25 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Internal
             : base(that)
         {
             Label = that.Label;
+        }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="ADCTimingModeDriverAttribute" /> class.
+        /// </summary>
+        public ADCTimingModeDriverAttribute()
+            : base(AttributeAccessBehavior.MonitorModeReadOnly, UpdateBehavior.UseDeferredUpdate, new HelpSource(), new Dictionary<ADCTimingMode, IEnumValueInformation>
+                {
+                    { ADCTimingMode.Automatic, new EnumValueInformation { Enabled = true, ValueAsString = Strings.Automatic } },
+                    { ADCTimingMode.HighResolution, new EnumValueInformation { Enabled = true, ValueAsString = Strings.HighResolution } },
+                    { ADCTimingMode.HighSpeed, new EnumValueInformation { Enabled = true, ValueAsString = Strings.HighSpeed } },
+                    { ADCTimingMode.Best50HzRejection, new EnumValueInformation { Enabled = true, ValueAsString = Strings.Best50HzRejection } },
+                    { ADCTimingMode.Best60HzRejection, new EnumValueInformation { Enabled = true, ValueAsString = Strings.Best60HzRejection } },
+                    { ADCTimingMode.Custom, new EnumValueInformation { Enabled = true, ValueAsString = Strings.Custom } },
+                }, ADCTimingMode.Automatic)
+        {
+            Label = Strings.ADCTimingMode;
+            HelpSource.UpdateIdentifier(AttributeTag);
+            DisableThrowOnFailedVerification();
         }
 
         /// <summary>

@@ -1,4 +1,3 @@
-using NationalInstruments.InstrumentFramework.AnalogInput.Internal;
 using NationalInstruments.InstrumentFramework.DAQmx.Internal;
 using NationalInstruments.InstrumentFramework.DAQmx.Reflection.AnalogInput;
 

@@ -35,7 +35,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Internal
         /// When toUnits is None it becomes defaultUnit, and that choice is passed back through the
         /// ref parameter.
         /// </summary>
-        public static double[] ConvertRanges(double[] ranges, Units defaultUnit, ref Units toUnits, UnitConverterDelegate converter)
+        public static double[] ConvertRanges(this double[] ranges, Units defaultUnit, ref Units toUnits, UnitConverterDelegate converter)
         {
             if (toUnits == Units.None)
                 toUnits = defaultUnit;
@@ -48,7 +48,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Internal
         /// The ranges array is modified in place by the unit conversion before the range objects
         /// are built.
         /// </summary>
-        public static List<IRange> CreateDoubleRanges(double[] ranges, Units defaultUnit, Units toUnits, UnitConverterDelegate converter)
+        public static List<IRange> CreateDoubleRanges(this double[] ranges, Units defaultUnit, Units toUnits, UnitConverterDelegate converter)
         {
             ranges = ConvertRanges(ranges, defaultUnit, ref toUnits, converter);
             return CreateDoubleRanges(ranges, UnitsFactory.CreateMetricUnits(toUnits));
@@ -58,7 +58,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Internal
         /// Expects flat minimum/maximum pairs, so { -10, 10, -5, 5 } gives two ranges. An odd
         /// length reads past the end on its last pair.
         /// </summary>
-        public static List<IRange> CreateDoubleRanges(double[] rangesArray, IUnits units)
+        public static List<IRange> CreateDoubleRanges(this double[] rangesArray, IUnits units)
         {
             var returnRanges = new List<IRange>();
             int rangesLength = rangesArray.Length;

@@ -51,6 +51,17 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Internal
             HelpSource.UpdateIdentifier(AttributeTag);
         }
 
+        /// <summary>
+        /// Initializes a new instance of the <see cref="FilterFrequencyAttribute" /> class.
+        /// </summary>
+        public FilterFrequencyAttribute()
+            : base(AttributeAccessBehavior.MonitorModeReadOnly, UpdateBehavior.UseDeferredUpdate, new HelpSource(), 0.0)
+        {
+            Label = Strings.FilterFrequency;
+            HelpSource.UpdateIdentifier(AttributeTag);
+            DisableThrowOnFailedVerification();
+        }
+
         #region [Property Attribute]
 
         /// <summary>

@@ -33,6 +33,17 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Internal
             HelpSource.UpdateIdentifier(AttributeTag);
         }
 
+        /// <summary>
+        /// Initializes a new instance of the <see cref="FilterOrderAttribute" /> class.
+        /// </summary>
+        public FilterOrderAttribute()
+            : base(AttributeAccessBehavior.MonitorModeReadOnly, UpdateBehavior.UseDeferredUpdate, new HelpSource(), 0u)
+        {
+            Label = Strings.FilterOrder;
+            HelpSource.UpdateIdentifier(AttributeTag);
+            DisableThrowOnFailedVerification();
+        }
+
         #region [Property Attribute]
 
         /// <summary>

@@ -34,6 +34,23 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Internal
             Label = that.Label;
         }
 
+        /// <summary>
+        /// Initializes a new instance of the <see cref="FilterResponseAttribute" /> class.
+        /// </summary>
+        public FilterResponseAttribute()
+            : base(AttributeAccessBehavior.MonitorModeReadOnly, UpdateBehavior.UseDeferredUpdate, new HelpSource(), new Dictionary<InstrumentsFilterResponse, IEnumValueInformation>
+                {
+                    { InstrumentsFilterResponse.Brickwall, new EnumValueInformation { Enabled = true, ValueAsString = Strings.Brickwall } },
+                    { InstrumentsFilterResponse.Bessel, new EnumValueInformation { Enabled = true, ValueAsString = Strings.Bessel } },
+                    { InstrumentsFilterResponse.Butterworth, new EnumValueInformation { Enabled = true, ValueAsString = Strings.Butterworth } },
+                    { InstrumentsFilterResponse.Comb, new EnumValueInformation { Enabled = true, ValueAsString = Strings.Comb } },
+                }, InstrumentsFilterResponse.Brickwall)
+        {
+            Label = Strings.FilterResponse;
+            HelpSource.UpdateIdentifier(AttributeTag);
+            DisableThrowOnFailedVerification();
+        }
+
         #region IAttribute Members
 
         /// <summary>

@@ -2,7 +2,6 @@ using Newtonsoft.Json.Linq;
 using NationalInstruments.DAQmx.Internal;
 using NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal;
 using NationalInstruments.InstrumentFramework.DAQmx.Reflection.AnalogInput;
-using NationalInstruments.InstrumentFramework.DAQmx.Resources;
 using AnalogInputDriverOperations = NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal.DriverOperations;
 
 namespace NationalInstruments.InstrumentFramework.DAQmx.Internal

@@ -7,6 +7,8 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Internal
     /// </summary>
     internal interface IDAQmxDatasheetFactory : IDatasheetFactory
     {
+        IAnalogInputDatasheet CreateAnalogInputDatasheet(HardwareIdentifier identifier);
+
         IDigitalInputDatasheet CreateDigitalInputDatasheet(HardwareIdentifier identifier);
 
         IDigitalOutputDatasheet CreateDigitalOutputDatasheet(HardwareIdentifier identifier);

@@ -4,11 +4,9 @@ using System.Globalization;
 using System.Linq;
 using Newtonsoft.Json.Linq;
 using NationalInstruments.Controls.Primitives;
-using NationalInstruments.Controls.Primitives.Formatting;
 using NationalInstruments.DAQmx.Internal;
 using NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal;
 using NationalInstruments.InstrumentFramework.DAQmx.Reflection.AnalogInput;
-using NationalInstruments.Units;
 using AnalogInputDriverOperations = NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal.DriverOperations;
 
 namespace NationalInstruments.InstrumentFramework.DAQmx.Internal
@@ -37,6 +35,17 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Internal
         {
             Label = that.Label;
             HelpSource.UpdateIdentifier(AttributeTag);  
+        }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="LowpassFilterCutoffFrequencyAttribute" /> class.
+        /// </summary>
+        public LowpassFilterCutoffFrequencyAttribute()
+            : base(AttributeAccessBehavior.MonitorModeReadOnly, UpdateBehavior.UseDeferredUpdate, new HelpSource(), 0.0)
+        {
+            Label = Strings.LowpassFilterCutoffFrequency;
+            HelpSource.UpdateIdentifier(AttributeTag);
+            DisableThrowOnFailedVerification();
         }
 
         #region IAttribute Members

@@ -25,6 +25,287 @@ namespace NationalInstruments.DAQmx.Datasheet.Internal
         BusType BusType { get; }
     }
 
+    internal interface IAnalogInputDatasheet : IDatasheet
+    {
+        IEnumerable<uint> ADCCustomTimingModeRange { get; }
+
+        bool AnalogTriggersSupported { get; }
+
+        IEnumerable<uint> BrickwallFilterOrders { get; }
+
+        bool BridgeConfigurationAffectsRange { get; }
+
+        IEnumerable<double> BridgeRanges { get; }
+
+        IEnumerable<uint> ButterworthFilterOrders { get; }
+
+        IEnumerable<double> ButterworthSampleClockTimebaseMultipliers { get; }
+
+        bool CanConfigureBridgeResistance { get; }
+
+        bool CanConfigureCoupling { get; }
+
+        IEnumerable<double> ChargeRanges { get; }
+
+        IEnumerable<uint> CombFilterOrders { get; }
+
+        IEnumerable<double> CombFilterSampleRateDivisors { get; }
+
+        Coupling1 CouplingApiDisabledCoupling { get; }
+
+        IEnumerable<double> CurrentRanges { get; }
+
+        ADCTimingMode DefaultADCTimingMode { get; }
+
+        AccelSensitivityUnits1 DefaultAccelerometerSensitivityUnit { get; }
+
+        AccelUnits2 DefaultAccelerometerUnit { get; }
+
+        ForceUnits DefaultBridgeForceUnit { get; }
+
+        PressureUnits DefaultBridgePressureUnit { get; }
+
+        double DefaultBridgeResistance { get; }
+
+        StrainUnits1 DefaultBridgeStrainUnit { get; }
+
+        TorqueUnits DefaultBridgeTorqueUnit { get; }
+
+        ChargeUnits DefaultChargeUnit { get; }
+
+        CurrentUnits1 DefaultCurrentUnit { get; }
+
+        ForceIEPESensorSensitivityUnits DefaultDynamicForceSensitivityUnit { get; }
+
+        ForceUnits1 DefaultDynamicForceUnit { get; }
+
+        bool DefaultFilterEnableValue { get; }
+
+        FilterResponse1 DefaultFilterResponse { get; }
+
+        LengthUnits2 DefaultLvdtUnit { get; }
+
+        AIMeasurementType DefaultMeasurementType { get; }
+
+        EddyCurrentProxProbeSensitivityUnits DefaultProximityProbeSensitivityUnit { get; }
+
+        LengthUnits2 DefaultProximityProbeUnit { get; }
+
+        ResistanceUnits1 DefaultResistanceUnit { get; }
+
+        IEnumerable<double> DefaultRtdRange { get; }
+
+        AngleUnits1 DefaultRvdtUnit { get; }
+
+        double DefaultShuntValue { get; }
+
+        SoundPressureUnits1 DefaultSoundPressureSensitivityUnit { get; }
+
+        SoundPressureUnits1 DefaultSoundPressureUnit { get; }
+
+        TemperatureUnits1 DefaultTemperatureUnit { get; }
+
+        InputTermCfg DefaultTerminalConfiguration { get; }
+
+        IEnumerable<double> DefaultThermistorRange { get; }
+
+        IEnumerable<double> DefaultThermocoupleRange { get; }
+
+        VelocityIEPESensorSensitivityUnits DefaultVelocitySensitivityUnit { get; }
+
+        VelocityUnits DefaultVelocityUnit { get; }
+
+        Coupling1 DefaultVoltageCoupling { get; }
+
+        VoltageUnits1 DefaultVoltageUnit { get; }
+
+        bool DigitalTriggersSupported { get; }
+
+        IEnumerable<double> DisplacementRange { get; }
+
+        bool FilterMustBeEnabled { get; }
+
+        IEnumerable<double> FullBridgeRanges { get; }
+
+        IEnumerable<double> HalfBridgeRanges { get; }
+
+        IEnumerable<double> IepeVoltageRanges { get; }
+
+        bool IsSlowModule { get; }
+
+        double MaximumRate { get; }
+
+        double MinimumRate { get; }
+
+        IEnumerable<string> PhysicalChannels { get; }
+
+        double PollInterval { get; }
+
+        IEnumerable<double> QuarterBridgeRanges { get; }
+
+        IEnumerable<double> RangesByTerminalConfigurationDifferential { get; }
+
+        IEnumerable<double> RangesByTerminalConfigurationRSE { get; }
+
+        bool RequiresSetMinRateBeforeGetMaxRate { get; }
+
+        IEnumerable<double> ResistanceRanges { get; }
+
+        IEnumerable<double> RtdRanges { get; }
+
+        double SlowSamplePeriod { get; }
+
+        IEnumerable<ACExcitWireMode> SupportedACExcitationWireModes { get; }
+
+        IEnumerable<ADCTimingMode> SupportedADCTimingModes { get; }
+
+        IEnumerable<AccelSensitivityUnits1> SupportedAccelerometerSensitivityUnits { get; }
+
+        IEnumerable<AccelUnits2> SupportedAccelerometerUnits { get; }
+
+        IEnumerable<string> SupportedAnalogTerminals { get; }
+
+        IEnumerable<BridgeConfiguration1> SupportedBridgeConfigurations { get; }
+
+        IEnumerable<ForceUnits> SupportedBridgeForceUnits { get; }
+
+        IEnumerable<PressureUnits> SupportedBridgePressureUnits { get; }
+
+        IEnumerable<BridgeShuntCalSource> SupportedBridgeShuntCalibrationASources { get; }
+
+        IEnumerable<BridgeShuntCalSource> SupportedBridgeShuntCalibrationBSources { get; }
+
+        IEnumerable<BridgeShuntCalSource> SupportedBridgeShuntCalibrationSources { get; }
+
+        IEnumerable<StrainUnits1> SupportedBridgeStrainUnits { get; }
+
+        IEnumerable<TorqueUnits> SupportedBridgeTorqueUnits { get; }
+
+        IEnumerable<CJCSource1> SupportedCJCSources { get; }
+
+        IEnumerable<Coupling1> SupportedChargeCouplings { get; }
+
+        IEnumerable<ChargeUnits> SupportedChargeUnits { get; }
+
+        IEnumerable<Coupling1> SupportedCouplings { get; }
+
+        IEnumerable<CurrentUnits1> SupportedCurrentUnits { get; }
+
+        IEnumerable<string> SupportedDigitalReferenceTerminals { get; }
+
+        IEnumerable<string> SupportedDigitalStartTerminals { get; }
+
+        IEnumerable<double> SupportedDiscreteFilterFrequencies { get; }
+
+        IEnumerable<ForceIEPESensorSensitivityUnits> SupportedDynamicForceSensitivityUnits { get; }
+
+        IEnumerable<ForceUnits1> SupportedDynamicForceUnits { get; }
+
+        IEnumerable<FilterResponse1> SupportedFilterResponses { get; }
+
+        IEnumerable<ExcitationSource> SupportedIepeCurrentExcitationSources { get; }
+
+        IEnumerable<double> SupportedInternalCurrentExcitationValues { get; }
+
+        IEnumerable<double> SupportedInternalIepeCurrentExcitationValues { get; }
+
+        IEnumerable<double> SupportedInternalVoltageExcitationValues { get; }
+
+        IEnumerable<double> SupportedLowpassFilterCutoffs { get; }
+
+        IEnumerable<LengthUnits2> SupportedLvdtUnits { get; }
+
+        IEnumerable<AIMeasurementType> SupportedMeasurementTypes { get; }
+
+        IEnumerable<ExcitationSource> SupportedNonIepeCurrentExcitationSources { get; }
+
+        IEnumerable<EddyCurrentProxProbeSensitivityUnits> SupportedProximityProbeSensitvityUnits { get; }
+
+        IEnumerable<LengthUnits2> SupportedProximityProbeUnits { get; }
+
+        IEnumerable<ResistanceConfiguration> SupportedResistanceResistanceConfigurationTypes { get; }
+
+        IEnumerable<ResistanceUnits1> SupportedResistanceUnits { get; }
+
+        IEnumerable<ResistanceConfiguration> SupportedRtdResistanceConfigurationTypes { get; }
+
+        IEnumerable<RTDType1> SupportedRtdTypes { get; }
+
+        IEnumerable<AngleUnits1> SupportedRvdtUnits { get; }
+
+        IEnumerable<double> SupportedShuntCalibrationAResistances { get; }
+
+        IEnumerable<double> SupportedShuntCalibrationBResistances { get; }
+
+        IEnumerable<double> SupportedShuntCalibrationResistances { get; }
+
+        IEnumerable<ShuntCalSelect> SupportedShuntCalibrationSelectValues { get; }
+
+        IEnumerable<ShuntElementLocation> SupportedShuntElementLocations { get; }
+
+        IEnumerable<CurrentShuntResistorLocation1> SupportedShuntResistorLocations { get; }
+
+        IEnumerable<SoundPressureUnits1> SupportedSoundPressureSensitivityUnits { get; }
+
+        IEnumerable<SoundPressureUnits1> SupportedSoundPressureUnits { get; }
+
+        IEnumerable<StrainGageBridgeType1> SupportedStrainBridgeConfigurations { get; }
+
+        IEnumerable<TemperatureUnits1> SupportedTemperatureUnits { get; }
+
+        IEnumerable<InputTermCfg> SupportedTerminalConfigurations { get; }
+
+        IEnumerable<ResistanceConfiguration> SupportedThermistorResistanceConfigurations { get; }
+
+        IEnumerable<ThermocoupleType1> SupportedThermocoupleTypes { get; }
+
+        IEnumerable<SampleTimingType> SupportedTimingTypes { get; }
+
+        IEnumerable<VelocityIEPESensorSensitivityUnits> SupportedVelocitySensitivityUnits { get; }
+
+        IEnumerable<VelocityUnits> SupportedVelocityUnits { get; }
+
+        IEnumerable<ExcitationSource> SupportedVoltageExcitationSources { get; }
+
+        IEnumerable<VoltageUnits1> SupportedVoltageUnits { get; }
+
+        bool SupportsChopEnable { get; }
+
+        bool SupportsCurrentThresholdDetection { get; }
+
+        bool SupportsFilterEnable { get; }
+
+        bool SupportsFilterFrequency { get; }
+
+        bool SupportsFilterOrder { get; }
+
+        bool SupportsFilterResponse { get; }
+
+        bool SupportsPerChannelFilterSettings { get; }
+
+        bool SupportsPowerFaultDetection { get; }
+
+        bool SupportsShuntCalibration { get; }
+
+        bool SupportsShuntCalibrationResistanceConfiguration { get; }
+
+        bool SupportsShuntCalibrationSourceConfiguration { get; }
+
+        bool TerminalConfigurationAffectsRange { get; }
+
+        IEnumerable<string> Terminals { get; }
+
+        IEnumerable<double> ThermistorRanges { get; }
+
+        IEnumerable<double> ThermocoupleRanges { get; }
+
+        bool TimeTriggersSupported { get; }
+
+        IEnumerable<double> VoltageRanges { get; }
+
+        IEnumerable<double> VoltageRangesForCurrentRanges { get; }
+    }
+
     internal interface IDigitalInputDatasheet : IDatasheet
     {
         IEnumerable<string> PhysicalLines { get; }
@@ -62,7 +343,7 @@ namespace NationalInstruments.DAQmx.Datasheet.Internal
 
     /// <summary>
     /// Reads {"products": [{"productNumber": n, "name": ..., "busType": ..., "slotNumber": n,
-    /// "isBankDevice": b, "digitalInput": {...}, "digitalOutput": {...}, ...}]}.
+    /// "isBankDevice": b, "analogInput": {...}, "digitalInput": {...}, "digitalOutput": {...}, ...}]}.
     /// </summary>
     internal class DatasheetFactory : IDatasheetFactory
     {
@@ -73,6 +354,11 @@ namespace NationalInstruments.DAQmx.Datasheet.Internal
             products = JObject.Parse(File.ReadAllText(jsonPath))["products"]
                 .Cast<JObject>()
                 .ToDictionary(product => (uint)product["productNumber"]);
+        }
+
+        public IAnalogInputDatasheet CreateAnalogInputDatasheet(HardwareIdentifier identifier)
+        {
+            return new Datasheet(Product(identifier), "analogInput", identifier.ChannelName);
         }
 
         public IDigitalInputDatasheet CreateDigitalInputDatasheet(HardwareIdentifier identifier)
@@ -99,7 +385,7 @@ namespace NationalInstruments.DAQmx.Datasheet.Internal
         /// <summary>
         /// One datasheet of a product: the product's properties, then those of one of its sections.
         /// </summary>
-        private sealed class Datasheet : IDigitalInputDatasheet, IDigitalOutputDatasheet
+        private sealed class Datasheet : IAnalogInputDatasheet, IDigitalInputDatasheet, IDigitalOutputDatasheet
         {
             private readonly JObject product;
             private readonly JObject section;
@@ -122,6 +408,284 @@ namespace NationalInstruments.DAQmx.Datasheet.Internal
             public BusType BusType => Enum.Parse<BusType>((string)product["busType"], true);
 
             public IEnumerable<string> PhysicalLines => Get<string[]>("physicalLines");
+
+            public IEnumerable<uint> ADCCustomTimingModeRange => Get<List<uint>>("adcCustomTimingModeRange");
+
+            public bool AnalogTriggersSupported => Get<bool>("analogTriggersSupported");
+
+            public IEnumerable<uint> BrickwallFilterOrders => Get<List<uint>>("brickwallFilterOrders");
+
+            public bool BridgeConfigurationAffectsRange => Get<bool>("bridgeConfigurationAffectsRange");
+
+            public IEnumerable<double> BridgeRanges => Get<List<double>>("bridgeRanges");
+
+            public IEnumerable<uint> ButterworthFilterOrders => Get<List<uint>>("butterworthFilterOrders");
+
+            public IEnumerable<double> ButterworthSampleClockTimebaseMultipliers => Get<List<double>>("butterworthSampleClockTimebaseMultipliers");
+
+            public bool CanConfigureBridgeResistance => Get<bool>("canConfigureBridgeResistance");
+
+            public bool CanConfigureCoupling => Get<bool>("canConfigureCoupling");
+
+            public IEnumerable<double> ChargeRanges => Get<List<double>>("chargeRanges");
+
+            public IEnumerable<uint> CombFilterOrders => Get<List<uint>>("combFilterOrders");
+
+            public IEnumerable<double> CombFilterSampleRateDivisors => Get<List<double>>("combFilterSampleRateDivisors");
+
+            public Coupling1 CouplingApiDisabledCoupling => Get<Coupling1>("couplingApiDisabledCoupling");
+
+            public IEnumerable<double> CurrentRanges => Get<List<double>>("currentRanges");
+
+            public ADCTimingMode DefaultADCTimingMode => Get<ADCTimingMode>("defaultADCTimingMode");
+
+            public AccelSensitivityUnits1 DefaultAccelerometerSensitivityUnit => Get<AccelSensitivityUnits1>("defaultAccelerometerSensitivityUnit");
+
+            public AccelUnits2 DefaultAccelerometerUnit => Get<AccelUnits2>("defaultAccelerometerUnit");
+
+            public ForceUnits DefaultBridgeForceUnit => Get<ForceUnits>("defaultBridgeForceUnit");
+
+            public PressureUnits DefaultBridgePressureUnit => Get<PressureUnits>("defaultBridgePressureUnit");
+
+            public double DefaultBridgeResistance => Get<double>("defaultBridgeResistance");
+
+            public StrainUnits1 DefaultBridgeStrainUnit => Get<StrainUnits1>("defaultBridgeStrainUnit");
+
+            public TorqueUnits DefaultBridgeTorqueUnit => Get<TorqueUnits>("defaultBridgeTorqueUnit");
+
+            public ChargeUnits DefaultChargeUnit => Get<ChargeUnits>("defaultChargeUnit");
+
+            public CurrentUnits1 DefaultCurrentUnit => Get<CurrentUnits1>("defaultCurrentUnit");
+
+            public ForceIEPESensorSensitivityUnits DefaultDynamicForceSensitivityUnit => Get<ForceIEPESensorSensitivityUnits>("defaultDynamicForceSensitivityUnit");
+
+            public ForceUnits1 DefaultDynamicForceUnit => Get<ForceUnits1>("defaultDynamicForceUnit");
+
+            public bool DefaultFilterEnableValue => Get<bool>("defaultFilterEnableValue");
+
+            public FilterResponse1 DefaultFilterResponse => Get<FilterResponse1>("defaultFilterResponse");
+
+            public LengthUnits2 DefaultLvdtUnit => Get<LengthUnits2>("defaultLvdtUnit");
+
+            public AIMeasurementType DefaultMeasurementType => Get<AIMeasurementType>("defaultMeasurementType");
+
+            public EddyCurrentProxProbeSensitivityUnits DefaultProximityProbeSensitivityUnit => Get<EddyCurrentProxProbeSensitivityUnits>("defaultProximityProbeSensitivityUnit");
+
+            public LengthUnits2 DefaultProximityProbeUnit => Get<LengthUnits2>("defaultProximityProbeUnit");
+
+            public ResistanceUnits1 DefaultResistanceUnit => Get<ResistanceUnits1>("defaultResistanceUnit");
+
+            public IEnumerable<double> DefaultRtdRange => Get<List<double>>("defaultRtdRange");
+
+            public AngleUnits1 DefaultRvdtUnit => Get<AngleUnits1>("defaultRvdtUnit");
+
+            public double DefaultShuntValue => Get<double>("defaultShuntValue");
+
+            public SoundPressureUnits1 DefaultSoundPressureSensitivityUnit => Get<SoundPressureUnits1>("defaultSoundPressureSensitivityUnit");
+
+            public SoundPressureUnits1 DefaultSoundPressureUnit => Get<SoundPressureUnits1>("defaultSoundPressureUnit");
+
+            public TemperatureUnits1 DefaultTemperatureUnit => Get<TemperatureUnits1>("defaultTemperatureUnit");
+
+            public InputTermCfg DefaultTerminalConfiguration => Get<InputTermCfg>("defaultTerminalConfiguration");
+
+            public IEnumerable<double> DefaultThermistorRange => Get<List<double>>("defaultThermistorRange");
+
+            public IEnumerable<double> DefaultThermocoupleRange => Get<List<double>>("defaultThermocoupleRange");
+
+            public VelocityIEPESensorSensitivityUnits DefaultVelocitySensitivityUnit => Get<VelocityIEPESensorSensitivityUnits>("defaultVelocitySensitivityUnit");
+
+            public VelocityUnits DefaultVelocityUnit => Get<VelocityUnits>("defaultVelocityUnit");
+
+            public Coupling1 DefaultVoltageCoupling => Get<Coupling1>("defaultVoltageCoupling");
+
+            public VoltageUnits1 DefaultVoltageUnit => Get<VoltageUnits1>("defaultVoltageUnit");
+
+            public bool DigitalTriggersSupported => Get<bool>("digitalTriggersSupported");
+
+            public IEnumerable<double> DisplacementRange => Get<List<double>>("displacementRange");
+
+            public bool FilterMustBeEnabled => Get<bool>("filterMustBeEnabled");
+
+            public IEnumerable<double> FullBridgeRanges => Get<List<double>>("fullBridgeRanges");
+
+            public IEnumerable<double> HalfBridgeRanges => Get<List<double>>("halfBridgeRanges");
+
+            public IEnumerable<double> IepeVoltageRanges => Get<List<double>>("iepeVoltageRanges");
+
+            public bool IsSlowModule => Get<bool>("isSlowModule");
+
+            public double MaximumRate => Get<double>("maximumRate");
+
+            public double MinimumRate => Get<double>("minimumRate");
+
+            public IEnumerable<string> PhysicalChannels => Get<List<string>>("physicalChannels");
+
+            public double PollInterval => Get<double>("pollInterval");
+
+            public IEnumerable<double> QuarterBridgeRanges => Get<List<double>>("quarterBridgeRanges");
+
+            public IEnumerable<double> RangesByTerminalConfigurationDifferential => Get<List<double>>("rangesByTerminalConfigurationDifferential");
+
+            public IEnumerable<double> RangesByTerminalConfigurationRSE => Get<List<double>>("rangesByTerminalConfigurationRSE");
+
+            public bool RequiresSetMinRateBeforeGetMaxRate => Get<bool>("requiresSetMinRateBeforeGetMaxRate");
+
+            public IEnumerable<double> ResistanceRanges => Get<List<double>>("resistanceRanges");
+
+            public IEnumerable<double> RtdRanges => Get<List<double>>("rtdRanges");
+
+            public double SlowSamplePeriod => Get<double>("slowSamplePeriod");
+
+            public IEnumerable<ACExcitWireMode> SupportedACExcitationWireModes => Get<List<ACExcitWireMode>>("supportedACExcitationWireModes");
+
+            public IEnumerable<ADCTimingMode> SupportedADCTimingModes => Get<List<ADCTimingMode>>("supportedADCTimingModes");
+
+            public IEnumerable<AccelSensitivityUnits1> SupportedAccelerometerSensitivityUnits => Get<List<AccelSensitivityUnits1>>("supportedAccelerometerSensitivityUnits");
+
+            public IEnumerable<AccelUnits2> SupportedAccelerometerUnits => Get<List<AccelUnits2>>("supportedAccelerometerUnits");
+
+            public IEnumerable<string> SupportedAnalogTerminals => Get<List<string>>("supportedAnalogTerminals");
+
+            public IEnumerable<BridgeConfiguration1> SupportedBridgeConfigurations => Get<List<BridgeConfiguration1>>("supportedBridgeConfigurations");
+
+            public IEnumerable<ForceUnits> SupportedBridgeForceUnits => Get<List<ForceUnits>>("supportedBridgeForceUnits");
+
+            public IEnumerable<PressureUnits> SupportedBridgePressureUnits => Get<List<PressureUnits>>("supportedBridgePressureUnits");
+
+            public IEnumerable<BridgeShuntCalSource> SupportedBridgeShuntCalibrationASources => Get<List<BridgeShuntCalSource>>("supportedBridgeShuntCalibrationASources");
+
+            public IEnumerable<BridgeShuntCalSource> SupportedBridgeShuntCalibrationBSources => Get<List<BridgeShuntCalSource>>("supportedBridgeShuntCalibrationBSources");
+
+            public IEnumerable<BridgeShuntCalSource> SupportedBridgeShuntCalibrationSources => Get<List<BridgeShuntCalSource>>("supportedBridgeShuntCalibrationSources");
+
+            public IEnumerable<StrainUnits1> SupportedBridgeStrainUnits => Get<List<StrainUnits1>>("supportedBridgeStrainUnits");
+
+            public IEnumerable<TorqueUnits> SupportedBridgeTorqueUnits => Get<List<TorqueUnits>>("supportedBridgeTorqueUnits");
+
+            public IEnumerable<CJCSource1> SupportedCJCSources => Get<List<CJCSource1>>("supportedCJCSources");
+
+            public IEnumerable<Coupling1> SupportedChargeCouplings => Get<List<Coupling1>>("supportedChargeCouplings");
+
+            public IEnumerable<ChargeUnits> SupportedChargeUnits => Get<List<ChargeUnits>>("supportedChargeUnits");
+
+            public IEnumerable<Coupling1> SupportedCouplings => Get<List<Coupling1>>("supportedCouplings");
+
+            public IEnumerable<CurrentUnits1> SupportedCurrentUnits => Get<List<CurrentUnits1>>("supportedCurrentUnits");
+
+            public IEnumerable<string> SupportedDigitalReferenceTerminals => Get<List<string>>("supportedDigitalReferenceTerminals");
+
+            public IEnumerable<string> SupportedDigitalStartTerminals => Get<List<string>>("supportedDigitalStartTerminals");
+
+            public IEnumerable<double> SupportedDiscreteFilterFrequencies => Get<List<double>>("supportedDiscreteFilterFrequencies");
+
+            public IEnumerable<ForceIEPESensorSensitivityUnits> SupportedDynamicForceSensitivityUnits => Get<List<ForceIEPESensorSensitivityUnits>>("supportedDynamicForceSensitivityUnits");
+
+            public IEnumerable<ForceUnits1> SupportedDynamicForceUnits => Get<List<ForceUnits1>>("supportedDynamicForceUnits");
+
+            public IEnumerable<FilterResponse1> SupportedFilterResponses => Get<List<FilterResponse1>>("supportedFilterResponses");
+
+            public IEnumerable<ExcitationSource> SupportedIepeCurrentExcitationSources => Get<List<ExcitationSource>>("supportedIepeCurrentExcitationSources");
+
+            public IEnumerable<double> SupportedInternalCurrentExcitationValues => Get<List<double>>("supportedInternalCurrentExcitationValues");
+
+            public IEnumerable<double> SupportedInternalIepeCurrentExcitationValues => Get<List<double>>("supportedInternalIepeCurrentExcitationValues");
+
+            public IEnumerable<double> SupportedInternalVoltageExcitationValues => Get<List<double>>("supportedInternalVoltageExcitationValues");
+
+            public IEnumerable<double> SupportedLowpassFilterCutoffs => Get<List<double>>("supportedLowpassFilterCutoffs");
+
+            public IEnumerable<LengthUnits2> SupportedLvdtUnits => Get<List<LengthUnits2>>("supportedLvdtUnits");
+
+            public IEnumerable<AIMeasurementType> SupportedMeasurementTypes => Get<List<AIMeasurementType>>("supportedMeasurementTypes");
+
+            public IEnumerable<ExcitationSource> SupportedNonIepeCurrentExcitationSources => Get<List<ExcitationSource>>("supportedNonIepeCurrentExcitationSources");
+
+            public IEnumerable<EddyCurrentProxProbeSensitivityUnits> SupportedProximityProbeSensitvityUnits => Get<List<EddyCurrentProxProbeSensitivityUnits>>("supportedProximityProbeSensitvityUnits");
+
+            public IEnumerable<LengthUnits2> SupportedProximityProbeUnits => Get<List<LengthUnits2>>("supportedProximityProbeUnits");
+
+            public IEnumerable<ResistanceConfiguration> SupportedResistanceResistanceConfigurationTypes => Get<List<ResistanceConfiguration>>("supportedResistanceResistanceConfigurationTypes");
+
+            public IEnumerable<ResistanceUnits1> SupportedResistanceUnits => Get<List<ResistanceUnits1>>("supportedResistanceUnits");
+
+            public IEnumerable<ResistanceConfiguration> SupportedRtdResistanceConfigurationTypes => Get<List<ResistanceConfiguration>>("supportedRtdResistanceConfigurationTypes");
+
+            public IEnumerable<RTDType1> SupportedRtdTypes => Get<List<RTDType1>>("supportedRtdTypes");
+
+            public IEnumerable<AngleUnits1> SupportedRvdtUnits => Get<List<AngleUnits1>>("supportedRvdtUnits");
+
+            public IEnumerable<double> SupportedShuntCalibrationAResistances => Get<List<double>>("supportedShuntCalibrationAResistances");
+
+            public IEnumerable<double> SupportedShuntCalibrationBResistances => Get<List<double>>("supportedShuntCalibrationBResistances");
+
+            public IEnumerable<double> SupportedShuntCalibrationResistances => Get<List<double>>("supportedShuntCalibrationResistances");
+
+            public IEnumerable<ShuntCalSelect> SupportedShuntCalibrationSelectValues => Get<List<ShuntCalSelect>>("supportedShuntCalibrationSelectValues");
+
+            public IEnumerable<ShuntElementLocation> SupportedShuntElementLocations => Get<List<ShuntElementLocation>>("supportedShuntElementLocations");
+
+            public IEnumerable<CurrentShuntResistorLocation1> SupportedShuntResistorLocations => Get<List<CurrentShuntResistorLocation1>>("supportedShuntResistorLocations");
+
+            public IEnumerable<SoundPressureUnits1> SupportedSoundPressureSensitivityUnits => Get<List<SoundPressureUnits1>>("supportedSoundPressureSensitivityUnits");
+
+            public IEnumerable<SoundPressureUnits1> SupportedSoundPressureUnits => Get<List<SoundPressureUnits1>>("supportedSoundPressureUnits");
+
+            public IEnumerable<StrainGageBridgeType1> SupportedStrainBridgeConfigurations => Get<List<StrainGageBridgeType1>>("supportedStrainBridgeConfigurations");
+
+            public IEnumerable<TemperatureUnits1> SupportedTemperatureUnits => Get<List<TemperatureUnits1>>("supportedTemperatureUnits");
+
+            public IEnumerable<InputTermCfg> SupportedTerminalConfigurations => Get<List<InputTermCfg>>("supportedTerminalConfigurations");
+
+            public IEnumerable<ResistanceConfiguration> SupportedThermistorResistanceConfigurations => Get<List<ResistanceConfiguration>>("supportedThermistorResistanceConfigurations");
+
+            public IEnumerable<ThermocoupleType1> SupportedThermocoupleTypes => Get<List<ThermocoupleType1>>("supportedThermocoupleTypes");
+
+            public IEnumerable<SampleTimingType> SupportedTimingTypes => Get<List<SampleTimingType>>("supportedTimingTypes");
+
+            public IEnumerable<VelocityIEPESensorSensitivityUnits> SupportedVelocitySensitivityUnits => Get<List<VelocityIEPESensorSensitivityUnits>>("supportedVelocitySensitivityUnits");
+
+            public IEnumerable<VelocityUnits> SupportedVelocityUnits => Get<List<VelocityUnits>>("supportedVelocityUnits");
+
+            public IEnumerable<ExcitationSource> SupportedVoltageExcitationSources => Get<List<ExcitationSource>>("supportedVoltageExcitationSources");
+
+            public IEnumerable<VoltageUnits1> SupportedVoltageUnits => Get<List<VoltageUnits1>>("supportedVoltageUnits");
+
+            public bool SupportsChopEnable => Get<bool>("supportsChopEnable");
+
+            public bool SupportsCurrentThresholdDetection => Get<bool>("supportsCurrentThresholdDetection");
+
+            public bool SupportsFilterEnable => Get<bool>("supportsFilterEnable");
+
+            public bool SupportsFilterFrequency => Get<bool>("supportsFilterFrequency");
+
+            public bool SupportsFilterOrder => Get<bool>("supportsFilterOrder");
+
+            public bool SupportsFilterResponse => Get<bool>("supportsFilterResponse");
+
+            public bool SupportsPerChannelFilterSettings => Get<bool>("supportsPerChannelFilterSettings");
+
+            public bool SupportsPowerFaultDetection => Get<bool>("supportsPowerFaultDetection");
+
+            public bool SupportsShuntCalibration => Get<bool>("supportsShuntCalibration");
+
+            public bool SupportsShuntCalibrationResistanceConfiguration => Get<bool>("supportsShuntCalibrationResistanceConfiguration");
+
+            public bool SupportsShuntCalibrationSourceConfiguration => Get<bool>("supportsShuntCalibrationSourceConfiguration");
+
+            public bool TerminalConfigurationAffectsRange => Get<bool>("terminalConfigurationAffectsRange");
+
+            public IEnumerable<string> Terminals => Get<List<string>>("terminals");
+
+            public IEnumerable<double> ThermistorRanges => Get<List<double>>("thermistorRanges");
+
+            public IEnumerable<double> ThermocoupleRanges => Get<List<double>>("thermocoupleRanges");
+
+            public bool TimeTriggersSupported => Get<bool>("timeTriggersSupported");
+
+            public IEnumerable<double> VoltageRanges => Get<List<double>>("voltageRanges");
+
+            public IEnumerable<double> VoltageRangesForCurrentRanges => Get<List<double>>("voltageRangesForCurrentRanges");
 
             private T Get<T>(string name)
             {

@@ -14,4 +14,28 @@ namespace NationalInstruments.DAQmx.Internal
         Property = UsageType.Property,
         ScaleName = UsageType.ScaleName
     }
+
+    /// <summary>
+    /// The timing modes of an analog-to-digital converter as the host shows them.
+    /// </summary>
+    public enum ADCTimingMode
+    {
+        Automatic,
+        HighResolution,
+        HighSpeed,
+        Best50HzRejection,
+        Best60HzRejection,
+        Custom
+    }
+
+    /// <summary>
+    /// The responses of an input filter as the host shows them.
+    /// </summary>
+    public enum FilterResponse
+    {
+        Comb,
+        Bessel,
+        Brickwall,
+        Butterworth
+    }
 }

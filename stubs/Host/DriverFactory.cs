@@ -142,6 +142,9 @@ namespace NationalInstruments.InstrumentFramework
 
     public interface IDriverAttributeFactory
     {
+        IEnumerable<IDriverAttribute> CreateDriverChannelAttributes();
+
+        IEnumerable<IDriverAttribute> CreateDelayedDriverChannelAttributes();
     }
 
     public interface IChannelParameters

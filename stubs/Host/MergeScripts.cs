@@ -166,9 +166,21 @@ namespace NationalInstruments.InstrumentFramework
     }
 
     /// <summary>
+    /// Reads the timing of an instrument configuration: {"timing": {"type": "SampleClock", ...}, ...}.
+    /// </summary>
+    public class BaseConfigurationLexicon : OfflineConfigurationLexicon
+    {
+        public Timing.TimingType GetTimingType(JObject configuration)
+        {
+            var type = (string)configuration.SelectToken("timing.type");
+            return type == null ? Timing.TimingType.None : Enum.Parse<Timing.TimingType>(type, true);
+        }
+    }
+
+    /// <summary>
     /// Reads the host's instrument configuration: {"channels": [{"name": ..., "state": true, ...}], ...}.
     /// </summary>
-    public class ConfigurationLexicon : OfflineConfigurationLexicon
+    public class ConfigurationLexicon : BaseConfigurationLexicon
     {
         public JArray GetChannelsJson(JObject configuration)
         {

@@ -1,4 +1,6 @@
 // Stand-in for the measurement host program's timing model (NationalInstruments.InstrumentFramework.Timing).
+using System.Collections.Generic;
+
 namespace NationalInstruments.InstrumentFramework.Timing
 {
     /// <summary>
@@ -40,5 +42,40 @@ namespace NationalInstruments.InstrumentFramework.Timing
         void Configure(TimingMode timingMode, double sampleRate, long sampleCount);
 
         void Query(out TimingType timingType, out double sampleRate, out long sampleCount);
+    }
+
+    /// <summary>
+    /// Driver operations that offer timing.
+    /// </summary>
+    public interface IDriverOperations
+    {
+        ITimingCapabilities CreateTimingCapabilities(TimingType timingType);
+
+        ITimingOperations CreateTimingOperations(TimingType timingType, double pollInterval);
+    }
+
+    /// <summary>
+    /// Device capabilities that offer timing.
+    /// </summary>
+    public interface IDeviceCapabilities
+    {
+        TimingType DefaultSampleTimingType { get; }
+
+        IEnumerable<TimingType> SupportedTimingTypes(IEnumerable<IChannel> channels);
+
+        double GetPollInterval(string source);
+    }
+
+    /// <summary>
+    /// A channel of the host's task; its source is the physical channel it measures.
+    /// </summary>
+    public interface IChannel
+    {
+        IChannelSource Source { get; }
+    }
+
+    public interface IChannelSource
+    {
+        string CurrentValue { get; }
     }
 }

@@ -111,6 +111,14 @@ namespace NationalInstruments.InstrumentFramework
             return new Range(minimum, maximum, units);
         }
 
+        /// <summary>
+        /// A range the driver may narrow to what the device measures best.
+        /// </summary>
+        public static IRange CreateAutoRange(double minimum, double maximum, IUnits units)
+        {
+            return new Range(minimum, maximum, units);
+        }
+
         private sealed class Range : IRange
         {
             public Range(double minimum, double maximum, IUnits units)

@@ -1,6 +1,5 @@
 using Newtonsoft.Json.Linq;
 using NationalInstruments.InstrumentFramework.AnalogInput;
-using NationalInstruments.InstrumentFramework.Document.Plugin;
 using NationalInstruments.InstrumentFramework.Timing;
 using System;
 using System.Collections.Generic;

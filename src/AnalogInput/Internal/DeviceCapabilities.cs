@@ -29,6 +29,9 @@ using EddyCurrentProximityProbeSensorCapabilities = NationalInstruments.Instrume
 using DisplacementSensorCapabilities = NationalInstruments.InstrumentFramework.AnalogInput.Displacement.SensorCapabilities;
 using RtdSensorCapabilities = NationalInstruments.InstrumentFramework.AnalogInput.Rtd.SensorCapabilities;
 using ThermistorSensorCapabilities = NationalInstruments.InstrumentFramework.AnalogInput.Thermistor.SensorCapabilities;
+using BusType = NationalInstruments.InstrumentFramework.DAQmx.Plugin.BusType;
+using ExcitationSource = NationalInstruments.InstrumentFramework.AnalogInput.ExcitationSource;
+using ShuntElementLocation = NationalInstruments.InstrumentFramework.AnalogInput.ShuntElementLocation;
 
 namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
 {
@@ -815,7 +818,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
             // folds them with Intersect, so only types common to every channel survive. For
             // example, {SampleClock, OnDemand} and {SampleClock} give {SampleClock}. With no
             // channels, Aggregate without a seed throws InvalidOperationException.
-            IEnumerable<TimingType> supportedFromDAQmx = channels.Select(channel => channel.Source.CurrentValue).Select(source => this.SourceCapabilities.TimingTypes(DeviceManager, source, DAQmxDeviceInformation)).Aggregate(Enumerable.Intersect);
+            IEnumerable<TimingType> supportedFromDAQmx = channels.Select(channel => channel.Source.CurrentValue).Select(source => SourceCapabilities.TimingTypes(DeviceManager, source, DAQmxDeviceInformation)).Aggregate(Enumerable.Intersect);
 
             // The result is capped to SampleClock and None, so any other type the driver reports
             // is never returned, and the order follows the types list.
@@ -825,7 +828,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
         public double GetPollInterval(string source)
         {
             // This queries the driver on each call, and the result is not cached.
-            return this.SourceCapabilities.PollInterval(DeviceManager, source, DAQmxDeviceInformation);
+            return SourceCapabilities.PollInterval(DeviceManager, source, DAQmxDeviceInformation);
         }
 
         public bool SupportsTriggering(IEnumerable<string> sources)

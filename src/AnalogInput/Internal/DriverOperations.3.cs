@@ -20,7 +20,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
     /// <summary>
     /// Implements the object for driver operations of the analog input session.
     /// </summary>
-    internal sealed partial class DriverOperations : BaseDriverOperations, AI.IDriverOperations, IDriverOperations, NationalInstruments.InstrumentFramework.Timing.IDriverOperations
+    internal sealed partial class DriverOperations : DAQmx.Internal.BaseDriverOperations, AI.IDriverOperations, IDriverOperations, NationalInstruments.InstrumentFramework.Timing.IDriverOperations
     {
         /// <summary>
         /// Reads back a force bridge channel into channel and load cell sensor parameters. The

@@ -7,14 +7,20 @@ using NationalInstruments.InstrumentFramework.DAQmx.Internal;
 using NationalInstruments.InstrumentFramework.Timing;
 using ExcitationSource = NationalInstruments.InstrumentFramework.AnalogInput.ExcitationSource;
 using TerminalConfiguration = NationalInstruments.InstrumentFramework.AnalogInput.TerminalConfiguration;
+using AccelerationFourWire = NationalInstruments.InstrumentFramework.AnalogInput.AccelerationFourWire;
+using Iepe = NationalInstruments.InstrumentFramework.AnalogInput.Iepe;
+using EddyCurrentProximityProbe = NationalInstruments.InstrumentFramework.AnalogInput.EddyCurrentProximityProbe;
+using Displacement = NationalInstruments.InstrumentFramework.AnalogInput.Displacement;
 
 namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
 {
+    using IChannelParameters = NationalInstruments.InstrumentFramework.AnalogInput.IChannelParameters;
+
     /// <summary>
     /// DriverOperations encapsulates the interactions with the DAQmx API and contains
     /// implementations of functionality declared by the framework for analog input instruments.
     /// </summary>
-    internal sealed partial class DriverOperations : BaseDriverOperations, IDriverOperations, NationalInstruments.InstrumentFramework.AnalogInput.IDriverOperations, NationalInstruments.InstrumentFramework.Timing.IDriverOperations
+    internal sealed partial class DriverOperations : DAQmx.Internal.BaseDriverOperations, IDriverOperations, NationalInstruments.InstrumentFramework.AnalogInput.IDriverOperations, NationalInstruments.InstrumentFramework.Timing.IDriverOperations
     {
         #region IO method for AccelerationFourWire
 

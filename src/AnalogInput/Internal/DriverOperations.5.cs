@@ -19,8 +19,10 @@ using TerminalConfiguration = NationalInstruments.InstrumentFramework.AnalogInpu
 
 namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
 {
+    using IChannelParameters = NationalInstruments.InstrumentFramework.AnalogInput.IChannelParameters;
+
     /// <seealso cref="IDriverOperations"/>
-    internal sealed partial class DriverOperations : BaseDriverOperations, IDriverOperations
+    internal sealed partial class DriverOperations : DAQmx.Internal.BaseDriverOperations, IDriverOperations
     {
         #region IEPE
 

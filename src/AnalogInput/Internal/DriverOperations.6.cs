@@ -1,25 +1,11 @@
-using NationalInstruments.InstrumentFramework.Common;
 using System;
 using System.Collections.Immutable;
 using System.Linq;
-using NationalInstruments.InstrumentFramework.Analog;
 using NationalInstruments.InstrumentFramework.AnalogInput;
-using NationalInstruments.InstrumentFramework.Channels;
 using NationalInstruments.InstrumentFramework.DAQmx.Internal;
 using NationalInstruments.InstrumentFramework.DAQmx.Reflection.AnalogInput;
-using NationalInstruments.InstrumentFramework.DAQmx.Exception;
-using NationalInstruments.InstrumentFramework.DAQmx.Native;
 using NationalInstruments.InstrumentFramework.Timing;
-using NationalInstruments.InstrumentFramework.Timing.SampleClocked;
-using NationalInstruments.InstrumentFramework.Timing.StartTriggered;
-using NationalInstruments.InstrumentFramework.Timing.StopTriggered;
-using NationalInstruments.InstrumentFramework.Timing.RefTriggered;
-using NationalInstruments.InstrumentFramework.Acquisition;
-using NationalInstruments.InstrumentFramework.Accumulation;
-using NationalInstruments.InstrumentFramework.AnalogInput.Accumulation;
 using NationalInstruments.InstrumentFramework.AnalogInput.Iepe;
-using NationalInstruments.InstrumentFramework.AnalogInput.Ratiometric;
-using NationalInstruments.InstrumentFramework.Transforms;
 
 namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
 {
@@ -29,11 +15,9 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
     /// <summary>
     /// DAQmx implementation for <see cref="NationalInstruments.InstrumentFramework.AnalogInput.IDriverOperations"/>.
     /// </summary>
-    internal sealed partial class DriverOperations : BaseDriverOperations, NationalInstruments.InstrumentFramework.AnalogInput.IDriverOperations, IDriverOperations, NationalInstruments.InstrumentFramework.Timing.IDriverOperations
+    internal sealed partial class DriverOperations : DAQmx.Internal.BaseDriverOperations, NationalInstruments.InstrumentFramework.AnalogInput.IDriverOperations, IDriverOperations, NationalInstruments.InstrumentFramework.Timing.IDriverOperations
     {
         #region DAQmx Adapter
-
-        internal IAnalogInputReflectionFactory ReflectionFactory { get; }
 
         /// <summary>
         /// Clears and then sets the channel's custom scale name as two separate driver calls. If

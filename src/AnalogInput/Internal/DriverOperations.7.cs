@@ -4,13 +4,12 @@ using NationalInstruments;
 using NationalInstruments.Core;
 using NationalInstruments.InstrumentFramework.AnalogInput;
 using BridgeConfig = NationalInstruments.InstrumentFramework.AnalogInput.Bridge.BridgeConfiguration;
-using NationalInstruments.InstrumentFramework.Internal;
 using NationalInstruments.InstrumentFramework.Timing;
 using NationalInstruments.InstrumentFramework.DAQmx.Internal;
 
 namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
 {
-    internal sealed partial class DriverOperations : BaseDriverOperations, NationalInstruments.InstrumentFramework.AnalogInput.IDriverOperations, NationalInstruments.InstrumentFramework.Timing.IDriverOperations
+    internal sealed partial class DriverOperations : DAQmx.Internal.BaseDriverOperations, NationalInstruments.InstrumentFramework.AnalogInput.IDriverOperations, NationalInstruments.InstrumentFramework.Timing.IDriverOperations
     {
         #region Driver value converters
 

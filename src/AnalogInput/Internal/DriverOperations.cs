@@ -2,32 +2,22 @@ using NationalInstruments.DAQmx.Api.Internal;
 using NationalInstruments.InstrumentFramework.AnalogInput;
 using NationalInstruments.InstrumentFramework.AnalogInput.Scale;
 using NationalInstruments.InstrumentFramework.AnalogInput.Scale.Linear;
-using NationalInstruments.InstrumentFramework.AnalogInput.Scale.TableBased;
-using NationalInstruments.InstrumentFramework.AnalogInput.Scale.Parameters;
-using NationalInstruments.InstrumentFramework.AnalogInput.Scale.TableBased.Parameters;
 using NationalInstruments.InstrumentFramework.AnalogInput.Triggers;
 using NationalInstruments.InstrumentFramework.DAQmx.Internal;
-using NationalInstruments.InstrumentFramework.Diagnostics.Events;
-using NationalInstruments.InstrumentFramework.Diagnostics.Events.Triggers;
 using NationalInstruments.InstrumentFramework.Timing;
-using NationalInstruments.InstrumentFramework.Diagnostics.Events.Digital;
 using NationalInstruments.InstrumentFramework.DAQmx.Reflection.AnalogInput;
-using NationalInstruments.InstrumentFramework.AnalogInput.Attributes;
-using Attributes = NationalInstruments.InstrumentFramework.DAQmx.Attributes;
-using DAQmxAttributes = NationalInstruments.InstrumentFramework.DAQmx.Attributes;
 using System;
 using System.Collections.Generic;
-using NationalInstruments.InstrumentFramework.AnalogInput.Attributes.Triggers;
-using NationalInstruments.InstrumentFramework.AnalogInput.Attributes.Properties;
 
 namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
 {
+    using IChannelParameters = NationalInstruments.InstrumentFramework.AnalogInput.IChannelParameters;
     using Charge = NationalInstruments.InstrumentFramework.AnalogInput.Charge;
     using Current = NationalInstruments.InstrumentFramework.AnalogInput.Current;
     using LinearScaleParameters = NationalInstruments.InstrumentFramework.AnalogInput.Scale.Linear.ScaleParameters;
     using ShuntElementLocation = NationalInstruments.InstrumentFramework.AnalogInput.ShuntElementLocation;
 
-    internal sealed partial class DriverOperations : BaseDriverOperations, NationalInstruments.InstrumentFramework.AnalogInput.IDriverOperations
+    internal sealed partial class DriverOperations : DAQmx.Internal.BaseDriverOperations, NationalInstruments.InstrumentFramework.AnalogInput.IDriverOperations
     {
         /// <summary>
         /// A value of -1 cast to the enum lies outside the named members. It is used as a marker

@@ -78,7 +78,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
         {
             // Collects the distinct measurement types across all task channels.
             var measurementTypes = new List<AIMeasurementType>();
-            foreach (string channel in Channels(task))
+            foreach (string channel in DAQmxUtility.Channels(task))
             {
                 AIMeasurementType measurementType;
                 task.GetAIMeasType(channel, out measurementType);

@@ -48,7 +48,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
             var modelCalibrationInfo = DAQmxDeviceInformation.DefaultDAQmxDeviceInfo.CreateModifiedClone(datasheetFactory: DatasheetFactory);
             foreach (string deviceManagerDeviceName in GetDeviceManagerDevicesFromTask(deviceManager, task))
             {
-                var timing = new Timing(deviceManager, deviceManagerDeviceName, modelCalibrationInfo);
+                var timing = new Reflection.AnalogInput.Internal.Timing(deviceManager, deviceManagerDeviceName, modelCalibrationInfo);
                 var timingMetadata = reflectionFactory.CreateDevice(deviceManager, deviceManagerDeviceName, modelCalibrationInfo);
                 if (timingMetadata.PhysicalChannels.Any() && !timing.IsSlowModule)
                     return false;
@@ -67,7 +67,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
             double taskMinimumRate = 0;
             foreach (string deviceManagerDeviceName in GetDeviceManagerDevicesFromTask(deviceManager, task))
             {
-                var timing = new Timing(deviceManager, deviceManagerDeviceName, modelCalibrationInfo);
+                var timing = new Reflection.AnalogInput.Internal.Timing(deviceManager, deviceManagerDeviceName, modelCalibrationInfo);
                 double deviceMinimumRate = timing.MinimumRate;
                 taskMinimumRate = Math.Max(taskMinimumRate, deviceMinimumRate);
             }
@@ -85,7 +85,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
             var modelCalibrationInfo = DAQmxDeviceInformation.DefaultDAQmxDeviceInfo.CreateModifiedClone(datasheetFactory: DatasheetFactory);
             foreach (string deviceManagerDeviceName in GetDeviceManagerDevicesFromTask(deviceManager, task))
             {
-                var timing = new Timing(deviceManager, deviceManagerDeviceName, modelCalibrationInfo);
+                var timing = new Reflection.AnalogInput.Internal.Timing(deviceManager, deviceManagerDeviceName, modelCalibrationInfo);
                 if (timing.IsSlowModule)
                     maximumRate = Math.Min(maximumRate, SampleClockTimingCapabilities.BackplaneClock / timing.SlowSamplePeriod);
             }
@@ -103,7 +103,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
             double taskMaximumRate = double.PositiveInfinity;
             foreach (string deviceManagerDeviceName in GetDeviceManagerDevicesFromTask(deviceManager, task))
             {
-                var timing = new Timing(deviceManager, deviceManagerDeviceName, modelCalibrationInfo);
+                var timing = new Reflection.AnalogInput.Internal.Timing(deviceManager, deviceManagerDeviceName, modelCalibrationInfo);
                 double deviceMaximumRate = timing.MaximumRate;
                 taskMaximumRate = Math.Min(taskMaximumRate, deviceMaximumRate);
             }

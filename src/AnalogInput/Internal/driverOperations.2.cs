@@ -1,6 +1,5 @@
 using NationalInstruments.Core;
 using NationalInstruments.DAQmx.Api.Internal;
-using NationalInstruments.Identity;
 using NationalInstruments.InstrumentFramework.AnalogInput;
 using NationalInstruments.InstrumentFramework.AnalogInput.Bridge;
 using NationalInstruments.InstrumentFramework.AnalogInput.Bridge.LoadCell;
@@ -11,8 +10,10 @@ using NationalInstruments.InstrumentFramework.DAQmx.Internal;
 
 namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
 {
+    using IChannelParameters = NationalInstruments.InstrumentFramework.AnalogInput.IChannelParameters;
+
     internal sealed partial class DriverOperations
-        : BaseDriverOperations,
+        : DAQmx.Internal.BaseDriverOperations,
             NationalInstruments.InstrumentFramework.AnalogInput.IDriverOperations
     {
         #region IDriverOperations Members

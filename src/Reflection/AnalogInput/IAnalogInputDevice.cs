@@ -1,7 +1,6 @@
 using NationalInstruments.InstrumentFramework.AnalogInput;
-using NationalInstruments.InstrumentFramework.Extensibility;
 using System.Collections.Generic;
-using NationalInstruments.InstrumentFramework.TypeConversion;
+using BusType = NationalInstruments.InstrumentFramework.DAQmx.Plugin.BusType;
 
 namespace NationalInstruments.InstrumentFramework.DAQmx.Reflection.AnalogInput
 {

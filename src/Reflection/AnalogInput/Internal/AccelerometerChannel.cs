@@ -1,7 +1,7 @@
 using NationalInstruments.DAQmx.Api;
 using NationalInstruments.InstrumentFramework.AnalogInput;
 using NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal;
-using NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal.DriverOperations;
+using static NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal.DriverOperations;
 using NationalInstruments.InstrumentFramework.DAQmx.Internal;
 using System;
 using System.Collections.Generic;

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal.DriverOperations;
+using static NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal.DriverOperations;
 using NationalInstruments.InstrumentFramework.DAQmx.Internal;
 using BridgeConfiguration = NationalInstruments.InstrumentFramework.AnalogInput.Bridge.BridgeConfiguration;
 using BridgeShuntCalSource = NationalInstruments.DAQmx.Api.Internal.BridgeShuntCalSource;

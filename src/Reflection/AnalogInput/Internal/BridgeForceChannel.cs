@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using NationalInstruments.InstrumentFramework.DAQmx.Internal;
 using ForceUnits = NationalInstruments.DAQmx.Api.Internal.ForceUnits;
 using SensorParameters = NationalInstruments.InstrumentFramework.AnalogInput.Bridge.LoadCell.SensorParameters;
-using ForceUnitsConverter = NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal.DriverOperations.ForceUnitsConverter;
+using static NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal.DriverOperations;
 namespace NationalInstruments.InstrumentFramework.DAQmx.Reflection.AnalogInput.Internal
 {
     internal sealed class BridgeForceChannel : BridgeChannel

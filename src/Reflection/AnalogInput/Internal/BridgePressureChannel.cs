@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using NationalInstruments.InstrumentFramework.DAQmx.Internal;
 using PressureUnits = NationalInstruments.DAQmx.Api.Internal.PressureUnits;
 using SensorParameters = NationalInstruments.InstrumentFramework.AnalogInput.Bridge.LoadCell.SensorParameters;
-using PressureUnitsConverter = NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal.DriverOperations.PressureUnitsConverter;
+using static NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal.DriverOperations;
 namespace NationalInstruments.InstrumentFramework.DAQmx.Reflection.AnalogInput.Internal
 {
     internal sealed class BridgePressureChannel : BridgeChannel

@@ -2,8 +2,7 @@ using System.Collections.Generic;
 using NationalInstruments.InstrumentFramework.DAQmx.Internal;
 using StrainGageBridgeType = NationalInstruments.DAQmx.Api.Internal.StrainGageBridgeType1;
 using StrainUnits = NationalInstruments.DAQmx.Api.Internal.StrainUnits1;
-using StrainBridgeConfigurationConverter = NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal.DriverOperations.StrainBridgeConfigurationConverter;
-using StrainUnitsConverter = NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal.DriverOperations.StrainUnitsConverter;
+using static NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal.DriverOperations;
 
 namespace NationalInstruments.InstrumentFramework.DAQmx.Reflection.AnalogInput.Internal
 {

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using NationalInstruments.InstrumentFramework.DAQmx.Internal;
 using TorqueUnits = NationalInstruments.DAQmx.Api.Internal.TorqueUnits;
 using SensorParameters = NationalInstruments.InstrumentFramework.AnalogInput.Bridge.LoadCell.SensorParameters;
-using TorqueUnitsConverter = NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal.DriverOperations.TorqueUnitsConverter;
+using static NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal.DriverOperations;
 
 namespace NationalInstruments.InstrumentFramework.DAQmx.Reflection.AnalogInput.Internal
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using NationalInstruments.DAQmx.Datasheet.Internal;
-using NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal.DriverOperations;
+using static NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal.DriverOperations;
 using NationalInstruments.InstrumentFramework.DAQmx.Internal;
 using InputTermCfg = NationalInstruments.DAQmx.Api.Internal.InputTermCfg;
 

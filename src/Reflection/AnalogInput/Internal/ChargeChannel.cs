@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
-using NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal.DriverOperations;
+using static NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal.DriverOperations;
 using NationalInstruments.InstrumentFramework.DAQmx.Internal;
-using ChargeUnitsConverter = NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal.DriverOperations.ChargeUnitsConverter;
+using static NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal.DriverOperations;
 
 namespace NationalInstruments.InstrumentFramework.DAQmx.Reflection.AnalogInput.Internal
 {

@@ -3,7 +3,7 @@ using System.Linq;
 using NationalInstruments.DAQmx.Api.Internal;
 using NationalInstruments.DAQmx.Datasheet.Internal;
 using NationalInstruments.InstrumentFramework.AnalogInput;
-using NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal.DriverOperations;
+using static NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal.DriverOperations;
 using NationalInstruments.InstrumentFramework.DAQmx.Internal;
 using NationalInstruments.InstrumentFramework.DAQmx.Reflection.Internal;
 

@@ -1,7 +1,7 @@
 using NationalInstruments.InstrumentFramework.AnalogInput;
 using NationalInstruments.InstrumentFramework.AnalogInput.Iepe.DynamicForce;
 using NationalInstruments.DAQmx.Api.Internal;
-using NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal.DriverOperations;
+using static NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal.DriverOperations;
 using NationalInstruments.InstrumentFramework.DAQmx.Internal;
 using System.Collections.Generic;
 using NationalInstruments.DAQmx.Datasheet.Internal;

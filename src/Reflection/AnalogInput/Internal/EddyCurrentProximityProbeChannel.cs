@@ -4,7 +4,7 @@ using NationalInstruments.DAQmx.Api.Internal;
 using NationalInstruments.DAQmx.Datasheet.Internal;
 using NationalInstruments.InstrumentFramework.AnalogInput;
 using NationalInstruments.InstrumentFramework.AnalogInput.EddyCurrentProximityProbe;
-using NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal.DriverOperations;
+using static NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal.DriverOperations;
 using NationalInstruments.InstrumentFramework.DAQmx.Internal;
 
 namespace NationalInstruments.InstrumentFramework.DAQmx.Reflection.AnalogInput.Internal

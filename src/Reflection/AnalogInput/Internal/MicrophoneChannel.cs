@@ -1,8 +1,9 @@
 using System.Collections.Generic;
 using NationalInstruments.InstrumentFramework.AnalogInput;
 using NationalInstruments.InstrumentFramework.AnalogInput.Iepe;
-using NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal.DriverOperations;
+using static NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal.DriverOperations;
 using NationalInstruments.InstrumentFramework.DAQmx.Internal;
+using Microphone = NationalInstruments.InstrumentFramework.AnalogInput.Iepe.Microphone;
 
 namespace NationalInstruments.InstrumentFramework.DAQmx.Reflection.AnalogInput.Internal
 {
@@ -20,7 +21,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Reflection.AnalogInput.I
             ISensorParameters sensorParameters,
             IDAQmxDeviceInformation deviceInfo = null,
             TerminalConfiguration terminalConfiguration = default(TerminalConfiguration))
-            : base(deviceManager, physicalChannelName, sensorParameters, deviceInfo, terminalConfiguration)
+            : base(deviceManager, physicalChannelName, sensorParameters, deviceInfo, terminalConfiguration, sensorParameters.Units)
         {
             // The cast throws InvalidCastException if the caller passes parameters for another
             // sensor type, so the factory must pair this channel with microphone parameters.
@@ -32,7 +33,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Reflection.AnalogInput.I
                 microphoneSensorParameters,
                 microphoneSensorParameters.Units,
                 DefaultSensitivityUnit,
-                singleTranslationMultiplierConstant: 1000.0);
+                rangeUnitsMultiplier: 1000.0);
         }
 
         /// <summary>

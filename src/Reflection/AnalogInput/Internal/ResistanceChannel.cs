@@ -3,8 +3,10 @@ using System.Linq;
 using NationalInstruments.DAQmx.Api.Internal;
 using NationalInstruments.InstrumentFramework.AnalogInput;
 using NationalInstruments.InstrumentFramework.AnalogInput.Resistance;
-using NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal.DriverOperations;
+using static NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal.DriverOperations;
 using NationalInstruments.InstrumentFramework.DAQmx.Internal;
+using ExcitationSource = NationalInstruments.InstrumentFramework.AnalogInput.ExcitationSource;
+using SensorParameters = NationalInstruments.InstrumentFramework.AnalogInput.Resistance.SensorParameters;
 
 namespace NationalInstruments.InstrumentFramework.DAQmx.Reflection.AnalogInput.Internal
 {

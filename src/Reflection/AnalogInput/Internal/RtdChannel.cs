@@ -3,8 +3,9 @@ using System.Linq;
 using NationalInstruments.DAQmx.Api.Internal;
 using NationalInstruments.InstrumentFramework.AnalogInput;
 using NationalInstruments.InstrumentFramework.AnalogInput.Rtd;
-using NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal.DriverOperations;
+using static NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal.DriverOperations;
 using NationalInstruments.InstrumentFramework.DAQmx.Internal;
+using ExcitationSource = NationalInstruments.InstrumentFramework.AnalogInput.ExcitationSource;
 
 namespace NationalInstruments.InstrumentFramework.DAQmx.Reflection.AnalogInput.Internal
 {

@@ -1,10 +1,12 @@
 using NationalInstruments.DAQmx.Api.Internal;
 using NationalInstruments.InstrumentFramework.AnalogInput;
 using NationalInstruments.InstrumentFramework.AnalogInput.Thermistor;
-using NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal.DriverOperations;
+using static NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal.DriverOperations;
 using NationalInstruments.InstrumentFramework.DAQmx.Internal;
 using System.Collections.Generic;
 using System.Linq;
+using ExcitationSource = NationalInstruments.InstrumentFramework.AnalogInput.ExcitationSource;
+using SensorParameters = NationalInstruments.InstrumentFramework.AnalogInput.Thermistor.SensorParameters;
 
 namespace NationalInstruments.InstrumentFramework.DAQmx.Reflection.AnalogInput.Internal
 {

@@ -2,8 +2,9 @@ using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.DAQmx.Api.Internal;
 using NationalInstruments.InstrumentFramework.AnalogInput;
-using NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal.DriverOperations;
+using static NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal.DriverOperations;
 using NationalInstruments.InstrumentFramework.DAQmx.Internal;
+using ExcitationSource = NationalInstruments.InstrumentFramework.AnalogInput.ExcitationSource;
 
 namespace NationalInstruments.InstrumentFramework.DAQmx.Reflection.AnalogInput.Internal
 {

@@ -108,6 +108,31 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		VoltsPerG = 12510,
 	}
 
+	internal enum AIMeasurementType : int
+	{
+		Voltage = 10322,
+		Current = 10134,
+		Charge = 16105,
+		Resistance = 10278,
+		Rtd = 20001,
+		Thermocouple = 20002,
+		Thermistor = 20003,
+		StrainGage = 20004,
+		ForceBridge = 20005,
+		PressureBridge = 20006,
+		TorqueBridge = 20007,
+		VoltageCustomWithExcitation = 20008,
+		Accelerometer = 20009,
+		AccelerationCharge = 20010,
+		AccelerationFourWireDCVoltage = 20011,
+		VelocityIepeSensor = 20012,
+		ForceIepeSensor = 20013,
+		Microphone = 20014,
+		EddyCurrentProximityProbe = 20015,
+		Lvdt = 20016,
+		Rvdt = 20017,
+	}
+
 	/// <summary>
 	/// AngleUnits1 below is the same set without Ticks. Numbered variants are subsets of one shared
 	/// set of constants.
@@ -493,10 +518,65 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		FromCustomScale = 10065,
 	}
 
+	internal enum EddyCurrentProxProbeSensitivityUnits : int
+	{
+		MilliVoltsPerMicron = 20018,
+		MillivoltsPerMil = 20019,
+		MillivoltsPerMillimeter = 20020,
+	}
+
+	internal enum Edge1 : int
+	{
+		Rising = 20021,
+		Falling = 20022,
+	}
+
+	internal enum ExcitationSource : int
+	{
+		Internal = 10200,
+		External = 10167,
+		None = 10230,
+	}
+
+	internal enum ExcitationVoltageOrCurrent : int
+	{
+		Voltage = 10322,
+		Current = 10134,
+	}
+
 	internal enum FillMode : int
 	{
 		GroupByChannel = 0,
 		GroupByScanNumber = 1,
+	}
+
+	internal enum FilterResponse1 : int
+	{
+		Comb = 20023,
+		Bessel = 20024,
+		Brickwall = 20025,
+		Butterworth = 20026,
+	}
+
+	internal enum ForceIEPESensorSensitivityUnits : int
+	{
+		MillivoltsPerNewton = 20027,
+		MillivoltsPerPound = 20028,
+	}
+
+	internal enum ForceUnits : int
+	{
+		Newtons = 15875,
+		Pounds = 15876,
+		KilogramForce = 15877,
+		FromCustomScale = 10065,
+	}
+
+	internal enum ForceUnits1 : int
+	{
+		Newtons = 15875,
+		Pounds = 15876,
+		FromCustomScale = 10065,
 	}
 
 	/// <summary>
@@ -522,6 +602,15 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		AIVelocityIEPESensorSensitivity = 5018,
 	}
 
+	internal enum InputTermCfg : int
+	{
+		DefaultCfg = -1,
+		Rse = 20030,
+		Nrse = 20031,
+		Differential = 10106,
+		Pseudodifferential = 12529,
+	}
+
 	/// <summary>
 	/// Languages of the driver's error texts; Raw gives the untranslated keys.
 	/// </summary>
@@ -536,10 +625,31 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		Raw = 6,
 	}
 
+	internal enum LengthUnits2 : int
+	{
+		Meters = 20032,
+		Inches = 20033,
+		FromCustomScale = 10065,
+	}
+
 	internal enum LineGrouping : int
 	{
 		ChanPerLine = 0,
 		ChanForAllLines = 1,
+	}
+
+	internal enum LVDTSensitivityUnits1 : int
+	{
+		MillivoltsPerVoltPerMillimeter = 20034,
+		MillivoltsPerVoltPerMilliinch = 20035,
+	}
+
+	internal enum PressureUnits : int
+	{
+		Pascals = 10081,
+		PoundsPerSquareInch = 15879,
+		Bar = 15880,
+		FromCustomScale = 10065,
 	}
 
 	internal enum ProductCategory : int
@@ -551,11 +661,90 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		CompactDAQChassis = 4,
 	}
 
+	internal enum ResistanceConfiguration : int
+	{
+		TwoWire = 20036,
+		ThreeWire = 20037,
+		FourWire = 4,
+	}
+
+	internal enum ResistanceUnits1 : int
+	{
+		Ohms = 20038,
+		FromCustomScale = 10065,
+	}
+
+	internal enum ResistanceUnits2 : int
+	{
+		Ohms = 20038,
+	}
+
+	internal enum RTDType1 : int
+	{
+		Pt3750 = 20039,
+		Pt3851 = 20040,
+		Pt3911 = 20041,
+		Pt3916 = 20042,
+		Pt3920 = 20043,
+		Pt3928 = 20044,
+		Custom = 10137,
+	}
+
+	internal enum RVDTSensitivityUnits1 : int
+	{
+		MillivoltsPerVoltPerDegree = 20045,
+		MillivoltsPerVoltPerRadian = 20046,
+	}
+
 	internal enum SampleTimingType : int
 	{
 		OnDemand = 0,
 		SampleClock = 1,
 		Implicit = 2,
+	}
+
+	internal enum ShuntCalSelect : int
+	{
+		A = 20047,
+		B = 20048,
+	}
+
+	internal enum ShuntElementLocation : int
+	{
+		None = 10230,
+		R1 = 20049,
+		R2 = 20050,
+		R3 = 20051,
+		R4 = 20052,
+	}
+
+	internal enum Slope1 : int
+	{
+		Rising = 20021,
+		Falling = 20022,
+	}
+
+	internal enum SoundPressureUnits1 : int
+	{
+		Pascals = 10081,
+		FromCustomScale = 10065,
+	}
+
+	internal enum StrainGageBridgeType1 : int
+	{
+		FullBridgeI = 20053,
+		FullBridgeII = 20054,
+		FullBridgeIII = 20055,
+		HalfBridgeI = 20056,
+		HalfBridgeII = 20057,
+		QuarterBridgeI = 20058,
+		QuarterBridgeII = 20059,
+	}
+
+	internal enum StrainUnits1 : int
+	{
+		Strain = 20060,
+		FromCustomScale = 10065,
 	}
 
 	/// <summary>
@@ -577,4 +766,125 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		TaskAbort = 6,
 	}
 
+	internal enum TemperatureUnits : int
+	{
+		DegreesC = 20061,
+		DegreesF = 20062,
+		Kelvins = 20063,
+		DegreesR = 20064,
+	}
+
+	internal enum TemperatureUnits1 : int
+	{
+		DegreesC = 20061,
+		DegreesF = 20062,
+		Kelvins = 20063,
+		DegreesR = 20064,
+		FromCustomScale = 10065,
+	}
+
+	internal enum ThermocoupleType1 : int
+	{
+		J = 20065,
+		K = 20066,
+		N = 20067,
+		R = 20068,
+		S = 20069,
+		T = 20070,
+		B = 20048,
+		E = 20071,
+	}
+
+	internal enum TorqueUnits : int
+	{
+		NewtonMeters = 15881,
+		InchOunces = 15882,
+		InchPounds = 15883,
+		FootPounds = 15884,
+		FromCustomScale = 10065,
+	}
+
+	internal enum TriggerType10 : int
+	{
+		AnalogEdge = 20072,
+		DigitalEdge = 20073,
+		AnalogWindow = 20074,
+		Time = 20075,
+		None = 10230,
+	}
+
+	internal enum TriggerType8 : int
+	{
+		AnalogEdge = 20072,
+		DigitalEdge = 20073,
+		AnalogWindow = 20074,
+		None = 10230,
+	}
+
+	internal enum UnitsPreScaled : int
+	{
+		Volts = 20076,
+		Amps = 10342,
+		DegreesF = 20062,
+		DegreesC = 20061,
+		DegreesR = 20064,
+		Kelvins = 20063,
+		Strain = 20060,
+		Ohms = 20038,
+		Hertz = 20077,
+		Seconds = 20078,
+		Meters = 20032,
+		Inches = 20033,
+		Degrees = 10146,
+		Radians = 10273,
+		G = 10186,
+		MetersPerSecondSquared = 12470,
+		InchesPerSecondSquared = 12471,
+		MetersPerSecond = 20079,
+		InchesPerSecond = 20080,
+		Newtons = 15875,
+		Pounds = 15876,
+		KilogramForce = 15877,
+		Pascals = 10081,
+		PoundsPerSquareInch = 15879,
+		Bar = 15880,
+		NewtonMeters = 15881,
+		InchOunces = 15882,
+		InchPounds = 15883,
+		FootPounds = 15884,
+		Coulombs = 16102,
+		PicoCoulombs = 16103,
+	}
+
+	internal enum VelocityIEPESensorSensitivityUnits : int
+	{
+		MillivoltsPerMillimeterPerSecond = 20081,
+		MillivoltsPerInchPerSecond = 20082,
+	}
+
+	internal enum VelocityUnits : int
+	{
+		MetersPerSecond = 20079,
+		InchesPerSecond = 20080,
+		FromCustomScale = 10065,
+	}
+
+	internal enum VoltageUnits1 : int
+	{
+		Volts = 20076,
+		FromCustomScale = 10065,
+		FromTeds = 12516,
+	}
+
+	internal enum VoltageUnits2 : int
+	{
+		Volts = 20076,
+		FromCustomScale = 10065,
+	}
+
+	internal enum WindowTriggerCondition1 : int
+	{
+		EnteringWindow = 20083,
+		LeavingWindow = 20084,
+	}
 }

@@ -36,6 +36,14 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		public int ChannelType;
 	}
 
+	/// <summary>
+	/// The timing of one channel's block of samples: t0 is the time of the first sample in ticks.
+	/// </summary>
+	internal struct Waveform
+	{
+		public long t0;
+	}
+
 	internal struct AOExpirState
 	{
 		public double ExpirState;
