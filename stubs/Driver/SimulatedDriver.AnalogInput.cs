@@ -1,15 +1,28 @@
 // Stand-in for the DAQ driver (native library) and its devices: a simulated driver over the devices in stubs/SimulatedDevices.json.
+using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 
 namespace NationalInstruments.DAQmx.Simulated
 {
     /// <summary>
-    /// The simulated driver: bridge calibration of analog-input channels.
+    /// The simulated driver: analog-input ranges derived from other properties, bridge calibration.
     /// </summary>
     public static partial class SimulatedDriver
     {
         private static readonly string[] BridgeMeasurements = { "StrainGage", "ForceBridge", "PressureBridge", "TorqueBridge" };
+
+        /// <summary>
+        /// A microphone channel measures up to the peak pressure of its maximum sound pressure
+        /// level (dB re 20 µPa RMS); other channels have no such limit (null).
+        /// </summary>
+        private static double? SoundPressurePeak(Channel ch)
+        {
+            return ch.Props.TryGetValue("AISoundPressureMaxSoundPressureLvl", out object level)
+                ? Math.Sqrt(2) * 20e-6 * Math.Pow(10, Convert.ToDouble(level, CultureInfo.InvariantCulture) / 20)
+                : (double?)null;
+        }
 
         /// <summary>
         /// Calibrates bridge channels. The simulated bridges are ideal: at rest they are balanced,

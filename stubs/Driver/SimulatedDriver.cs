@@ -626,8 +626,8 @@ namespace NationalInstruments.DAQmx.Simulated
                 string local = ch.Physical.Substring(ch.Physical.IndexOf('/') + 1);
                 switch (property.ToUpperInvariant())
                 {
-                    case "AIMIN": value = ch.Device.AiMin; break;
-                    case "AIMAX": value = ch.Device.AiMax; break;
+                    case "AIMIN": value = -SoundPressurePeak(ch) ?? ch.Device.AiMin; break;
+                    case "AIMAX": value = SoundPressurePeak(ch) ?? ch.Device.AiMax; break;
                     case "AOMIN": value = ch.Device.AoMin; break;
                     case "AOMAX": value = ch.Device.AoMax; break;
                     case "COPULSETERM": value = "/" + ch.Device.Name + "/" + local + "InternalOutput"; break;

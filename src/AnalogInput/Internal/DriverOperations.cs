@@ -107,7 +107,9 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
 
         public void ConfigureSensor(IChannelParameters channelParameters, ISensorParameters sensorParameters, IUpdateInformation updateInformation)
         {
-            ConfigureSensor(channelParameters, sensorParameters, (IScaleParameters)null, updateInformation);
+            // Without a scale the channel gets a disabled identity scale, so that configure and
+            // query find one as they do when the host passes a disabled scale.
+            ConfigureSensor(channelParameters, sensorParameters, new LinearScaleParameters(1.0, 0.0), updateInformation);
         }
 
         /// <summary>
