@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Reflection;
 using NationalInstruments.InstrumentFramework;
+using AI = NationalInstruments.InstrumentFramework.AnalogInput;
 using Digital = NationalInstruments.InstrumentFramework.Digital;
 
 namespace Example
@@ -60,6 +61,26 @@ namespace Example
             Console.WriteLine($"Device {capabilities.DeviceName}: {capabilities.ProductName} (0x{capabilities.ProductIdentifier:X}), serial {capabilities.SerialNumber}, bus {capabilities.BusType}, simulated {capabilities.IsSimulated}");
             Console.WriteLine($"  sources: {string.Join(", ", capabilities.Sources)}");
             Console.WriteLine($"  slot of {capabilities.DefaultSource}: {capabilities.CapabilitiesForSource(capabilities.DefaultSource).SlotNumber}");
+            var analog = (AI.IDriverOperations)factories["NationalInstruments.InstrumentFramework.AnalogInput"].CreateDriverOperations(deviceManager, notifications);
+            analog.Initialize("AnalogInputTask", false);
+            analog.ConfigureSensor(
+                new AI.ChannelParametersWithExcitation("voltage", true, Device + "/ai0", AI.TerminalConfiguration.Differential, AI.Coupling.DC, AI.ExcitationSource.None),
+                new AI.Voltage.SensorParameters(-5.0, 5.0, Units.Volts, 0.0), update);
+            analog.ConfigureSensor(
+                new AI.ChannelParameters("thermocouple", true, Device + "/ai1", AI.TerminalConfiguration.Differential, AI.Coupling.DC),
+                new AI.Thermocouple.SensorParameters(0.0, 100.0, Units.DegreesC, AI.Thermocouple.ThermocoupleType.K, AI.CjcSource.BuiltIn, 25.0, string.Empty), update);
+            analog.ConfigureSensor(
+                new AI.ChannelParametersWithExcitation("bridge", true, Device + "/ai2", AI.TerminalConfiguration.Differential, AI.Coupling.DC, AI.ExcitationSource.Internal),
+                new AI.Bridge.LoadCell.SensorParameters(AI.SensorType.BridgeForce, -100.0, 100.0, Units.Newtons, AI.Bridge.BridgeConfiguration.FullBridge, 2.5, false, 0.0, false, 1.0, AI.ShuntCalibrationSelect.A, AI.ShuntCalibrationSource.BuiltIn, 100000.0, 2.0, 350.0), update);
+            foreach (var sensor in analog.AvailableSensors)
+            {
+                analog.QuerySensor(sensor, out _, out var type);
+                analog.QuerySensor(sensor, type, out var channel, out var parameters);
+                var range = (AI.SensorParameters)parameters;
+                Console.WriteLine($"Analog input {sensor} ({channel.Source}): {type}, {range.Minimum} to {range.Maximum} {range.Units}, {channel.TerminalConfiguration}");
+            }
+
+            analog.Close();
             foreach (var notification in notifications)
             {
                 Console.WriteLine($"Warning {notification.Title}: {notification.Message}");

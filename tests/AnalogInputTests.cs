@@ -90,5 +90,93 @@ namespace Tests
             Assert.Equal(new[] { "sensor" }, operations.AvailableSensors);
             operations.Close();
         }
+
+        public static readonly Dictionary<string, ISensorParameters> Defaults = new Dictionary<string, ISensorParameters>
+        {
+            ["Voltage"] = AI.Voltage.SensorCapabilities.DefaultSensorParameters,
+            ["Current"] = AI.Current.SensorCapabilities.DefaultSensorParameters,
+            ["Strain"] = Bridge.Strain.SensorCapabilities.DefaultSensorParameters,
+            ["BridgeTorque"] = Bridge.LoadCell.SensorCapabilities.GetDefaultSensorParameters(SensorType.BridgeTorque),
+            ["Accelerometer"] = Iepe.Accelerometer.SensorCapabilities.DefaultSensorParameters,
+            ["Rtd"] = AI.Rtd.SensorCapabilities.DefaultSensorParameters,
+            ["Thermistor"] = AI.Thermistor.SensorCapabilities.DefaultSensorParameters,
+            ["Lvdt"] = AI.Displacement.SensorCapabilities.GetDefaultSensorParameters(SensorType.Lvdt),
+        };
+
+        public static IEnumerable<object[]> UpdatedKinds => Defaults.Keys.Select(k => new object[] { k });
+
+        [Theory]
+        [MemberData(nameof(UpdatedKinds))]
+        public void AnExistingChannelIsUpdatedSettingBySetting(string kind)
+        {
+            var operations = Operations("AIUpdate" + kind);
+            var (channel, sensor) = Sensors[kind]("Dev1/ai4");
+            operations.ConfigureSensor(channel, Defaults[kind], Cleared);
+            operations.ConfigureSensor(channel, sensor, Unchanged);
+
+            operations.QuerySensor("sensor", sensor.SensorType, out var queriedChannel, out var queriedSensor);
+            Assert.Equal(Json(sensor), Json(queriedSensor));
+            Assert.Equal(Json(channel), Json(queriedChannel));
+            operations.Close();
+        }
+
+        [Fact]
+        public void ALinearScaleIsCreatedForTheChannelAndQueriedBack()
+        {
+            var operations = Operations("AIScale");
+            var (channel, sensor) = Sensors["Voltage"]("Dev1/ai5");
+            operations.ConfigureSensor(channel, sensor, new LinearScale(2.0, 1.0) { Enabled = true }, Cleared);
+
+            operations.QuerySensor("sensor", SensorType.Voltage, out _, out var queriedSensor, out var scale);
+            var linear = Assert.IsType<LinearScale>(scale);
+            Assert.True(linear.Enabled);
+            Assert.Equal((2.0, 1.0), (linear.Slope, linear.YIntercept));
+            Assert.Equal(Json(sensor), Json(queriedSensor));
+
+            operations.ConfigureSensor(channel, sensor, new LinearScale(2.0, 1.0) { Enabled = false }, Unchanged);
+            operations.QuerySensor("sensor", SensorType.Voltage, out _, out _, out scale);
+            Assert.False(scale.Enabled);
+            operations.Close();
+        }
+
+        [Fact]
+        public void RangeIsSetAndDisabledChannelsAreSkipped()
+        {
+            var operations = Operations("AIRange");
+            var (channel, sensor) = Sensors["Thermocouple"]("Dev1/ai6");
+            operations.ConfigureSensor(channel, sensor, Cleared);
+            operations.ConfigureSensorRange(channel, 10.0, 50.0);
+            operations.ConfigureSensor(new ChannelParameters("off", false, "Dev1/ai7", TerminalConfiguration.Default, Coupling.DC), sensor, Cleared);
+
+            operations.QuerySensor("sensor", SensorType.Thermocouple, out _, out var queried);
+            Assert.Equal((10.0, 50.0), (((AI.SensorParameters)queried).Minimum, ((AI.SensorParameters)queried).Maximum));
+            operations.QuerySensor("off", out bool enabled, out _);
+            Assert.False(enabled);
+            Assert.Equal(new[] { "sensor" }, operations.AvailableSensors);
+            operations.Close();
+        }
+
+        [Fact]
+        public void UnknownSensorTypesAndDriverRefusalsAreErrors()
+        {
+            var operations = Operations("AIErrors");
+            var (channel, _) = Sensors["Voltage"]("Dev1/ai8");
+            Assert.Throws<KeyNotFoundException>(() => operations.ConfigureSensor(channel, new UnknownSensor(), Cleared));
+            Assert.Throws<KeyNotFoundException>(() => operations.QuerySensor("sensor", (SensorType)99, out _, out _));
+            Assert.Empty(operations.AvailableSensors);
+
+            var (_, sensor) = Sensors["Voltage"]("Dev1/ai8");
+            Assert.Throws<DaqException>(() => operations.ConfigureSensor(Excited("Dev1/ai99"), sensor, Cleared));
+            Assert.Throws<DaqException>(() => operations.ConfigureSensor(Excited("Dev9/ai0"), sensor, Cleared));
+            Assert.Empty(operations.AvailableSensors);
+            operations.Close();
+        }
+
+        private sealed class UnknownSensor : ISensorParameters
+        {
+            public SensorType SensorType => (SensorType)99;
+
+            public Units Units => Units.Volts;
+        }
     }
 }
