@@ -146,6 +146,9 @@ namespace NationalInstruments.InstrumentFramework
 
     public interface IDriverAttributeFactory
     {
+        IEnumerable<IDriverAttribute> CreateDriverChannelAttributes();
+
+        IEnumerable<IDriverAttribute> CreateDelayedDriverChannelAttributes();
     }
 
     public interface IChannelParameters

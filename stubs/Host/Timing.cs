@@ -1,4 +1,6 @@
 // Stand-in for the measurement host program's timing model (NationalInstruments.InstrumentFramework.Timing).
+using System.Collections.Generic;
+
 namespace NationalInstruments.InstrumentFramework.Timing
 {
     /// <summary>
@@ -43,7 +45,29 @@ namespace NationalInstruments.InstrumentFramework.Timing
     }
 
     /// <summary>
-    /// A channel of the host's task, as timing capabilities see it.
+    /// Driver operations that offer timing.
+    /// </summary>
+    public interface IDriverOperations
+    {
+        ITimingCapabilities CreateTimingCapabilities(TimingType timingType);
+
+        ITimingOperations CreateTimingOperations(TimingType timingType, double pollInterval);
+    }
+
+    /// <summary>
+    /// Device capabilities that offer timing.
+    /// </summary>
+    public interface IDeviceCapabilities
+    {
+        TimingType DefaultSampleTimingType { get; }
+
+        IEnumerable<TimingType> SupportedTimingTypes(IEnumerable<IChannel> channels);
+
+        double GetPollInterval(string source);
+    }
+
+    /// <summary>
+    /// A channel of the host's task; its source is the physical channel it measures.
     /// </summary>
     public interface IChannel
     {

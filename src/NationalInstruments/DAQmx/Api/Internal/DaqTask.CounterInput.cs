@@ -40,7 +40,6 @@ internal sealed partial class DaqTask
 
     public void SetReadOverWrite(OverwriteMode1 data) => Check(SimulatedDriver.SetTaskProperty(taskHandle, "ReadOverWrite", data));
 
-    public void SetSampQuantSampPerChan(ulong data) => Check(SimulatedDriver.SetTaskProperty(taskHandle, "SampQuantSampPerChan", data));
 
     public void GetCIAngEncoderInitialAngle(string channel, out double data) => Check(SimulatedDriver.GetChannelProperty(taskHandle, channel, "CIAngEncoderInitialAngle", out data));
 

@@ -29,7 +29,6 @@ namespace NationalInstruments.DAQmx.Api.Internal
 
         void SetReadOverWrite(OverwriteMode1 data);
 
-        void SetSampQuantSampPerChan(ulong data);
 
         void GetCIAngEncoderInitialAngle(string channel, out double data);
 
