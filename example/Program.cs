@@ -2,7 +2,9 @@ using System;
 using System.Linq;
 using System.Reflection;
 using NationalInstruments.InstrumentFramework;
+using AnalogOutput = NationalInstruments.InstrumentFramework.AnalogOutput;
 using Digital = NationalInstruments.InstrumentFramework.Digital;
+using Timing = NationalInstruments.InstrumentFramework.Timing;
 
 namespace Example
 {
@@ -60,6 +62,22 @@ namespace Example
             Console.WriteLine($"Device {capabilities.DeviceName}: {capabilities.ProductName} (0x{capabilities.ProductIdentifier:X}), serial {capabilities.SerialNumber}, bus {capabilities.BusType}, simulated {capabilities.IsSimulated}");
             Console.WriteLine($"  sources: {string.Join(", ", capabilities.Sources)}");
             Console.WriteLine($"  slot of {capabilities.DefaultSource}: {capabilities.CapabilitiesForSource(capabilities.DefaultSource).SlotNumber}");
+            var analogOutput = (AnalogOutput.IDriverOperations)factories["NationalInstruments.InstrumentFramework.AnalogOutput"].CreateDriverOperations(deviceManager, notifications);
+            analogOutput.Initialize("AnalogOutputTask", false);
+            analogOutput.ConfigureVoltage("constant", true, Device + "/ao0", -10, 10, AnalogOutput.TestDataType.Constant, new AnalogOutput.TestOutput.Constant.TestOutputParameters(2.5), update);
+            analogOutput.ConfigureVoltage("sine", true, Device + "/ao1", 0, 10, AnalogOutput.TestDataType.Sine, new AnalogOutput.TestOutput.Sine.TestOutputParameters(4, 2), update);
+            analogOutput.CreateTimingOperations(Timing.TimingType.SampleClock, 250).Configure(Timing.TimingMode.Finite, 1000, 8);
+            analogOutput.Write(8);
+            analogOutput.Start();
+            foreach (var channel in new[] { "constant", "sine" })
+            {
+                analogOutput.QueryVoltage(channel, out _, out var source, out var parameters);
+                var written = NationalInstruments.DAQmx.Simulated.SimulatedDriver.LastAnalogOutput(source);
+                Console.WriteLine($"Analog output {channel} ({source}, value {parameters.Value}) wrote: {string.Join(", ", written.Select(v => v.ToString("0.##")))}");
+            }
+
+            analogOutput.Stop();
+            analogOutput.Close();
             foreach (var notification in notifications)
             {
                 Console.WriteLine($"Warning {notification.Title}: {notification.Message}");

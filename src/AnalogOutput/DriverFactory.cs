@@ -1,4 +1,3 @@
-using NationalInstruments.InstrumentFramework.Plugin;
 using NationalInstruments.InstrumentFramework.DAQmx.AnalogOutput.Internal;
 
 namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogOutput

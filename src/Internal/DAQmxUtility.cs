@@ -58,7 +58,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Internal
         /// Expects flat minimum/maximum pairs, so { -10, 10, -5, 5 } gives two ranges. An odd
         /// length reads past the end on its last pair.
         /// </summary>
-        public static List<IRange> CreateDoubleRanges(double[] rangesArray, IUnits units)
+        public static List<IRange> CreateDoubleRanges(this double[] rangesArray, IUnits units)
         {
             var returnRanges = new List<IRange>();
             int rangesLength = rangesArray.Length;

@@ -7,6 +7,8 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Internal
     /// </summary>
     internal interface IDAQmxDatasheetFactory : IDatasheetFactory
     {
+        IAnalogOutputDatasheet CreateAnalogOutputDatasheet(HardwareIdentifier identifier);
+
         IDigitalInputDatasheet CreateDigitalInputDatasheet(HardwareIdentifier identifier);
 
         IDigitalOutputDatasheet CreateDigitalOutputDatasheet(HardwareIdentifier identifier);

@@ -25,6 +25,29 @@ namespace NationalInstruments.DAQmx.Datasheet.Internal
         BusType BusType { get; }
     }
 
+    internal interface IAnalogOutputDatasheet : IDatasheet
+    {
+        IEnumerable<string> PhysicalChannels { get; }
+
+        IEnumerable<AOOutputChannelType> SupportedOutputTypes { get; }
+
+        IEnumerable<SampleTimingType> SupportedTimingTypes { get; }
+
+        double MinimumRate { get; }
+
+        IEnumerable<double> VoltageRanges { get; }
+
+        IEnumerable<VoltageUnits2> SupportedVoltageUnits { get; }
+
+        VoltageUnits2 DefaultVoltageUnit { get; }
+
+        IEnumerable<double> CurrentRanges { get; }
+
+        IEnumerable<CurrentUnits1> SupportedCurrentUnits { get; }
+
+        CurrentUnits1 DefaultCurrentUnit { get; }
+    }
+
     internal interface IDigitalInputDatasheet : IDatasheet
     {
         IEnumerable<string> PhysicalLines { get; }
@@ -75,6 +98,11 @@ namespace NationalInstruments.DAQmx.Datasheet.Internal
                 .ToDictionary(product => (uint)product["productNumber"]);
         }
 
+        public IAnalogOutputDatasheet CreateAnalogOutputDatasheet(HardwareIdentifier identifier)
+        {
+            return new Datasheet(Product(identifier), "analogOutput", identifier.ChannelName);
+        }
+
         public IDigitalInputDatasheet CreateDigitalInputDatasheet(HardwareIdentifier identifier)
         {
             return new Datasheet(Product(identifier), "digitalInput", identifier.ChannelName);
@@ -99,7 +127,7 @@ namespace NationalInstruments.DAQmx.Datasheet.Internal
         /// <summary>
         /// One datasheet of a product: the product's properties, then those of one of its sections.
         /// </summary>
-        private sealed class Datasheet : IDigitalInputDatasheet, IDigitalOutputDatasheet
+        private sealed class Datasheet : IAnalogOutputDatasheet, IDigitalInputDatasheet, IDigitalOutputDatasheet
         {
             private readonly JObject product;
             private readonly JObject section;
@@ -122,6 +150,26 @@ namespace NationalInstruments.DAQmx.Datasheet.Internal
             public BusType BusType => Enum.Parse<BusType>((string)product["busType"], true);
 
             public IEnumerable<string> PhysicalLines => Get<string[]>("physicalLines");
+
+            public IEnumerable<string> PhysicalChannels => Get<string[]>("physicalChannels");
+
+            public IEnumerable<AOOutputChannelType> SupportedOutputTypes => Get<AOOutputChannelType[]>("supportedOutputTypes");
+
+            public IEnumerable<SampleTimingType> SupportedTimingTypes => Get<SampleTimingType[]>("supportedTimingTypes");
+
+            public double MinimumRate => Get<double>("minimumRate");
+
+            public IEnumerable<double> VoltageRanges => Get<double[]>("voltageRanges");
+
+            public IEnumerable<VoltageUnits2> SupportedVoltageUnits => Get<VoltageUnits2[]>("supportedVoltageUnits");
+
+            public VoltageUnits2 DefaultVoltageUnit => Get<VoltageUnits2>("defaultVoltageUnit");
+
+            public IEnumerable<double> CurrentRanges => Get<double[]>("currentRanges");
+
+            public IEnumerable<CurrentUnits1> SupportedCurrentUnits => Get<CurrentUnits1[]>("supportedCurrentUnits");
+
+            public CurrentUnits1 DefaultCurrentUnit => Get<CurrentUnits1>("defaultCurrentUnit");
 
             private T Get<T>(string name)
             {

@@ -39,6 +39,22 @@ namespace NationalInstruments.InstrumentFramework
         string Key { get; }
     }
 
+    /// <summary>
+    /// The host's keys of the functions a source offers: the enum member's name.
+    /// </summary>
+    public static partial class UIInformationProvider
+    {
+        private sealed class KeyedEnumValueInformation : IKeyedEnumValueInformation
+        {
+            public KeyedEnumValueInformation(string key)
+            {
+                Key = key;
+            }
+
+            public string Key { get; }
+        }
+    }
+
     public sealed class SourceIdentificationInformation
     {
         public SourceIdentificationInformation(string source, ulong productIdentifier)
@@ -213,6 +229,8 @@ namespace NationalInstruments.InstrumentFramework
 
         IDeviceInformation GetDeviceInformation(Func<IDeviceInformation, bool> predicate, DeviceType deviceType);
 
+        IDeviceCapabilities GetDeviceCapabilitiesForSource(string source);
+
         void GetModelNamesForSource(string source, out string deviceModelName, out string accessoryModelName);
 
         ExpandableChassisInfo ExpandableChassisInfo(string chassisName);
@@ -269,6 +287,11 @@ namespace NationalInstruments.InstrumentFramework
         public IDeviceInformation GetDeviceInformation(Func<IDeviceInformation, bool> predicate, DeviceType deviceType)
         {
             return devices.FirstOrDefault(predicate);
+        }
+
+        public IDeviceCapabilities GetDeviceCapabilitiesForSource(string source)
+        {
+            return TryGetDeviceInformation(source.TrimStart('/').Split('/')[0], out var device) ? device.DeviceCapabilities : null;
         }
 
         public void GetModelNamesForSource(string source, out string deviceModelName, out string accessoryModelName)

@@ -166,10 +166,21 @@ namespace NationalInstruments.InstrumentFramework
     }
 
     /// <summary>
-    /// Reads the host's instrument configuration: {"channels": [{"name": ..., "state": true, ...}], ...}.
+    /// Reads the host's instrument configuration: {"channels": [{"name": ..., "state": true, ...}],
+    /// "timing": {"type": "SampleClock", "sampleCount": 1000}, ...}.
     /// </summary>
-    public class ConfigurationLexicon : OfflineConfigurationLexicon
+    public partial class ConfigurationLexicon : OfflineConfigurationLexicon
     {
+        public Timing.TimingType GetTimingType(JObject configuration)
+        {
+            return configuration["timing"]?["type"]?.ToObject<Timing.TimingType>() ?? Timing.TimingType.None;
+        }
+
+        public int GetSampleCount(JObject configuration)
+        {
+            return (int?)configuration["timing"]?["sampleCount"] ?? 0;
+        }
+
         public JArray GetChannelsJson(JObject configuration)
         {
             return configuration["channels"] as JArray ?? new JArray();

@@ -1,4 +1,3 @@
-using NationalInstruments.ConfigurationInfrastructure;
 using NationalInstruments.DAQmx.Api.Internal;
 using NationalInstruments.InstrumentFramework.AnalogOutput;
 using NationalInstruments.InstrumentFramework.DAQmx.Internal;

@@ -1,8 +1,5 @@
-using NationalInstruments.InstrumentFramework.CounterInput;
 using NationalInstruments.InstrumentFramework.Timing;
 
-using NationalInstruments.ConfigurationInfrastructure;
-using NationalInstruments.InstrumentFramework.AnalogOutput.Internal;
 using Newtonsoft.Json.Linq;
 
 namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogOutput.Internal

@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
+using BusType = NationalInstruments.InstrumentFramework.DAQmx.Plugin.BusType;
 using AnalogOutputComponentDevice = NationalInstruments.InstrumentFramework.DAQmx.Reflection.AnalogOutput.IAnalogOutputDevice;
 using TimingType = NationalInstruments.InstrumentFramework.Timing.TimingType;
 using AnalogOutputReflection = NationalInstruments.InstrumentFramework.DAQmx.Reflection.AnalogOutput;
@@ -132,9 +133,9 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogOutput.Internal
         /// <returns>The collection of supported timing types.</returns>
         public IEnumerable<TimingType> SupportedTimingTypes(IEnumerable<IChannel> channels)
         {
-            // Starts from OnDemand and Single and narrows the set with each channel's timing
+            // Starts from OnDemand and SampleClock and narrows the set with each channel's timing
             // types. With no channels, both types are returned.
-            IEnumerable<TimingType> supportedTimingTypes = new List<TimingType> { TimingType.OnDemand, TimingType.Single };
+            IEnumerable<TimingType> supportedTimingTypes = new List<TimingType> { TimingType.OnDemand, TimingType.SampleClock };
             // The cast assumes CapabilitiesForSource returns this assembly's SourceCapabilities,
             // which the override above always does.
             foreach (SourceCapabilities capabilitiesForDevice in

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Xml;
 
 using NationalInstruments.InstrumentFramework.AnalogOutput;
-using NationalInstruments.InstrumentFramework.AnalogOutput.Internal;
 using NationalInstruments.InstrumentFramework.AnalogOutput.TestOutput.Sine;
 using NationalInstruments.InstrumentFramework.AnalogOutput.TestOutput.Constant;
 using NationalInstruments.InstrumentFramework.DAQmx.Internal;

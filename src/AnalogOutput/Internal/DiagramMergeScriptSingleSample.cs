@@ -8,7 +8,6 @@ using System.Xml;
 namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogOutput.Internal
 {
     using NationalInstruments.InstrumentFramework.AnalogOutput;
-    using NationalInstruments.InstrumentFramework.AnalogOutput.Internal;
 
     using Newtonsoft.Json.Linq;
 

@@ -1,4 +1,3 @@
-using NationalInstruments.ErrorHandling;
 using NationalInstruments.InstrumentFramework.DAQmx.Internal;
 
 namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogOutput.Internal

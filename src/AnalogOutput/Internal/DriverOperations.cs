@@ -15,7 +15,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogOutput.Internal
     /// Task operations using DAQmx.  This class will configure a task defined by
     /// task configuration attributes from the Configuration class.
     /// </summary>
-    internal sealed class DriverOperations : BaseDriverOperations, IDriverOperations
+    internal sealed class DriverOperations : DAQmx.Internal.BaseDriverOperations, NationalInstruments.InstrumentFramework.AnalogOutput.IDriverOperations, IDriverOperations
     {
         /// <summary>
         /// Keyed by channel name; filled by the configure methods and emptied by
@@ -377,7 +377,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogOutput.Internal
             // throws.
             if(!channelVoltPeakInRange[0].Equals(channelVoltPeakInRange[1]))
             {
-                throw new InstrumentFrameworkException(Strings.MyDAQRefException);
+                throw new InstrumentFrameworkException(string.Format(Strings.MyDAQRefException, string.Join(", ", channels.Keys)));
             }
         }
 

@@ -16,5 +16,13 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogOutput.Internal
         protected override void ConfigureContinousTimingOperations(double sampleRate)
         {
         }
+
+        /// <summary>
+        /// A finite generation writes the given number of samples per channel.
+        /// </summary>
+        protected override void ConfigureFiniteTimingOperations(long sampleCount)
+        {
+            Task.SetSampQuantSampPerChan((ulong)sampleCount);
+        }
     }
 }

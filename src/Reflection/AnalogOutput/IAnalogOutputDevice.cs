@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using NationalInstruments.InstrumentFramework.AnalogOutput;
-using NationalInstruments.InstrumentFramework.TypeConversion;
+using BusType = NationalInstruments.InstrumentFramework.DAQmx.Plugin.BusType;
 
 
 namespace NationalInstruments.InstrumentFramework.DAQmx.Reflection.AnalogOutput

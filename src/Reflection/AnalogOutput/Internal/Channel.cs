@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using NationalInstruments.InstrumentFramework.AnalogOutput.Internal;
 using NationalInstruments.InstrumentFramework.DAQmx.Internal;
 using NationalInstruments.InstrumentFramework.DAQmx.Reflection.Internal;
 using NationalInstruments.DAQmx.Datasheet.Internal;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.InstrumentFramework.AnalogOutput;
-using NationalInstruments.InstrumentFramework.AnalogOutput.Internal;
 using static NationalInstruments.InstrumentFramework.DAQmx.AnalogOutput.Internal.DriverOperations;
 using NationalInstruments.InstrumentFramework.DAQmx.Internal;
 using NationalInstruments.InstrumentFramework.DAQmx.Reflection.Internal;

@@ -74,6 +74,8 @@ internal sealed partial class DaqTask
 
     public void SetSampQuantSampMode(AcquisitionType data) => Check(SimulatedDriver.SetTaskProperty(taskHandle, "SampQuantSampMode", data));
 
+    public void SetSampQuantSampPerChan(ulong data) => Check(SimulatedDriver.SetTaskProperty(taskHandle, "SampQuantSampPerChan", data));
+
     public void ReadDigitalLines(int numSampsPerChan, double timeout, FillMode fillMode, byte[] readArray, out int sampsPerChanRead, out int numBytesPerSamp)
     {
         numBytesPerSamp = 1;

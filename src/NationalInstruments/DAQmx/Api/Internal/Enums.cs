@@ -577,4 +577,10 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		TaskAbort = 6,
 	}
 
+	internal enum VoltageUnits2 : int
+	{
+		Volts = 10500,
+		FromCustomScale = 10065,
+	}
+
 }

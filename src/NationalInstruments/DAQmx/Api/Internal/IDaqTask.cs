@@ -39,6 +39,8 @@ namespace NationalInstruments.DAQmx.Api.Internal
 
         void SetSampQuantSampMode(AcquisitionType data);
 
+        void SetSampQuantSampPerChan(ulong data);
+
         void ReadDigitalLines(int numSampsPerChan, double timeout, FillMode fillMode, byte[] readArray, out int sampsPerChanRead, out int numBytesPerSamp);
 
         void WriteDigitalLines(int numSampsPerChan, int autoStart, double timeout, FillMode dataLayout, byte[] writeArray, out int sampsPerChanWritten);
