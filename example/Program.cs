@@ -5,7 +5,9 @@ using NationalInstruments.InstrumentFramework;
 using CounterInput = NationalInstruments.InstrumentFramework.CounterInput;
 using CounterOutput = NationalInstruments.InstrumentFramework.CounterOutput;
 using AI = NationalInstruments.InstrumentFramework.AnalogInput;
+using AnalogOutput = NationalInstruments.InstrumentFramework.AnalogOutput;
 using Digital = NationalInstruments.InstrumentFramework.Digital;
+using Timing = NationalInstruments.InstrumentFramework.Timing;
 
 namespace Example
 {
@@ -122,6 +124,23 @@ namespace Example
             }
 
             analog.Close();
+
+            var analogOutput = (AnalogOutput.IDriverOperations)factories["NationalInstruments.InstrumentFramework.AnalogOutput"].CreateDriverOperations(deviceManager, notifications);
+            analogOutput.Initialize("AnalogOutputTask", false);
+            analogOutput.ConfigureVoltage("constant", true, Device + "/ao0", -10, 10, AnalogOutput.TestDataType.Constant, new AnalogOutput.TestOutput.Constant.TestOutputParameters(2.5), update);
+            analogOutput.ConfigureVoltage("sine", true, Device + "/ao1", 0, 10, AnalogOutput.TestDataType.Sine, new AnalogOutput.TestOutput.Sine.TestOutputParameters(4, 2), update);
+            analogOutput.CreateTimingOperations(Timing.TimingType.SampleClock, 250).Configure(Timing.TimingMode.Finite, 1000, 8);
+            analogOutput.Write(8);
+            analogOutput.Start();
+            foreach (var channel in new[] { "constant", "sine" })
+            {
+                analogOutput.QueryVoltage(channel, out _, out var source, out var parameters);
+                var written = NationalInstruments.DAQmx.Simulated.SimulatedDriver.LastAnalogOutput(source);
+                Console.WriteLine($"Analog output {channel} ({source}, value {parameters.Value}) wrote: {string.Join(", ", written.Select(v => v.ToString("0.##")))}");
+            }
+
+            analogOutput.Stop();
+            analogOutput.Close();
             foreach (var notification in notifications)
             {
                 Console.WriteLine($"Warning {notification.Title}: {notification.Message}");

@@ -9,6 +9,8 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Internal
     {
         IAnalogInputDatasheet CreateAnalogInputDatasheet(HardwareIdentifier identifier);
 
+        IAnalogOutputDatasheet CreateAnalogOutputDatasheet(HardwareIdentifier identifier);
+
         IDigitalInputDatasheet CreateDigitalInputDatasheet(HardwareIdentifier identifier);
 
         IDigitalOutputDatasheet CreateDigitalOutputDatasheet(HardwareIdentifier identifier);

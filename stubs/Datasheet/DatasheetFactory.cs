@@ -306,6 +306,29 @@ namespace NationalInstruments.DAQmx.Datasheet.Internal
         IEnumerable<double> VoltageRangesForCurrentRanges { get; }
     }
 
+    internal interface IAnalogOutputDatasheet : IDatasheet
+    {
+        IEnumerable<string> PhysicalChannels { get; }
+
+        IEnumerable<AOOutputChannelType> SupportedOutputTypes { get; }
+
+        IEnumerable<SampleTimingType> SupportedTimingTypes { get; }
+
+        double MinimumRate { get; }
+
+        IEnumerable<double> VoltageRanges { get; }
+
+        IEnumerable<VoltageUnits2> SupportedVoltageUnits { get; }
+
+        VoltageUnits2 DefaultVoltageUnit { get; }
+
+        IEnumerable<double> CurrentRanges { get; }
+
+        IEnumerable<CurrentUnits1> SupportedCurrentUnits { get; }
+
+        CurrentUnits1 DefaultCurrentUnit { get; }
+    }
+
     internal interface IDigitalInputDatasheet : IDatasheet
     {
         IEnumerable<string> PhysicalLines { get; }
@@ -446,6 +469,11 @@ namespace NationalInstruments.DAQmx.Datasheet.Internal
             return new Datasheet(Product(identifier), "analogInput", identifier.ChannelName);
         }
 
+        public IAnalogOutputDatasheet CreateAnalogOutputDatasheet(HardwareIdentifier identifier)
+        {
+            return new Datasheet(Product(identifier), "analogOutput", identifier.ChannelName);
+        }
+
         public IDigitalInputDatasheet CreateDigitalInputDatasheet(HardwareIdentifier identifier)
         {
             return new Datasheet(Product(identifier), "digitalInput", identifier.ChannelName);
@@ -490,7 +518,7 @@ namespace NationalInstruments.DAQmx.Datasheet.Internal
         /// <summary>
         /// One datasheet of a product: the product's properties, then those of one of its sections.
         /// </summary>
-        private sealed class Datasheet : IAnalogInputDatasheet, IDigitalInputDatasheet, IDigitalOutputDatasheet, ICounterOutputDatasheet, ICounterInputDatasheet
+        private sealed class Datasheet : IAnalogInputDatasheet, IAnalogOutputDatasheet, IDigitalInputDatasheet, IDigitalOutputDatasheet, ICounterOutputDatasheet, ICounterInputDatasheet
         {
             private readonly JObject product;
             private readonly JObject section;
@@ -853,6 +881,12 @@ namespace NationalInstruments.DAQmx.Datasheet.Internal
             public IEnumerable<double> VoltageRanges => Get<List<double>>("voltageRanges");
 
             public IEnumerable<double> VoltageRangesForCurrentRanges => Get<List<double>>("voltageRangesForCurrentRanges");
+
+            public IEnumerable<AOOutputChannelType> SupportedOutputTypes => Get<AOOutputChannelType[]>("supportedOutputTypes");
+
+            IEnumerable<VoltageUnits2> IAnalogOutputDatasheet.SupportedVoltageUnits => Get<VoltageUnits2[]>("supportedVoltageUnits");
+
+            VoltageUnits2 IAnalogOutputDatasheet.DefaultVoltageUnit => Get<VoltageUnits2>("defaultVoltageUnit");
 
             private T Get<T>(string name)
             {

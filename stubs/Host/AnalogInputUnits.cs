@@ -80,17 +80,7 @@ namespace NationalInstruments.InstrumentFramework
     {
         public static IKeyedEnumValueInformation GetSupportedUIInformation(SensorType sensorType)
         {
-            return new KeyedInformation(sensorType.ToString());
-        }
-
-        private sealed class KeyedInformation : IKeyedEnumValueInformation
-        {
-            public KeyedInformation(string key)
-            {
-                Key = key;
-            }
-
-            public string Key { get; }
+            return new KeyedEnumValueInformation(sensorType.ToString());
         }
     }
 }

@@ -14,16 +14,6 @@ namespace NationalInstruments.InstrumentFramework
         {
             return new KeyedEnumValueInformation(measurementType.ToString());
         }
-
-        private sealed class KeyedEnumValueInformation : IKeyedEnumValueInformation
-        {
-            public KeyedEnumValueInformation(string key)
-            {
-                Key = key;
-            }
-
-            public string Key { get; }
-        }
     }
 }
 

@@ -178,10 +178,16 @@ namespace NationalInstruments.InstrumentFramework
     }
 
     /// <summary>
-    /// Reads the host's instrument configuration: {"channels": [{"name": ..., "state": true, ...}], ...}.
+    /// Reads the host's instrument configuration: {"channels": [{"name": ..., "state": true, ...}],
+    /// "timing": {"type": "SampleClock", "sampleCount": 1000}, ...}.
     /// </summary>
-    public class ConfigurationLexicon : BaseConfigurationLexicon
+    public partial class ConfigurationLexicon : BaseConfigurationLexicon
     {
+        public int GetSampleCount(JObject configuration)
+        {
+            return (int?)configuration["timing"]?["sampleCount"] ?? 0;
+        }
+
         public JArray GetChannelsJson(JObject configuration)
         {
             return configuration["channels"] as JArray ?? new JArray();

@@ -14,7 +14,7 @@ namespace NationalInstruments.InstrumentFramework.Timing
         SampleClock = 2,
         OnboardClock = 3,
         Samples = 4,
-        Single = 5,
+        Single = Software,
         Timed = 6
     }
 
@@ -77,5 +77,20 @@ namespace NationalInstruments.InstrumentFramework.Timing
     public interface IChannelSource
     {
         string CurrentValue { get; }
+    }
+
+    /// <summary>
+    /// The host's plain channel of a configuration: its source as set.
+    /// </summary>
+    public sealed class ConfiguredChannel : IChannel, IChannelSource
+    {
+        public ConfiguredChannel(string source)
+        {
+            CurrentValue = source;
+        }
+
+        public IChannelSource Source => this;
+
+        public string CurrentValue { get; }
     }
 }
