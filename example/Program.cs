@@ -123,6 +123,15 @@ namespace Example
                 Console.WriteLine($"Analog input {sensor} ({channel.Source}): {type}, {range.Minimum} to {range.Maximum} {range.Units}, {channel.TerminalConfiguration}");
             }
 
+            var analogTiming = analog.CreateTimingOperations(Timing.TimingType.SampleClock, 100);
+            analogTiming.Configure(Timing.TimingMode.Finite, 1000, 4);
+            analog.Start();
+            analog.Read(analogTiming, 4, out var analogNames, out var analogStarts, out var analogIntervals, out var analogSamples);
+            for (int i = 0; i < analogNames.Length; i++)
+            {
+                Console.WriteLine($"Analog input {analogNames[i]} from {analogStarts[i]:HH:mm:ss.fff} every {analogIntervals[i]} s: {string.Join(", ", analogSamples[i].Select(v => v.ToString("0.###")))}");
+            }
+
             analog.Close();
 
             var analogOutput = (AnalogOutput.IDriverOperations)factories["NationalInstruments.InstrumentFramework.AnalogOutput"].CreateDriverOperations(deviceManager, notifications);

@@ -13,15 +13,29 @@ namespace NationalInstruments.DAQmx.Simulated
     /// </summary>
     public static partial class SimulatedDriver
     {
-        /// <summary>Reads a sine wave per AI channel, grouped by channel; -1 reads all available.</summary>
+        /// <summary>
+        /// Reads a sine wave per AI channel, grouped by channel; -1 reads all available. t0 is the time
+        /// stamp of the first sample read: on a sample clock the start plus the samples before it, else now.
+        /// </summary>
         public static int ReadAnalog(nuint handle, int samplesPerChannel, double[] data, out int samplesPerChannelRead, out long t0Ticks)
         {
             t0Ticks = DateTime.Now.Ticks;
-            return Read(handle, "AI", samplesPerChannel, data?.Length ?? 0, out samplesPerChannelRead, (ch, i, n) =>
+            long first = -1;
+            int status = Read(handle, "AI", samplesPerChannel, data?.Length ?? 0, out samplesPerChannelRead, (ch, i, n) =>
             {
+                first = first < 0 ? n : first;
                 double min = ChannelDouble(ch, "AIMin"), max = ChannelDouble(ch, "AIMax");
                 data[i] = ((min + max) / 2) + (0.5 * (max - min) / 2 * Math.Sin(2 * Math.PI * n / 50));
             });
+            lock (Sync)
+            {
+                if (status == 0 && first >= 0 && IsSampleClock(Tasks[handle]) && TryGetTaskValue(Tasks[handle], "SampClkRate", out object rate))
+                {
+                    t0Ticks = Tasks[handle].StartTicks + (long)(first * TimeSpan.TicksPerSecond / Convert.ToDouble(rate, CultureInfo.InvariantCulture));
+                }
+            }
+
+            return status;
         }
 
         /// <summary>Writes AO data grouped by channel; values must lie within AOMin..AOMax.</summary>

@@ -58,6 +58,8 @@ namespace NationalInstruments.DAQmx.Simulated
             { "ReadPowerSupplyFaultChans", string.Empty },
             { "ReadInputLimitsFaultChans", string.Empty },
             { "ReadOvercurrentChans", string.Empty },
+            { "StartTrigType", "None" },
+            { "RefTrigType", "None" },
         };
 
         private static readonly object Sync = new object();
@@ -86,6 +88,7 @@ namespace NationalInstruments.DAQmx.Simulated
             public Dictionary<string, object> Props = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
             public bool Running;
             public long SamplesRead;
+            public long StartTicks;
         }
 
         private sealed class Scale
@@ -533,6 +536,7 @@ namespace NationalInstruments.DAQmx.Simulated
             {
                 task.Running = true;
                 task.SamplesRead = 0;
+                task.StartTicks = DateTime.Now.Ticks;
             }
 
             return true;
