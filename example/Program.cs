@@ -141,6 +141,12 @@ namespace Example
 
             analogOutput.Stop();
             analogOutput.Close();
+
+            var analogCapabilities = (AI.IDeviceCapabilities)factories["NationalInstruments.InstrumentFramework.AnalogInput"].GetDeviceCapabilities(deviceManager, new DeviceCreationInformation { DeviceName = Device });
+            Console.WriteLine($"Analog input sensor types of {Device} (default {analogCapabilities.DefaultSensorType}): {string.Join(", ", analogCapabilities.SupportedSensorTypes)}");
+            var analogSource = (AI.ISourceCapabilities)analogCapabilities.CapabilitiesForSource(Device + "/ai0");
+            var ranges = analogSource.RangesForSensor(new AI.ChannelParameters("voltage", true, Device + "/ai0", AI.TerminalConfiguration.Default, AI.Coupling.DC), AI.Voltage.SensorCapabilities.DefaultSensorParameters);
+            Console.WriteLine($"Analog input voltage ranges of {Device}/ai0: {string.Join(", ", ranges.Select(r => $"{r.Minimum} to {r.Maximum}"))}");
             foreach (var notification in notifications)
             {
                 Console.WriteLine($"Warning {notification.Title}: {notification.Message}");

@@ -528,6 +528,10 @@ namespace NationalInstruments.DAQmx.Datasheet.Internal
                 this.product = product;
                 this.section = product[section] as JObject ?? new JObject();
                 ChannelName = channelName;
+                if (!string.IsNullOrEmpty(channelName) && this.section["physicalChannels"] is JArray channels && !channels.Any(c => (string)c == channelName))
+                {
+                    throw new DaqException(NationalInstruments.DAQmx.Simulated.DriverStatus.PhysicalChannelNotFound);
+                }
             }
 
             public string ChannelName { get; }

@@ -303,6 +303,25 @@ namespace NationalInstruments.InstrumentFramework.AnalogInput
 
     public interface ISourceCapabilities : InstrumentFramework.ISourceCapabilities
     {
+        IEnumerable<TerminalConfiguration> SupportedTerminalConfigurations { get; }
+
+        IEnumerable<IRange> RangesForSensor(IChannelParameters channelParameters, ISensorParameters sensorParameters);
+
+        Coupling DefaultCouplingForSensor(IChannelParameters channelParameters, ISensorParameters sensorParameters);
+
+        IEnumerable<Coupling> SupportedCouplingsForSensor(IChannelParameters channelParameters, ISensorParameters sensorParameters);
+
+        IEnumerable<double> GetDiscreteExcitationValuesForSensor(ISensorParameters sensorParameters);
+
+        double GetDefaultShuntValue(ISensorParameters sensorParameters);
+
+        IEnumerable<ShuntLocation> GetSupportedShuntLocations(ISensorParameters sensorParameters);
+
+        IEnumerable<double> GetShuntCalibrationResistancesForSensor(ISensorParameters sensorParameters);
+
+        IEnumerable<ShuntCalibrationSource> GetShuntCalibrationSourcesForSensor(ISensorParameters sensorParameters);
+
+        IEnumerable<ExcitationSource> GetSupportedCurrentExcitationSourcesForSensor(ISensorParameters sensorParameters);
     }
 
     /// <summary>

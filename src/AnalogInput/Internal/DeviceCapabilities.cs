@@ -213,8 +213,8 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
         /// </summary>
         private ISensorCapabilities CreateChargeSensorCapabilities(string source)
         {
-            // Get the list of sources that support voltage charge
-            IEnumerable<string> supportedSources = this.GetSupportedSourcesForMeasurementType(AIMeasurementType.Voltage);
+            // Get the list of sources that support charge
+            IEnumerable<string> supportedSources = this.GetSupportedSourcesForMeasurementType(AIMeasurementType.Charge);
             IEnumerable<Units> supportedUnits = this.ReflectionFactory.CreateChannel(DeviceManager, source, ChargeSensorCapabilities.DefaultSensorParameters,
                 DAQmxDeviceInformation, TerminalConfiguration.Differential).SupportedUnits;
 
@@ -762,16 +762,13 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
                 return new DefaultSensorCapabilities();
             }
 
-            // The factory is also invoked here, outside the lock, and a DaqException from this
-            // call is not caught.
-            ISensorCapabilities sensorCapabilities = this.factoryForSensorCapabilties[sensorType].Invoke(source);
+            ISensorCapabilities sensorCapabilities;
 
             lock (dictionaryLock)
             {
                 Tuple<SensorType, string> tuple = Tuple.Create(sensorType, source);
-                // A cached entry for the same sensor type and channel wins, and it replaces the
-                // value computed above. When there is no entry, TryGetValue sets the variable to
-                // null before the factory runs again.
+                // A cached entry for the same sensor type and channel wins. When there is no
+                // entry, TryGetValue sets the variable to null and the factory runs.
                 sensorCapabilitiesDictionary.TryGetValue(tuple, out sensorCapabilities);
 
                 if (sensorCapabilities != null)

@@ -558,6 +558,14 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
                 { Units.FromCustomScale, NationalInstruments.DAQmx.Api.Internal.SoundPressureUnits1.FromCustomScale },
             });
 
+        /// <summary>Converts between microphone sensitivity <see cref="Units"/> and the <see cref="NationalInstruments.DAQmx.Api.Internal.SoundPressureUnits1"/> the sensitivity is given per</summary>
+        public static readonly IDriverValueConverter<Units, NationalInstruments.DAQmx.Api.Internal.SoundPressureUnits1> MicrophoneSensitivityUnitsConverter =
+            DriverValueConverterFactory.Create<Units, NationalInstruments.DAQmx.Api.Internal.SoundPressureUnits1>(
+            new Dictionary<Units, NationalInstruments.DAQmx.Api.Internal.SoundPressureUnits1>
+            {
+                { Units.MillivoltsPerPascal, NationalInstruments.DAQmx.Api.Internal.SoundPressureUnits1.Pascals },
+            });
+
         /// <summary>Converts between <see cref="Units"/> and <see cref="NationalInstruments.DAQmx.Api.Internal.StrainUnits1"/></summary>
         public static readonly IDriverValueConverter<Units, NationalInstruments.DAQmx.Api.Internal.StrainUnits1> StrainUnitsConverter =
             DriverValueConverterFactory.Create<Units, NationalInstruments.DAQmx.Api.Internal.StrainUnits1>(

@@ -51,13 +51,13 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Reflection.AnalogInput.I
         /// Gets the supported sensitivity units.
         /// </summary>
         public IEnumerable<Units> SupportedSensitivityUnits => 
-            MicrophoneUnitsConverter.ConvertAndFilterValuesFromDriver(Datasheet.SupportedSoundPressureSensitivityUnits);
+            MicrophoneSensitivityUnitsConverter.ConvertAndFilterValuesFromDriver(Datasheet.SupportedSoundPressureSensitivityUnits);
 
         /// <summary>
         /// Gets the default sensitivity unit.
         /// </summary>
         public Units DefaultSensitivityUnit => 
-            MicrophoneUnitsConverter.ConvertValueFromDriver(Datasheet.DefaultSoundPressureSensitivityUnit);
+            MicrophoneSensitivityUnitsConverter.ConvertValueFromDriver(Datasheet.DefaultSoundPressureSensitivityUnit);
 
         /// <summary>
         /// Gets the supported ranges for the channel.
