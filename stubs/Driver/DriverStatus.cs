@@ -12,18 +12,9 @@ namespace NationalInstruments.DAQmx.Simulated
 
         // Fixed codes the callers check.
         public const int InvalidPropertyValue = -200077;
-        public const int WaitUntilDoneTimeout = -200106;
         public const int SamplesNotYetAcquired = -200284;
-        public const int OperationTimedOut = -200474;
+        public const int UnknownScale = -200409;
         public const int PropertyNotApplicable = -200452;
-        public const int PropertyNotSettableWhileRunning = -200262;
-        public const int ResourceReserved = -201087;
-        public const int DeviceRemoved = -201444;
-        public const int DeviceNotFoundInConfiguration = -88709;
-        public const int ConfigurationStoreError = -88710;
-        public const int ResourceNotAvailable = -50405;
-        public const int ChannelNotInTaskFixed = -200488;
-        public const int NoChannelsSpecified = -200409;
 
         // Codes of this simulated driver.
         public const int UnknownDevice = -209800;
@@ -32,7 +23,6 @@ namespace NationalInstruments.DAQmx.Simulated
         public const int DuplicateTaskName = -209803;
         public const int DuplicateChannelName = -209804;
         public const int InvalidTaskHandle = -209805;
-        public const int UnknownScale = -209806;
         public const int NotCompactDaqModule = -209807;
         public const int NoChannelsInTask = -209808;
         public const int InvalidTaskAction = -209809;
@@ -50,25 +40,15 @@ namespace NationalInstruments.DAQmx.Simulated
         {
             { Success, "No error." },
             { InvalidPropertyValue, "Requested value is not a supported value for this property." },
-            { WaitUntilDoneTimeout, "The task did not finish within the specified timeout." },
             { SamplesNotYetAcquired, "Some or all of the samples requested have not yet been acquired." },
-            { OperationTimedOut, "Specified operation did not complete, because the specified timeout expired." },
             { PropertyNotApplicable, "Specified property is not supported by the device or is not applicable to the task." },
-            { PropertyNotSettableWhileRunning, "Specified property cannot be set while the task is running." },
-            { ResourceReserved, "The specified resource is reserved by another task." },
-            { DeviceRemoved, "The device has been removed or is not responding." },
-            { DeviceNotFoundInConfiguration, "The device was not found in the system configuration." },
-            { ConfigurationStoreError, "The system configuration could not be read or written." },
-            { ResourceNotAvailable, "The requested resource is not available." },
-            { ChannelNotInTaskFixed, "Specified channel is not in the task." },
-            { NoChannelsSpecified, "No channels were specified for the operation." },
             { UnknownDevice, "Device identifier is invalid: the device does not exist in the system." },
             { PhysicalChannelNotFound, "Physical channel specified does not exist on this device or is not of the requested kind." },
             { ChannelNotInTask, "Specified channel cannot be found in the task." },
             { DuplicateTaskName, "A task with the specified name already exists." },
             { DuplicateChannelName, "A channel with the specified name already exists in the task." },
             { InvalidTaskHandle, "Task specified is invalid or does not exist." },
-            { UnknownScale, "Specified scale does not exist." },
+            { UnknownScale, "The custom scale named for the channel has not been created." },
             { NotCompactDaqModule, "The device is not a CompactDAQ module." },
             { NoChannelsInTask, "The task contains no channels." },
             { InvalidTaskAction, "Requested task action is not supported." },
