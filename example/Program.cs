@@ -125,6 +125,20 @@ namespace Example
 
             analog.Close();
 
+            var strain = (AI.IDriverOperations)factories["NationalInstruments.InstrumentFramework.AnalogInput"].CreateDriverOperations(deviceManager, notifications);
+            strain.Initialize("StrainTask", false);
+            var gage = new AI.ChannelParametersWithExcitation("gage", true, "cDAQ1Mod1/ai0", AI.TerminalConfiguration.Differential, AI.Coupling.DC, AI.ExcitationSource.Internal);
+            strain.ConfigureSensor(gage, new AI.Bridge.Strain.SensorParameters(-0.001, 0.001, Units.MicroStrain, AI.Bridge.BridgeConfiguration.QuarterBridgeI, 2.5, 0.5, true, 0.0, true, 1.0, AI.ShuntCalibrationSelect.A, AI.ShuntCalibrationSource.BuiltIn, 100000.0, 2.1, 350.0, 0.3), update);
+            strain.PerformNullOffsetCalibration("gage", out var initialVoltage);
+            strain.PerformShuntCalibration("gage", AI.SensorType.Strain, 100000.0, AI.ShuntElementLocation.R3, out var gainAdjustment);
+            Console.WriteLine($"Strain gage (cDAQ1Mod1/ai0): initial bridge voltage {initialVoltage:0.000000} V, gain adjustment {gainAdjustment:0.000000}");
+            var attributeFactory = factories["NationalInstruments.InstrumentFramework.AnalogInput"].CreateDriverAttributeFactory();
+            var attributes = attributeFactory.CreateDriverChannelAttributes().Concat(attributeFactory.CreateDelayedDriverChannelAttributes()).ToList();
+            attributes.ForEach(attribute => attribute.Configure(strain, gage));
+            attributes.ForEach(attribute => attribute.Query(strain, gage));
+            Console.WriteLine("Driver channel attributes of cDAQ1Mod1/ai0: " + string.Join(", ", attributes.Select(a => a.Label + (a.Available ? " = " + a.GetType().GetProperty("CurrentValue").GetValue(a) : " (not available)"))));
+            strain.Close();
+
             var analogOutput = (AnalogOutput.IDriverOperations)factories["NationalInstruments.InstrumentFramework.AnalogOutput"].CreateDriverOperations(deviceManager, notifications);
             analogOutput.Initialize("AnalogOutputTask", false);
             analogOutput.ConfigureVoltage("constant", true, Device + "/ao0", -10, 10, AnalogOutput.TestDataType.Constant, new AnalogOutput.TestOutput.Constant.TestOutputParameters(2.5), update);

@@ -51,9 +51,12 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Internal
             HelpSource.UpdateIdentifier(AttributeTag);
         }
 
+        #region [Constructor Attribute]
+
         /// <summary>
         /// Initializes a new instance of the <see cref="FilterFrequencyAttribute" /> class.
         /// </summary>
+        #endregion [Constructor Attribute]
         public FilterFrequencyAttribute()
             : base(AttributeAccessBehavior.MonitorModeReadOnly, UpdateBehavior.UseDeferredUpdate, new HelpSource(), 0.0)
         {

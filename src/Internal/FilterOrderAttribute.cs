@@ -33,9 +33,12 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Internal
             HelpSource.UpdateIdentifier(AttributeTag);
         }
 
+        #region [Constructor Attribute]
+
         /// <summary>
         /// Initializes a new instance of the <see cref="FilterOrderAttribute" /> class.
         /// </summary>
+        #endregion [Constructor Attribute]
         public FilterOrderAttribute()
             : base(AttributeAccessBehavior.MonitorModeReadOnly, UpdateBehavior.UseDeferredUpdate, new HelpSource(), 0u)
         {

@@ -36,6 +36,9 @@ namespace NationalInstruments.DAQmx.Simulated
         public uint CounterSize { get; set; }
         public double MaxSampleRate { get; set; }
 
+        /// <summary>Defaults of the analog-input properties only this device has (its filter, ADC timing, chop and fault features).</summary>
+        public Dictionary<string, object> AiDefaults { get; set; }
+
         /// <summary>The physical channels (without device prefix) of a kind: AI, AO, DI, DO, CI or CO.</summary>
         public List<string> ChannelsOfKind(string kind)
         {

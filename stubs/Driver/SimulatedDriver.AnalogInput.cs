@@ -25,11 +25,14 @@ namespace NationalInstruments.DAQmx.Simulated
         }
 
         /// <summary>
-        /// Calibrates bridge channels. The simulated bridges are ideal: at rest they are balanced,
-        /// so offset nulling (no shunt resistance) measures an initial voltage of 0, and a shunt
-        /// gives exactly the expected change, so the gain adjustment is 1.
+        /// Calibrates bridge channels. A simulated bridge has four arms of the channel's nominal
+        /// resistance R, excited with the channel's excitation voltage; the channel's lead-wire
+        /// resistance (strain gages) lies in series with the active arm. Offset nulling (no shunt
+        /// resistance) measures the bridge output at rest. Shunt calibration puts the shunt across
+        /// the active arm's resistor, behind its leads, and divides the change expected of a bridge
+        /// of bridgeResistance (else R) without leads by the change measured: the gain adjustment.
         /// </summary>
-        public static int PerformBridgeCalibration(nuint handle, string channel, double? shuntResistance)
+        public static int PerformBridgeCalibration(nuint handle, string channel, double? shuntResistance, double? bridgeResistance)
         {
             lock (Sync)
             {
@@ -45,9 +48,32 @@ namespace NationalInstruments.DAQmx.Simulated
                     return Fail(DriverStatus.PropertyNotApplicable, channel: other?.Name ?? channel, property: shuntResistance == null ? "AIBridgeInitialVoltage" : "AIBridgeShuntCalGainAdjust");
                 }
 
-                channels.ForEach(c => c.Props[shuntResistance == null ? "AIBridgeInitialVoltage" : "AIBridgeShuntCalGainAdjust"] = shuntResistance == null ? 0.0 : 1.0);
+                foreach (Channel c in channels)
+                {
+                    double r = ChannelDouble(c, "AIBridgeNomResistance"), leads = ChannelDouble(c, "AILeadWireResistance");
+                    if (shuntResistance == null)
+                    {
+                        c.Props["AIBridgeInitialVoltage"] = ChannelDouble(c, "AIExcitVal") * BridgeOutput(r + leads, r);
+                    }
+                    else
+                    {
+                        double rs = shuntResistance.Value, rb = bridgeResistance ?? r;
+                        double expected = BridgeOutput(rb * rs / (rb + rs), rb);
+                        double measured = BridgeOutput(leads + (r * rs / (r + rs)), r) - BridgeOutput(r + leads, r);
+                        c.Props["AIBridgeShuntCalGainAdjust"] = expected / measured;
+                    }
+                }
+
                 return 0;
             }
+        }
+
+        /// <summary>
+        /// The output of a bridge per volt of excitation when one arm is arm and the other three are r.
+        /// </summary>
+        private static double BridgeOutput(double arm, double r)
+        {
+            return (arm / (arm + r)) - 0.5;
         }
     }
 }

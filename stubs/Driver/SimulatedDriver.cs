@@ -626,6 +626,11 @@ namespace NationalInstruments.DAQmx.Simulated
         private static bool TryGetChannelDefault(Channel ch, string property, out object value)
         {
             value = null;
+            if (ch.Kind == "AI" && ch.Device.AiDefaults != null && ch.Device.AiDefaults.TryGetValue(property, out value))
+            {
+                return true;
+            }
+
             if (!AppliesToKind(ch.Kind, property) || !Defaults.TryGetValue(property, out value))
             {
                 return false;

@@ -392,9 +392,17 @@ namespace NationalInstruments.InstrumentFramework
             CurrentValue = value;
         }
 
+        /// <summary>
+        /// Replaces the choices; a current value that is no longer among them is coerced to the nearest one.
+        /// </summary>
         public void UpdateSupportedValues(IEnumerable<T> values, Func<T, EnumValueInformation> information)
         {
             SupportedEnumValueInformationPairs = values.ToDictionary(v => v, v => (IEnumValueInformation)information(v));
+            if (SupportedEnumValueInformationPairs.Count > 0 && !SupportedEnumValueInformationPairs.ContainsKey(CurrentValue))
+            {
+                double current = Convert.ToDouble(CurrentValue, CultureInfo.InvariantCulture);
+                CurrentValue = SupportedEnumValueInformationPairs.Keys.OrderBy(v => Math.Abs(Convert.ToDouble(v, CultureInfo.InvariantCulture) - current)).First();
+            }
         }
     }
 }

@@ -515,9 +515,9 @@ internal sealed partial class DaqTask
         }
     }
 
-    public void PerformBridgeOffsetNullingCalEx(string channel, int skipUnsupportedChannels) => Check(SimulatedDriver.PerformBridgeCalibration(taskHandle, channel, null));
+    public void PerformBridgeOffsetNullingCalEx(string channel, int skipUnsupportedChannels) => Check(SimulatedDriver.PerformBridgeCalibration(taskHandle, channel, null, null));
 
-    public void PerformStrainShuntCal(string channel, double shuntResistorValue, ShuntElementLocation shuntResistorLocation, int skipUnsupportedChannels) => Check(SimulatedDriver.PerformBridgeCalibration(taskHandle, channel, shuntResistorValue));
+    public void PerformStrainShuntCal(string channel, double shuntResistorValue, ShuntElementLocation shuntResistorLocation, int skipUnsupportedChannels) => Check(SimulatedDriver.PerformBridgeCalibration(taskHandle, channel, shuntResistorValue, null));
 
-    public void PerformBridgeShuntCal(string channel, double shuntResistorValue, ShuntElementLocation shuntResistorLocation, double bridgeResistance, int skipUnsupportedChannels) => Check(SimulatedDriver.PerformBridgeCalibration(taskHandle, channel, shuntResistorValue));
+    public void PerformBridgeShuntCal(string channel, double shuntResistorValue, ShuntElementLocation shuntResistorLocation, double bridgeResistance, int skipUnsupportedChannels) => Check(SimulatedDriver.PerformBridgeCalibration(taskHandle, channel, shuntResistorValue, bridgeResistance));
 }
