@@ -69,14 +69,15 @@ namespace Tests
 
             var timing = (NationalInstruments.InstrumentFramework.Timing.IDeviceCapabilities)capabilities;
             var timingTypes = timing.SupportedTimingTypes(new[] { new Channel("Dev1/ai0"), new Channel("Dev1/ai1") }).ToList();
-            Assert.Equal(new[] { TimingType.SampleClock }, timingTypes);
+            Assert.Equal(new[] { TimingType.SampleClock, TimingType.Software }, timingTypes);
             Assert.Contains(timing.DefaultSampleTimingType, timingTypes);
             var operations = Host.Operations<AI.IDriverOperations>(Instrument, "AICapabilitiesTiming");
             var (channel, sensor) = AnalogInputTests.Sensors["Voltage"]("Dev1/ai0");
             operations.ConfigureSensor(channel, sensor, new UpdateInformation(true));
             Assert.All(timingTypes, type => Assert.Equal(type, operations.CreateTimingCapabilities(type).TimingType));
+            operations.CreateTimingOperations(TimingType.None, timing.GetPollInterval("Dev1/ai0")).Query(out _, out var softwareRate, out _);
+            Assert.Equal(10.0, softwareRate);
             operations.Close();
-            Assert.Equal(0.1, timing.GetPollInterval("Dev1/ai0"));
 
             var sources = new[] { "Dev1/ai0" };
             Assert.True(capabilities.SupportsTriggering(sources));

@@ -201,6 +201,8 @@ namespace Tests
 
             var myDaq = (CI.IDeviceCapabilities)Host.Factory(Input).GetDeviceCapabilities(new DeviceManager(), new DeviceCreationInformation { DeviceName = "Dev2" });
             Assert.DoesNotContain(CI.MeasurementType.AngularVelocity, myDaq.SupportedMeasurementTypes);
+            Assert.Equal(new[] { TimingType.Software, TimingType.SampleClock }, capabilities.SupportedTimingTypes(new[] { new ConfiguredChannel("Dev1/ctr0") }));
+            Assert.Equal(new[] { TimingType.Software }, myDaq.SupportedTimingTypes(new[] { new ConfiguredChannel("Dev2/ctr0") }));
             Assert.Empty(myDaq.CapabilitiesForMeasurementType(CI.MeasurementType.AngularVelocity).Sources);
         }
 

@@ -101,14 +101,5 @@ namespace Tests
             Assert.Equal("0.4", diagram.SelectSingleNode("//Literal[@Label='duty cycle']/@Value").Value);
             Assert.NotNull(diagram.SelectSingleNode("//DataItem[@Name='number of samples written per channel']"));
         }
-
-        [Fact]
-        public void TimingRequestIsAnsweredWithSoftwareTiming()
-        {
-            var pulse = Host.Operations<CounterOutput.IDriverOperations>(Output, "PulseTiming");
-            var timing = pulse.CreateTimingCapabilities(TimingType.SampleClock);
-            Assert.Equal(TimingType.Software, timing.TimingType);
-            pulse.Close();
-        }
     }
 }

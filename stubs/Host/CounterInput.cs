@@ -161,7 +161,7 @@ namespace NationalInstruments.InstrumentFramework.CounterInput
     {
     }
 
-    public interface IDeviceCapabilities : InstrumentFramework.IDeviceCapabilities
+    public interface IDeviceCapabilities : InstrumentFramework.IDeviceCapabilities, Timing.IDeviceCapabilities
     {
         MeasurementType DefaultMeasurementType { get; }
 

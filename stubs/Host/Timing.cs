@@ -8,8 +8,8 @@ namespace NationalInstruments.InstrumentFramework.Timing
     /// </summary>
     public enum TimingType
     {
-        None = 0,
         Software = 1,
+        None = Software,
         OnDemand = Software,
         SampleClock = 2,
         OnboardClock = 3,

@@ -824,8 +824,9 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
 
         public double GetPollInterval(string source)
         {
-            // This queries the driver on each call, and the result is not cached.
-            return SourceCapabilities.PollInterval(DeviceManager, source, DAQmxDeviceInformation);
+            // This queries the driver on each call, and the result is not cached. The datasheet
+            // gives seconds; the host's software timing takes milliseconds.
+            return SourceCapabilities.PollInterval(DeviceManager, source, DAQmxDeviceInformation) * 1000.0;
         }
 
         public bool SupportsTriggering(IEnumerable<string> sources)

@@ -157,17 +157,16 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.CounterOutput.Internal
         }
 
         /// <summary>
-        /// A pulse train is timed by its own frequency (implicit timing), not by a sample clock,
-        /// so a timing request gets the software-timed answer.
+        /// A pulse train is timed by its own frequency (implicit timing), not by a sample clock.
         /// </summary>
         public override ITimingCapabilities CreateSampleClockTimingCapabilities()
         {
-            return new SoftwareTimingCapabilities();
+            throw new System.NotSupportedException();
         }
 
         public override ITimingOperations CreateSampleClockTimingOperations(double pollInterval)
         {
-            return new SoftwareTimingOperations(this.Task, pollInterval, this.WarningLogger);
+            throw new System.NotSupportedException();
         }
 
         #endregion methods
