@@ -11,7 +11,6 @@ using Xunit;
 using AO = NationalInstruments.InstrumentFramework.AnalogOutput;
 using Constant = NationalInstruments.InstrumentFramework.AnalogOutput.TestOutput.Constant.TestOutputParameters;
 using Sine = NationalInstruments.InstrumentFramework.AnalogOutput.TestOutput.Sine.TestOutputParameters;
-using SourceCapabilities = NationalInstruments.InstrumentFramework.DAQmx.AnalogOutput.Internal.SourceCapabilities;
 
 namespace Tests
 {
@@ -125,12 +124,12 @@ namespace Tests
             Assert.Contains(dev1.DefaultSampleTimingType, dev1.SupportedTimingTypes(Array.Empty<IChannel>()));
             Assert.Equal(250, dev1.GetPollInterval("Dev1/ao0"));
 
-            var source = (SourceCapabilities)dev2.CapabilitiesForSource("Dev2/ao1");
+            var source = (AO.ISourceCapabilities)dev2.CapabilitiesForSource("Dev2/ao1");
             Assert.Equal(new[] { "Voltage" }, source.SupportedFunctions);
             Assert.Equal(new[] { TestDataType.Constant, TestDataType.Sine }, source.TestDataTypes);
             Assert.Equal(new[] { 2.0, 10.0 }, source.RangesForOutputType(OutputType.Voltage).Select(r => r.Maximum));
             Assert.Equal(-10, source.MaximumRangeForOutputType(OutputType.Voltage).Minimum);
-            Assert.Equal(Units.Amperes, ((SourceCapabilities)dev1.CapabilitiesForSource("Dev1/ao0")).MaximumRangeForOutputType(OutputType.Current).Units.Units);
+            Assert.Equal(Units.Amperes, ((AO.ISourceCapabilities)dev1.CapabilitiesForSource("Dev1/ao0")).MaximumRangeForOutputType(OutputType.Current).Units.Units);
         }
 
         [Fact]

@@ -103,6 +103,23 @@ namespace Tests
         }
 
         [Fact]
+        public void DevicesAreCompatibleOnOneBusAndOneChassis()
+        {
+            var deviceManager = new DeviceManager();
+            IDeviceCapabilities Capabilities(string name) => Host.Factory(Input).GetDeviceCapabilities(deviceManager, new DeviceCreationInformation { DeviceName = name });
+            var module = Capabilities("cDAQ1Mod1");
+            Assert.True(module.IsDeviceCompatible("cDAQ1Mod2"));
+            Assert.False(module.IsDeviceCompatible("Dev1"));
+            Assert.False(module.IsDeviceCompatible("Nowhere9"));
+            Assert.True(Capabilities("Dev1").IsDeviceCompatible("Dev2"));
+            Assert.True(module.CanExpandAcrossChassis(new DeviceInformation { ChassisOrParentName = "cDAQ1" }));
+            Assert.False(module.CanExpandAcrossChassis(new DeviceInformation { ChassisOrParentName = "cDAQ2" }));
+            Assert.False(module.CanExpandAcrossChassis(new DeviceInformation()));
+            module.GetModelNamesForSource(new SourceIdentificationInformation("cDAQ1Mod1/ai0", module.ProductIdentifier), out var model, out _);
+            Assert.Equal(module.ProductName, model);
+        }
+
+        [Fact]
         public void DeploymentRenamesTheDriverTask()
         {
             var output = Host.Operations<Digital.IDriverOperations>(Output, "task1");

@@ -28,6 +28,15 @@ namespace NationalInstruments.InstrumentFramework.AnalogOutput
         IEnumerable<string> SourcesForOutputType(OutputType outputType);
     }
 
+    public interface ISourceCapabilities : InstrumentFramework.ISourceCapabilities
+    {
+        IEnumerable<TestDataType> TestDataTypes { get; }
+
+        IEnumerable<IRange> RangesForOutputType(OutputType outputType);
+
+        IRange MaximumRangeForOutputType(OutputType outputType);
+    }
+
     public interface IDriverOperations : InstrumentFramework.IDriverOperations
     {
         void ConfigureVoltage(string name, bool enabled, string source, double minimum, double maximum, TestDataType testDataType, ITestOutputParameters parameters, IUpdateInformation updateInformation);

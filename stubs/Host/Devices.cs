@@ -90,7 +90,23 @@ namespace NationalInstruments.InstrumentFramework
 
         ISourceCapabilities CapabilitiesForSource(string source);
 
+        ISourceCapabilities CapabilitiesForSource(SourceIdentificationInformation sourceIdentificationInformation);
+
         bool IsDeviceCompatible(string otherDevice);
+
+        bool CanExpandAcrossChassis(IDeviceInformation otherDeviceInformation);
+
+        IHelpSource GetPinoutHelpSourceForChannelSource(string source);
+
+        IHelpSource GetPinoutHelpSourceForChannelSource(SourceIdentificationInformation sourceIdentificationInformation);
+
+        void GetModelNamesForSource(string source, out string deviceModelName, out string accessoryModelName);
+
+        void GetModelNamesForSource(SourceIdentificationInformation sourceIdentificationInformation, out string deviceModelName, out string accessoryModelName);
+
+        bool SupportsMultipleChannels(string source);
+
+        bool SupportsMultipleChannels(SourceIdentificationInformation sourceIdentificationInformation);
     }
 
     public interface ISourceCapabilities

@@ -8,7 +8,7 @@ using NationalInstruments.InstrumentFramework.Timing;
 
 namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogOutput.Internal
 {
-    internal sealed class SourceCapabilities: BaseSourceCapabilities
+    internal sealed class SourceCapabilities: BaseSourceCapabilities, NationalInstruments.InstrumentFramework.AnalogOutput.ISourceCapabilities
     {
         private readonly IEnumerable<OutputType> supportedOutputTypes;
         private readonly IAnalogOutputReflectionFactory reflectionFactory;
