@@ -152,7 +152,7 @@ namespace Tests
 
         /// <summary>
         /// cDAQ1Mod2 is a slow module (80 MHz / 4000000 = 20 S/s after back conversion) that needs
-        /// its minimum rate (0.5) set before the maximum can be read; its driver reports 14 S/s.
+        /// its minimum rate (0.5) set before the maximum can be read.
         /// </summary>
         [Fact]
         public void ASlowModuleIsLimitedByItsBackplanePeriodAndGetsItsMinimumRateFirst()
@@ -160,7 +160,7 @@ namespace Tests
             var operations = Voltages("AISlow", "cDAQ1Mod2/ai0");
             var capabilities = operations.CreateTimingCapabilities(TimingType.SampleClock);
 
-            Assert.Equal((0.5, 20.0, 7.0), (capabilities.MinimumSampleRate, capabilities.MaximumSampleRate, capabilities.SampleRate));
+            Assert.Equal((0.5, 20.0, 10.0), (capabilities.MinimumSampleRate, capabilities.MaximumSampleRate, capabilities.SampleRate));
             operations.CreateTimingOperations(TimingType.SampleClock, 100).Query(out _, out var rate, out _);
             Assert.Equal(0.5, rate);
             operations.Close();

@@ -89,7 +89,7 @@ namespace Tests
             Assert.Equal(new[] { "/Dev1/PFI0", "/Dev1/PFI1", "/Dev1/APFI0" }, capabilities.Terminals);
 
             var module = Capabilities("cDAQ1Mod1");
-            Assert.Equal(new[] { SensorType.Voltage }, module.SupportedSensorTypes);
+            Assert.Equal(new[] { SensorType.Voltage, SensorType.Strain }, module.SupportedSensorTypes);
             Assert.Equal(BusType.CompactDAQ, module.BusType);
             Assert.IsType<DefaultSensorCapabilities>(module.CapabilitiesForSensorType(SensorType.Current, "cDAQ1Mod1/ai0"));
             Assert.Empty(module.GetSupportedSourcesForSensorType(SensorType.Current));

@@ -172,6 +172,31 @@ namespace Tests
             operations.Close();
         }
 
+        [Fact]
+        public void ACurrentExcitedThermistorQueriesBack()
+        {
+            var operations = Operations("AIThermistorCurrent");
+            var sensor = new AI.Thermistor.SensorParameters(0.0, 100.0, Units.DegreesC, ResistanceConnectionType.FourWire, ThermistorExcitationType.Current, 0.0001, 5000.0, 1.295361e-3, 2.343159e-4, 1.018703e-7);
+            operations.ConfigureSensor(Excited("Dev1/ai3"), sensor, Cleared);
+            operations.QuerySensor("sensor", SensorType.Thermistor, out _, out var queried);
+            Assert.Equal(Json(sensor), Json(queried));
+            operations.Close();
+        }
+
+        [Fact]
+        public void ARefusedPropertyIsNamedInTheTranslatedError()
+        {
+            var operations = Operations("AIRefusedProperty");
+            var (channel, _) = Sensors["Thermistor"]("Dev1/ai3");
+            operations.ConfigureSensor(channel, AI.Thermistor.SensorCapabilities.DefaultSensorParameters, Cleared);
+            var invalid = new AI.Thermistor.SensorParameters(0.0, 100.0, Units.DegreesC, ResistanceConnectionType.FourWire, ThermistorExcitationType.Voltage, 2.5, 5000.0, double.NaN, 2.343159e-4, 1.018703e-7);
+            var error = Assert.Throws<DaqException>(() => operations.ConfigureSensor(channel, invalid, Unchanged));
+            operations.Close();
+
+            var information = Host.Factory(Instrument).CreateDriverExceptionTranslator().ErrorDelegate(error, "Title", new InstrumentInformation(new Dictionary<string, string>()));
+            Assert.Contains("Property: AIThrmstrA", information.Text);
+        }
+
         private sealed class UnknownSensor : ISensorParameters
         {
             public SensorType SensorType => (SensorType)99;

@@ -528,9 +528,10 @@ namespace NationalInstruments.DAQmx.Datasheet.Internal
                 this.product = product;
                 this.section = product[section] as JObject ?? new JObject();
                 ChannelName = channelName;
-                if (!string.IsNullOrEmpty(channelName) && this.section["physicalChannels"] is JArray channels && !channels.Any(c => (string)c == channelName))
+                if (!string.IsNullOrEmpty(channelName) && (this.section["physicalChannels"] ?? this.section["physicalLines"]) is JArray channels && !channels.Any(c => (string)c == channelName))
                 {
-                    throw new DaqException(NationalInstruments.DAQmx.Simulated.DriverStatus.PhysicalChannelNotFound);
+                    var code = NationalInstruments.DAQmx.Simulated.DriverStatus.PhysicalChannelNotFound;
+                    throw new DaqException(code, NationalInstruments.DAQmx.Simulated.DriverStatus.Message(code), "{}");
                 }
             }
 
@@ -892,11 +893,18 @@ namespace NationalInstruments.DAQmx.Datasheet.Internal
 
             VoltageUnits2 IAnalogOutputDatasheet.DefaultVoltageUnit => Get<VoltageUnits2>("defaultVoltageUnit");
 
+            /// <summary>
+            /// A product without a section of this kind has nothing of it: empty lists, default values.
+            /// </summary>
             private T Get<T>(string name)
             {
-                var token = section["channels"]?[ChannelName ?? string.Empty]?[name] ?? section[name] ?? product[name]
-                    ?? throw new KeyNotFoundException($"The datasheet of {DeviceName} has no {name}");
-                return token.ToObject<T>();
+                var token = section["channels"]?[ChannelName ?? string.Empty]?[name] ?? section[name] ?? product[name];
+                if (token == null && section.HasValues)
+                {
+                    throw new KeyNotFoundException($"The datasheet of {DeviceName} has no {name}");
+                }
+
+                return token != null ? token.ToObject<T>() : typeof(T) != typeof(string) && typeof(System.Collections.IEnumerable).IsAssignableFrom(typeof(T)) ? new JArray().ToObject<T>() : default(T);
             }
         }
     }

@@ -46,6 +46,21 @@ namespace NationalInstruments.DAQmx.Simulated
         /// <summary>All known property names and their ids.</summary>
         public static IReadOnlyDictionary<string, int> All => Ids;
 
+        /// <summary>Ids given to the other property names that an error names, from 7000 up.</summary>
+        private static readonly Dictionary<string, int> OtherIds = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
+
+        /// <summary>The id of a property name: its own, or the one given to it when an error first named it.</summary>
+        public static int IdOf(string name)
+        {
+            if (!TryGetId(name, out int id) && !OtherIds.TryGetValue(name, out id))
+            {
+                id = 7000 + OtherIds.Count;
+                OtherIds[name] = id;
+            }
+
+            return id;
+        }
+
         /// <summary>Looks up the id of a property name (case-insensitive).</summary>
         public static bool TryGetId(string name, out int id)
         {

@@ -65,6 +65,7 @@ namespace NationalInstruments.DAQmx.Simulated
                 }
 
                 channels.ForEach(ch => AnalogOutputs[ch.Physical] = data.Skip(channels.IndexOf(ch) * k).Take(k).ToArray());
+                task.SamplesWritten = k;
                 samplesPerChannelWritten = k;
                 return 0;
             }

@@ -38,6 +38,7 @@ namespace NationalInstruments.DAQmx.Simulated
             { "CIMax", 1000.0 },
             { "CICountEdgesCountResetEnable", 0 },
             { "CICtrTimebaseRate", Computed },
+            { "AIThrmstrR1", 5000.0 },
         };
 
         /// <summary>Task property defaults; entries marked Computed are derived from the task.</summary>
@@ -88,6 +89,7 @@ namespace NationalInstruments.DAQmx.Simulated
             public Dictionary<string, object> Props = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
             public bool Running;
             public long SamplesRead;
+            public long SamplesWritten;
             public long StartTicks;
         }
 
@@ -159,7 +161,7 @@ namespace NationalInstruments.DAQmx.Simulated
         {
             var items = new List<Usage>();
             AddUsage(items, "Channel Name", UsageType.ChannelName, channel, channel);
-            AddUsage(items, "Property", UsageType.Property, property, PropertyIds.TryGetId(property, out int id) ? property + ":" + id : property);
+            AddUsage(items, "Property", UsageType.Property, property, property == null ? null : property + ":" + PropertyIds.IdOf(property));
             AddUsage(items, "Physical Channel", UsageType.PhysicalChannel, physical, physical);
             AddUsage(items, "Device", UsageType.Device, device, device);
             AddUsage(items, "Task Name", UsageType.TaskName, task, task);
@@ -497,9 +499,9 @@ namespace NationalInstruments.DAQmx.Simulated
                     case "VERIFY":
                         return task.Channels.Count == 0 ? Fail(DriverStatus.NoChannelsInTask, task: task.Name) : 0;
                     case "ABORT":
+                    case "UNRESERVE":
                         task.Running = false;
                         return 0;
-                    case "UNRESERVE":
                     case "COMMIT":
                     case "RESERVE":
                         return 0;
@@ -509,10 +511,20 @@ namespace NationalInstruments.DAQmx.Simulated
             }
         }
 
-        /// <summary>1 when not running, or running a finite acquisition whose samples have all been read; else 0.</summary>
+        /// <summary>1 when not running, or running a finite acquisition whose samples have all been read, or a finite generation whose written samples have all been generated at the sample clock's rate; else 0.</summary>
         public static int IsTaskDone(nuint handle, out int done)
         {
-            return WithTask(handle, out done, t => !t.Running || (IsFiniteSampleClock(t) && t.SamplesRead >= (long)TaskULong(t, "SampQuantSampPerChan")) ? 1 : 0);
+            return WithTask(handle, out done, t => !t.Running || (IsFiniteSampleClock(t) && (IsOutputTask(t) ? GeneratedSamples(t) >= t.SamplesWritten : t.SamplesRead >= (long)TaskULong(t, "SampQuantSampPerChan"))) ? 1 : 0);
+        }
+
+        private static bool IsOutputTask(SimTask task)
+        {
+            return task.Channels.All(c => c.Kind == "AO" || c.Kind == "DO" || c.Kind == "CO");
+        }
+
+        private static double GeneratedSamples(SimTask task)
+        {
+            return TryGetTaskValue(task, "SampClkRate", out object rate) ? (DateTime.Now.Ticks - task.StartTicks) * Convert.ToDouble(rate, CultureInfo.InvariantCulture) / TimeSpan.TicksPerSecond : 0;
         }
 
         private static int WithTask<TResult>(nuint handle, out TResult result, Func<SimTask, TResult> func)
@@ -719,10 +731,10 @@ namespace NationalInstruments.DAQmx.Simulated
             return IsSampleClock(task) && Ci.Equals(TaskString(task, "SampQuantSampMode"), "FiniteSamples");
         }
 
-        /// <summary>Samples per channel available to read: finite remaining, continuous fixed 100, else 0.</summary>
+        /// <summary>Samples per channel available to read: finite remaining, continuous fixed 100, else (and for an output task) 0.</summary>
         private static uint AvailableSamples(SimTask task)
         {
-            if (!task.Running || !IsSampleClock(task))
+            if (!task.Running || !IsSampleClock(task) || IsOutputTask(task))
             {
                 return 0;
             }
