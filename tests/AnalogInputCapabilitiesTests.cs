@@ -96,6 +96,15 @@ namespace Tests
         }
 
         [Fact]
+        public void ADeviceNamedInAnotherCaseIsTheDriversDevice()
+        {
+            var module = Capabilities("cdaq1mod2");
+            Assert.Equal("cDAQ1Mod2", module.DeviceName);
+            Assert.Equal(new[] { SensorType.Voltage, SensorType.Thermocouple }, module.SupportedSensorTypes);
+            Assert.Equal(new[] { "/cDAQ1Mod2/PFI0", "/cDAQ1Mod2/PFI1", "/cDAQ1Mod2/APFI0" }, module.Terminals);
+        }
+
+        [Fact]
         public void AChannelTheDeviceLacksGetsNoCapabilities()
         {
             var capabilities = Capabilities("Dev1");

@@ -120,6 +120,42 @@ namespace Tests
             operations.Close();
         }
 
+        /// <summary>
+        /// Settings that an update changes from those of <see cref="Sensors"/>: the thermistor's
+        /// excitation, the thermocouple's cold junction, the RVDT's coupling, an IEPE current the
+        /// device does not offer.
+        /// </summary>
+        public static readonly Dictionary<string, Func<string, (AI.IChannelParameters Channel, ISensorParameters Sensor)>> Changed = new Dictionary<string, Func<string, (AI.IChannelParameters, ISensorParameters)>>
+        {
+            ["Thermistor"] = s => (Excited(s), new AI.Thermistor.SensorParameters(0.0, 100.0, Units.DegreesC, ResistanceConnectionType.FourWire, ThermistorExcitationType.Current, 0.0001, 5000.0, 1.295361e-3, 2.343159e-4, 1.018703e-7)),
+            ["Thermocouple"] = s => (Plain(s), new AI.Thermocouple.SensorParameters(0.0, 100.0, Units.DegreesC, AI.Thermocouple.ThermocoupleType.K, CjcSource.BuiltIn, 25.0, string.Empty)),
+            ["Rvdt"] = s => (new ChannelParametersWithExcitation("sensor", true, s, TerminalConfiguration.Differential, Coupling.AC, AI.ExcitationSource.Internal), Sensors["Rvdt"](s).Sensor),
+            ["Accelerometer"] = s => (new Iepe.ChannelParameters("sensor", true, s, TerminalConfiguration.Differential, Coupling.AC, AI.ExcitationSource.Internal, 0.003), Sensors["Accelerometer"](s).Sensor),
+        };
+
+        public static IEnumerable<object[]> ChangedKinds => Changed.Keys.Select(k => new object[] { k });
+
+        [Theory]
+        [MemberData(nameof(ChangedKinds))]
+        public void AnUpdateEndsInTheStateThatCreatingGives(string kind)
+        {
+            var (channel, sensor) = Changed[kind]("Dev1/ai4");
+            var created = Operations("AICreated" + kind);
+            created.ConfigureSensor(channel, sensor, Cleared);
+            created.QuerySensor("sensor", sensor.SensorType, out var createdChannel, out var createdSensor);
+            created.Close();
+
+            var updated = Operations("AIUpdated" + kind);
+            var (first, firstSensor) = Sensors[kind]("Dev1/ai4");
+            updated.ConfigureSensor(first, firstSensor, Cleared);
+            updated.ConfigureSensor(channel, sensor, Unchanged);
+            updated.QuerySensor("sensor", sensor.SensorType, out var updatedChannel, out var updatedSensor);
+            Assert.Equal(Json(createdSensor), Json(updatedSensor));
+            Assert.Equal(Json(createdChannel), Json(updatedChannel));
+            Assert.Equal(channel.Coupling, ((AI.IChannelParameters)updatedChannel).Coupling);
+            updated.Close();
+        }
+
         [Fact]
         public void ALinearScaleIsCreatedForTheChannelAndQueriedBack()
         {

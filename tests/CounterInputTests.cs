@@ -60,6 +60,7 @@ namespace Tests
             (channel, counter) = Query<CI.EventCounter.CounterParameters>(counters, "edges", CI.MeasurementType.EventCounter);
             Assert.Equal("/Dev1/PFI7", ((CI.CounterChannelParameters)channel).Terminal);
             Assert.Equal((CI.CountDirection.Down, CI.ControlType.Software), (counter.CountDirection, counter.CountDirectionControl));
+            Assert.Equal((CI.ControlType.Software, string.Empty), (counter.ResetControl, counter.ResetTerminal));
             counters.Close();
         }
 

@@ -79,7 +79,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
             // default object.
             this.SupportedSensorTypes = DriverOperations.SensorTypeConverter.ConvertAndFilterValuesFromDriver(supportedDriverValues);			
 
-            IAnalogInputDevice sourceDevice = this.ReflectionFactory.CreateDevice(this.DeviceManager, deviceCreationInformation.DeviceName, DAQmxDeviceInformation);
+            IAnalogInputDevice sourceDevice = this.ReflectionFactory.CreateDevice(this.DeviceManager, this.DeviceName, DAQmxDeviceInformation);
 
             // Cache the terminals
             Terminals = GetTerminals();		

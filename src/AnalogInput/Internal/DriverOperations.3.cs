@@ -240,6 +240,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
                 Task.SetAIMin(channelParameters.Source, ((AI.SensorParameters)sensorParameters).Minimum);
                 Task.SetAIMax(channelParameters.Source, ((AI.SensorParameters)sensorParameters).Maximum);
                 Task.SetAIResistanceCfg(channelParameters.Source, resistanceConfiguration);
+                Task.SetAIExcitVoltageOrCurrent(channelParameters.Source, ThermistorExcitationTypeConverter.ConvertValueToDriver(sensorParameters.ThermistorExcitationType));
                 Task.SetAIExcitSrc(channelParameters.Source, excitationSource);
                 Task.SetAIExcitVal(channelParameters.Source, sensorParameters.ExcitationValue);
                 // The Steinhart-Hart coefficients and R1 are set by channel name, while the other
@@ -327,9 +328,9 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
                 Task.SetAIMin(channelParameters.Source, ((AI.SensorParameters)sensorParameters).Minimum);
                 Task.SetAIMax(channelParameters.Source, ((AI.SensorParameters)sensorParameters).Maximum);
                 Task.SetAIThrmcplType(channelParameters.Source, thermocoupleType);
-                // The cold-junction source and channel are not set on this update path; they take
-                // effect only when the channel is created.
+                Task.SetAIThrmcplCJCSrc(channelParameters.Source, cJcSource);
                 Task.SetAIThrmcplCJCVal(channelParameters.Source, sensorParameters.CjcConstantTemperature);
+                Task.SetAIThrmcplCJCChan(channelParameters.Source, sensorParameters.CjcSensorSource);
             }
             ConfigureTerminalConfiguration(channelParameters);
             ConfigureCoupling(channelParameters);

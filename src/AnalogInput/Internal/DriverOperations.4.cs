@@ -147,9 +147,6 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
 
             if (ShouldReconfigureChannel(updateInformation, channelParameters))
             {
-                // Only the creation branch passes the current through
-                // CoerceIepeCurrentExcitationValueIfNecessary; the update branch below writes
-                // channelParameters.ExcitationValue as given.
                 var currentValue = CoerceIepeCurrentExcitationValueIfNecessary(channelParameters);
                 var terminalConfiguration =
                     TerminalConfigurationConverter.ConvertValueToDriver(channelParameters.TerminalConfiguration);
@@ -166,9 +163,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
                 Task.SetAIAccelSensitivity(channelParameters.Source, sensorParameters.Sensitivity);
                 Task.SetAIAccelSensitivityUnits(channelParameters.Source, sensitivityUnites);
                 Task.SetAIExcitSrc(channelParameters.Source, excitationSource);
-                // Excitation value is the raw channel setting here, not the coerced value used
-                // when the channel is created.
-                Task.SetAIExcitVal(channelParameters.Source, channelParameters.ExcitationValue);
+                Task.SetAIExcitVal(channelParameters.Source, CoerceIepeCurrentExcitationValueIfNecessary(channelParameters));
             }
 
             // Coupling is applied after either branch, as neither path sets it.
@@ -230,8 +225,6 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
                 ExcitationSourceConverter.ConvertValueToDriver(channelParameters.ExcitationSource);
             if (ShouldReconfigureChannel(updateInformation, channelParameters))
             {
-                // As for accelerometers, the excitation current is coerced only when the channel
-                // is created, not when it is updated.
                 var currentValue = CoerceIepeCurrentExcitationValueIfNecessary(channelParameters);
                 var terminalConfiguration =
                     TerminalConfigurationConverter.ConvertValueToDriver(channelParameters.TerminalConfiguration);
@@ -249,9 +242,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
                 Task.SetAIVelocityIEPESensorSensitivity(channelParameters.Source, sensorParameters.Sensitivity);
                 Task.SetAIVelocityIEPESensorSensitivityUnits(channelParameters.Source, sensitivityUnites);
                 Task.SetAIExcitSrc(channelParameters.Source, excitationSource);
-                // The uncoerced channel excitation value is written when an existing channel is
-                // updated.
-                Task.SetAIExcitVal(channelParameters.Source, channelParameters.ExcitationValue);
+                Task.SetAIExcitVal(channelParameters.Source, CoerceIepeCurrentExcitationValueIfNecessary(channelParameters));
             }
 
             // Coupling is applied after either branch for the velocity channel.
@@ -486,9 +477,8 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
                 Task.SetAIACExcitWireMode(channelParameters.Source, excitationWireMode);
             }
 
-            // Only terminal configuration is applied after the branches for the RVDT;
-            // ConfigureCoupling is not called here, unlike the other sensor types.
             ConfigureTerminalConfiguration(channelParameters);
+            ConfigureCoupling(channelParameters);
         }
 
         /// <summary>

@@ -47,8 +47,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
 
             if (ShouldReconfigureChannel(updateInformation, channelParameters))
             {
-                // At creation the excitation value may be coerced to a value the device accepts.
-                // The update path below writes ExcitationValue without coercion.
+                // The excitation value may be coerced to a value the device accepts, on both paths.
                 double excitationValue = CoerceIepeCurrentExcitationValueIfNecessary(channelParameters);
                 InputTermCfg terminalConfiguration = TerminalConfigurationConverter.ConvertValueToDriver(channelParameters.TerminalConfiguration);
 
@@ -70,14 +69,14 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
                 ConfigureTerminalConfiguration(channelParameters);
 
                 // The update path sets each property on the existing channel instead of recreating
-                // it. Only the create path uses the coerced excitation value.
+                // it.
                 Task.SetAIForceUnits(channelParameters.Source, (ForceUnits)forceUnits);
                 Task.SetAIMin(channelParameters.Source, sensorParameters.Minimum);
                 Task.SetAIMax(channelParameters.Source, sensorParameters.Maximum);
                 Task.SetAIForceIEPESensorSensitivity(channelParameters.Source, sensorParameters.Sensitivity);
                 Task.SetAIForceIEPESensorSensitivityUnits(channelParameters.Source, sensitivityUnits);
                 Task.SetAIExcitSrc(channelParameters.Source, excitationSource);
-                Task.SetAIExcitVal(channelParameters.Source, channelParameters.ExcitationValue);
+                Task.SetAIExcitVal(channelParameters.Source, CoerceIepeCurrentExcitationValueIfNecessary(channelParameters));
             }
 
             // Coupling is applied after both paths, and only on devices that support it.
@@ -191,7 +190,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
                 Task.SetAIMicrophoneSensitivity(channelParameters.Source, sensorParameters.Sensitivity);
                 Task.SetAISoundPressureMaxSoundPressureLvl(channelParameters.Source, maxSoundPressureLevel);
                 Task.SetAIExcitSrc(channelParameters.Source, excitationSource);
-                Task.SetAIExcitVal(channelParameters.Source, channelParameters.ExcitationValue);
+                Task.SetAIExcitVal(channelParameters.Source, CoerceIepeCurrentExcitationValueIfNecessary(channelParameters));
             }
 
             ConfigureCoupling(channelParameters);

@@ -1327,6 +1327,8 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.CounterInput.Internal
 				Task.SetCICountEdgesInitialCnt(channelParameters.Name, eventCounterParameters.InitialCount);
 				Task.SetCICountEdgesDir(channelParameters.Name, countDirectionControl);
 				Task.SetCICountEdgesTerm(channelParameters.Name, terminal);
+				// A reset enabled before is disabled; terminal control enables it again below.
+				Task.SetCICountEdgesCountResetEnable(channelParameters.Name, 0);
 			}
 
 			// The input terminal is set after the create or update path so it applies on both.
@@ -1336,8 +1338,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.CounterInput.Internal
 			{
 				Task.SetCICountEdgesDirTerm(channelParameters.Name, eventCounterParameters.CountDirectionTerminal);
 			}
-			// Reset is only enabled here, never disabled; a channel updated from Terminal to
-			// Software reset control keeps its earlier reset settings.
+			// Reset is enabled only for terminal control; a new channel starts with it disabled.
 			if (eventCounterParameters.ResetControl == ControlType.Terminal)
 			{
 				Task.SetCICountEdgesCountResetEnable(channelParameters.Name, 1);

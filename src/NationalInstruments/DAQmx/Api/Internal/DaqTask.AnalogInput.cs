@@ -445,6 +445,10 @@ internal sealed partial class DaqTask
 
     public void SetAITermCfg(string channel, InputTermCfg data) => Check(SimulatedDriver.SetChannelProperty(taskHandle, channel, "AITermCfg", data));
 
+    public void SetAIThrmcplCJCChan(string channel, string data) => Check(SimulatedDriver.SetChannelProperty(taskHandle, channel, "AIThrmcplCJCChan", data));
+
+    public void SetAIThrmcplCJCSrc(string channel, CJCSource1 data) => Check(SimulatedDriver.SetChannelProperty(taskHandle, channel, "AIThrmcplCJCSrc", data));
+
     public void SetAIThrmcplCJCVal(string channel, double data) => Check(SimulatedDriver.SetChannelProperty(taskHandle, channel, "AIThrmcplCJCVal", data));
 
     public void SetAIThrmcplType(string channel, ThermocoupleType1 data) => Check(SimulatedDriver.SetChannelProperty(taskHandle, channel, "AIThrmcplType", data));

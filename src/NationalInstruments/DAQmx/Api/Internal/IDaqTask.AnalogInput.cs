@@ -442,6 +442,10 @@ namespace NationalInstruments.DAQmx.Api.Internal
 
         void SetAITermCfg(string channel, InputTermCfg data);
 
+        void SetAIThrmcplCJCChan(string channel, string data);
+
+        void SetAIThrmcplCJCSrc(string channel, CJCSource1 data);
+
         void SetAIThrmcplCJCVal(string channel, double data);
 
         void SetAIThrmcplType(string channel, ThermocoupleType1 data);
