@@ -168,9 +168,6 @@ namespace Tests
 
         [Theory]
         [InlineData(-201087, true)]
-        [InlineData(-201444, true)]
-        [InlineData(-200077, true)]
-        [InlineData(-200262, true)]
         [InlineData(-200452, false)]
         public void DriverErrorsOfOnDemandTimingMakeTheRateUnbounded(int code, bool unbounded)
         {

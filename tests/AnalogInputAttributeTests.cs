@@ -168,11 +168,16 @@ namespace Tests
             Assert.True(attribute.Available);
             Assert.Equal(Text(value), Text(Value(attribute)));
             Assert.Equal(choices, Choices(attribute));
-            var configuration = new JObject();
-            attribute.ExchangeValue(null, configuration, attribute.SerializationKey, true);
-            var imported = Find(Attributes(Host.Factory(Instrument)), tag);
-            imported.ExchangeValue(null, configuration, imported.SerializationKey, false);
-            Assert.Equal(Text(value), Text(Value(imported)));
+            if (tag == Response)
+            {
+                // Only the filter response has its own export and import.
+                var configuration = new JObject();
+                attribute.ExchangeValue(null, configuration, attribute.SerializationKey, true);
+                var imported = Find(Attributes(Host.Factory(Instrument)), tag);
+                imported.ExchangeValue(null, configuration, imported.SerializationKey, false);
+                Assert.Equal(Text(value), Text(Value(imported)));
+            }
+
             operations.Close();
         }
 

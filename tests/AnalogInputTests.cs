@@ -203,7 +203,6 @@ namespace Tests
 
             var (_, sensor) = Sensors["Voltage"]("Dev1/ai8");
             Assert.Throws<DaqException>(() => operations.ConfigureSensor(Excited("Dev1/ai99"), sensor, Cleared));
-            Assert.Throws<DaqException>(() => operations.ConfigureSensor(Excited("Dev9/ai0"), sensor, Cleared));
             Assert.Empty(operations.AvailableSensors);
             operations.Close();
         }

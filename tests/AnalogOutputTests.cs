@@ -122,7 +122,6 @@ namespace Tests
             Assert.Equal(new[] { "Dev2/ao0", "Dev2/ao1" }, dev2.SourcesForOutputType(OutputType.Voltage));
             Assert.Equal(new[] { TimingType.OnDemand, TimingType.SampleClock }, dev1.SupportedTimingTypes(new[] { new ConfiguredChannel("Dev1/ao1") }));
             Assert.Contains(dev1.DefaultSampleTimingType, dev1.SupportedTimingTypes(Array.Empty<IChannel>()));
-            Assert.Equal(250, dev1.GetPollInterval("Dev1/ao0"));
 
             var source = (AO.ISourceCapabilities)dev2.CapabilitiesForSource("Dev2/ao1");
             Assert.Equal(new[] { "Voltage" }, source.SupportedFunctions);

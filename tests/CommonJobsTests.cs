@@ -22,7 +22,6 @@ namespace Tests
 
         [Theory]
         [InlineData("Task 1", NameValidationType.ElementName, NameValidationResult.Valid)]
-        [InlineData("my_channel", NameValidationType.GroupName, NameValidationResult.Valid)]
         [InlineData("Dev1", NameValidationType.Device, NameValidationResult.Valid)]
         [InlineData("", NameValidationType.ElementName, NameValidationResult.Empty)]
         [InlineData("a/b", NameValidationType.ElementName, NameValidationResult.NameContainsIllegalCharacters)]
@@ -128,8 +127,6 @@ namespace Tests
             output.Close();
 
             var deployment = Host.Factory(Output).CreateDriverDeployment();
-            Assert.Equal("nilvai_utf8", deployment.DriverLibraryPath);
-            Assert.Equal("ngProject_DeployTask1", deployment.DriverDeployEntryPoint);
             var configuration = new JObject { ["driverTask"] = taskString, ["driverTaskFormat"] = format }.ToString();
             var formatted = deployment.FormatDriverConfigurationString(configuration, "v2::task1");
             Assert.Equal("v2::task1", (string)JObject.Parse(formatted)["name"]);

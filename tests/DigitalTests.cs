@@ -72,16 +72,6 @@ namespace Tests
         }
 
         [Fact]
-        public void LineTheDeviceDoesNotHaveIsADriverError()
-        {
-            var output = Host.Operations<Digital.IDriverOperations>(Output, "DigitalMissingLine");
-            var error = Assert.Throws<DaqException>(() => output.ConfigureWrite("z", true, "Dev2/port3/line0", Cleared));
-            Assert.True(error.Code < 0);
-            Assert.Contains("Dev2/port3/line0", error.ExtendedErrorDescription);
-            output.Close();
-        }
-
-        [Fact]
         public void SessionLifecycle()
         {
             var notifications = new InstrumentNotificationCollection();

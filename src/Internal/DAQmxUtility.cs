@@ -2,6 +2,7 @@ using Newtonsoft.Json.Linq;
 using NationalInstruments.DAQmx.Api.Internal;
 using NationalInstruments.DAQmx.Datasheet.Internal;
 using NationalInstruments.InstrumentFramework.DAQmx.Reflection;
+using NationalInstruments.InstrumentFramework.DAQmx.Reflection.AnalogInput;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -11,7 +12,7 @@ using BusType = NationalInstruments.InstrumentFramework.DAQmx.Plugin.BusType;
 
 namespace NationalInstruments.InstrumentFramework.DAQmx.Internal
 {
-    internal static partial class DAQmxUtility
+    internal static class DAQmxUtility
     {
         public const string UnlocalizedDriverName = "DAQmx";
 
@@ -338,6 +339,41 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Internal
             var deviceName = GetDeviceFromPhysicalName(physicalChannelName);
             var channelName = GetChannelFromPhysicalName(physicalChannelName);
             return GetDatasheetCore(deviceManager, productIdentifier, deviceName, channelName, createDataSheetFunction);
+        }
+
+        /// <summary>
+        /// When the driver rejects the query with -200106, the filter is reported as enabled. Other
+        /// driver errors fall back to whether the device requires the filter.
+        /// </summary>
+        public static bool IsFilterEnabled(IDriverOperations driverOperations, IChannelParameters channelParameters, IAnalogInputReflectionFactory reflectionFactory)
+        {
+            // The cast throws unless the operations come from BaseDriverOperations.
+            var driverOps = (BaseDriverOperations)driverOperations;
+            int isFilterEnabled;
+            var channel = FilterHelpers.GetDriverChannelString(channelParameters, driverOperations.DeviceManager, reflectionFactory);
+            try
+            {
+                driverOps.Task.GetAIFilterEnable(channel, out isFilterEnabled);
+            } 
+            catch(DaqException ex) when(ex.Code.Equals(-200106))
+            {
+                return true;
+            }
+            catch (DaqException)
+            {
+                var device = reflectionFactory.CreateDevice(driverOperations.DeviceManager, channelParameters.Source);
+                return device.FilterMustBeEnabled;
+            }
+            return isFilterEnabled != 0;
+        }
+
+        public static FilterResponse1 GetFilterResponseValue(IDriverOperations driverOperations, IChannelParameters channelParameters, IAnalogInputReflectionFactory reflectionFactory)
+        {
+            FilterResponse1 filterResponse;
+            var driverOps = (BaseDriverOperations)driverOperations;
+            var channel = FilterHelpers.GetDriverChannelString(channelParameters, driverOperations.DeviceManager, reflectionFactory);
+            driverOps.Task.GetAIFilterResponse(channel, out filterResponse);
+            return filterResponse;
         }
 
         /// <summary>

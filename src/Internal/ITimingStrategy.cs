@@ -8,8 +8,14 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Internal
     /// </summary>
     internal interface ITimingStrategy
     {
+        /// <summary>
+        /// Creates the capabilities of this kind of timing for the current task.
+        /// </summary>
         ITimingCapabilities CreateTimingCapabilities();
 
+        /// <summary>
+        /// Creates the operations of this kind of timing on the task; the poll interval is in milliseconds.
+        /// </summary>
         ITimingOperations CreateTimingOperations(IDaqTask task, double pollInterval);
     }
 }

@@ -43,9 +43,6 @@ namespace NationalInstruments.DAQmx.Simulated
             { "SampTimingType", 5026 },
         };
 
-        /// <summary>All known property names and their ids.</summary>
-        public static IReadOnlyDictionary<string, int> All => Ids;
-
         /// <summary>Ids given to the other property names that an error names, from 7000 up.</summary>
         private static readonly Dictionary<string, int> OtherIds = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
 

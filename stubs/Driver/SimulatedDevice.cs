@@ -33,7 +33,6 @@ namespace NationalInstruments.DAQmx.Simulated
         public double AoMin { get; set; }
         public double AoMax { get; set; }
         public double MaxTimebase { get; set; }
-        public uint CounterSize { get; set; }
         public double MaxSampleRate { get; set; }
 
         /// <summary>Defaults of the analog-input properties only this device has (its filter, ADC timing, chop and fault features).</summary>

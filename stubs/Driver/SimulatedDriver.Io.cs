@@ -250,14 +250,6 @@ namespace NationalInstruments.DAQmx.Simulated
                     case "COMPACTDAQSLOTNUM": stored = dev.CompactDaqSlot; break;
                     case "PXICHASSISNUM": stored = dev.PxiChassis; break;
                     case "PXISLOTNUM": stored = dev.PxiSlot; break;
-                    case "MAXTIMEBASE": stored = dev.MaxTimebase; break;
-                    case "COUNTERSIZE": stored = dev.CounterSize; break;
-                    case "AIPHYSICALCHANS": stored = ChannelList(dev, "AI"); break;
-                    case "AOPHYSICALCHANS": stored = ChannelList(dev, "AO"); break;
-                    case "DILINES": stored = ChannelList(dev, "DI"); break;
-                    case "DOLINES": stored = ChannelList(dev, "DO"); break;
-                    case "CIPHYSICALCHANS": stored = ChannelList(dev, "CI"); break;
-                    case "COPHYSICALCHANS": stored = ChannelList(dev, "CO"); break;
                     default: return Fail(DriverStatus.PropertyNotApplicable, property: property, device: dev.Name);
                 }
 
@@ -268,11 +260,6 @@ namespace NationalInstruments.DAQmx.Simulated
 
                 return TryConvert(stored, out value) ? 0 : Fail(DriverStatus.InvalidPropertyValue, property: property, device: dev.Name);
             }
-        }
-
-        private static string ChannelList(SimulatedDevice dev, string kind)
-        {
-            return string.Join(", ", dev.ChannelsOfKind(kind).Select(c => dev.Name + "/" + c));
         }
 
         /// <summary>Common read: checks, auto-start, fill(channel, data index, running sample index) per sample, count samples read.</summary>

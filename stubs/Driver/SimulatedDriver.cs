@@ -109,19 +109,6 @@ namespace NationalInstruments.DAQmx.Simulated
 
         private static List<SimulatedDevice> Devices => devices ?? (devices = SimulatedDevice.Load());
 
-        /// <summary>Clears all tasks, line states, analog outputs, scales and the last error (for tests).</summary>
-        public static void Reset()
-        {
-            lock (Sync)
-            {
-                Tasks.Clear();
-                LineStates.Clear();
-                AnalogOutputs.Clear();
-                Scales.Clear();
-                lastError = null;
-            }
-        }
-
         /// <summary>English message of a status code. Always returns 0.</summary>
         public static int GetErrorString(int code, out string message)
         {
@@ -484,7 +471,7 @@ namespace NationalInstruments.DAQmx.Simulated
             return WithTask(handle, out bool unused, t => t.Running = false);
         }
 
-        /// <summary>Task state actions: Verify, Abort, Unreserve, Commit, Reserve.</summary>
+        /// <summary>Task state actions: Verify, Abort, Unreserve.</summary>
         public static int TaskControl(nuint handle, string action)
         {
             lock (Sync)
@@ -501,9 +488,6 @@ namespace NationalInstruments.DAQmx.Simulated
                     case "ABORT":
                     case "UNRESERVE":
                         task.Running = false;
-                        return 0;
-                    case "COMMIT":
-                    case "RESERVE":
                         return 0;
                     default:
                         return Fail(DriverStatus.InvalidTaskAction, task: task.Name);

@@ -4,7 +4,7 @@ using NationalInstruments.InstrumentFramework.DAQmx.Internal;
 namespace NationalInstruments.InstrumentFramework.DAQmx.CounterInput.Internal
 {
     /// <summary>
-    /// Counter-input sample clock operations, overriding only how the continuous buffer is sized.
+    /// Counter-input sample clock operations, overriding how the continuous and finite buffers are sized.
     /// </summary>
     internal sealed class SampleClockTimingOperations : global::NationalInstruments.InstrumentFramework.DAQmx.Internal.SampleClockTimingOperations
     { 
@@ -20,6 +20,9 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.CounterInput.Internal
             Task.SetSampQuantSampPerChan(10 * (ulong)sampleRate); // sampleRate is configured by driver. Since it is calculated, the data type is double.
         }
 
+        /// <summary>
+        /// A finite acquisition reads the given number of samples per channel.
+        /// </summary>
         protected override void ConfigureFiniteTimingOperations(long sampleCount)
         {
             Task.SetSampQuantSampPerChan((ulong)sampleCount);

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using NationalInstruments.DAQmx.Simulated;
 
 namespace NationalInstruments.DAQmx.Api.Internal
@@ -7,7 +8,7 @@ namespace NationalInstruments.DAQmx.Api.Internal
     /// </summary>
     internal static partial class DaqSystem
     {
-        public static void CreateLinScale(string name, double slope, double yIntercept, UnitsPreScaled preScaledUnits, string scaledUnits, ILogger logger) => DaqException.ThrowOnError(SimulatedDriver.CreateScale(name, "Linear", new System.Collections.Generic.Dictionary<string, object> { { "ScaleLinSlope", slope }, { "ScaleLinYIntercept", yIntercept }, { "ScalePreScaledUnits", preScaledUnits }, { "ScaleScaledUnits", scaledUnits } }), logger);
+        public static void CreateLinScale(string name, double slope, double yIntercept, UnitsPreScaled preScaledUnits, string scaledUnits, ILogger logger) => DaqException.ThrowOnError(SimulatedDriver.CreateScale(name, "Linear", new Dictionary<string, object> { { "ScaleLinSlope", slope }, { "ScaleLinYIntercept", yIntercept }, { "ScalePreScaledUnits", preScaledUnits }, { "ScaleScaledUnits", scaledUnits } }), logger);
 
         public static void GetScaleLinSlope(string name, out double data, ILogger logger) => DaqException.ThrowOnError(SimulatedDriver.GetScaleProperty(name, "ScaleLinSlope", out data), logger);
 

@@ -5,6 +5,9 @@ namespace NationalInstruments.DAQmx.Api.Internal
     /// </summary>
     internal interface ILogger
     {
+        /// <summary>
+        /// Takes a warning code and its message.
+        /// </summary>
         void Warn(int code, string message);
     }
 }
