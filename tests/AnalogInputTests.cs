@@ -211,8 +211,8 @@ namespace Tests
         public void ACurrentExcitedThermistorQueriesBack()
         {
             var operations = Operations("AIThermistorCurrent");
-            var sensor = new AI.Thermistor.SensorParameters(0.0, 100.0, Units.DegreesC, ResistanceConnectionType.FourWire, ThermistorExcitationType.Current, 0.0001, 5000.0, 1.295361e-3, 2.343159e-4, 1.018703e-7);
-            operations.ConfigureSensor(Excited("Dev1/ai3"), sensor, Cleared);
+            var (channel, sensor) = Changed["Thermistor"]("Dev1/ai3");
+            operations.ConfigureSensor(channel, sensor, Cleared);
             operations.QuerySensor("sensor", SensorType.Thermistor, out _, out var queried);
             Assert.Equal(Json(sensor), Json(queried));
             operations.Close();

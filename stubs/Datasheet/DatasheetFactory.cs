@@ -893,18 +893,21 @@ namespace NationalInstruments.DAQmx.Datasheet.Internal
 
             VoltageUnits2 IAnalogOutputDatasheet.DefaultVoltageUnit => Get<VoltageUnits2>("defaultVoltageUnit");
 
-            /// <summary>
-            /// A product without a section of this kind has nothing of it: empty lists, default values.
-            /// </summary>
             private T Get<T>(string name)
             {
                 var token = section["channels"]?[ChannelName ?? string.Empty]?[name] ?? section[name] ?? product[name];
-                if (token == null && section.HasValues)
+                if (token != null)
+                {
+                    return token.ToObject<T>();
+                }
+
+                if (section.HasValues)
                 {
                     throw new KeyNotFoundException($"The datasheet of {DeviceName} has no {name}");
                 }
 
-                return token != null ? token.ToObject<T>() : typeof(T) != typeof(string) && typeof(System.Collections.IEnumerable).IsAssignableFrom(typeof(T)) ? new JArray().ToObject<T>() : default(T);
+                // A product without a section of this kind has nothing of it: empty lists, default values.
+                return typeof(T).IsArray || typeof(T).IsGenericType ? new JArray().ToObject<T>() : default(T);
             }
         }
     }
