@@ -133,6 +133,8 @@ namespace Tests
 
             var strain = Bridge.Strain.SensorCapabilities.DefaultSensorParameters;
             Assert.Equal(new[] { 2.5, 3.3, 5.0, 10.0 }, source.GetDiscreteExcitationValuesForSensor(strain));
+            Assert.Equal(new[] { 2.5, 3.3, 5.0, 10.0 }, source.GetDiscreteExcitationValuesForSensor(AI.Thermistor.SensorCapabilities.DefaultSensorParameters));
+            Assert.Equal(new[] { 1e-4, 5e-4, 1e-3 }, source.GetDiscreteExcitationValuesForSensor(AnalogInputTests.Changed["Thermistor"]("Dev1/ai2").Sensor));
             Assert.NotEmpty(source.GetShuntCalibrationResistancesForSensor(strain));
             Assert.Contains(ShuntCalibrationSource.BuiltIn, source.GetShuntCalibrationSourcesForSensor(strain));
             Assert.Contains(AI.ExcitationSource.Internal, source.GetSupportedCurrentExcitationSourcesForSensor(AI.Rtd.SensorCapabilities.DefaultSensorParameters));

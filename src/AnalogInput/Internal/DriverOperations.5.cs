@@ -444,10 +444,11 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
             // parameters carry the scale's stored values instead of the 1.0 and 0.0 set above.
             GetLinearScaleSlopeAndYIntercept(linearScaleName, out slope, out yIntercept);
 
-            // Units should only be queried if scaling is enabled
-            if (enabled)
+            // Units should only be queried if scaling is enabled, and replace the caller's units
+            // only when the scale's units are known.
+            if (enabled && GetUnitsFromCustomScale(linearScaleName, converter, out Units scaledUnits))
             {
-                GetUnitsFromCustomScale(linearScaleName, converter, out units);
+                units = scaledUnits;
             }
 
             return new LinearScaleParameters(slope, yIntercept) { Enabled = enabled };

@@ -116,6 +116,9 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Reflection.AnalogInput.I
         /// <summary>
         /// Gets the supported excitation values.
         /// </summary>
-        public IEnumerable<double> SupportedExcitationValues => SupportedInternalCurrentExcitationValues;
+        public IEnumerable<double> SupportedExcitationValues =>
+            (thermistorExcitationType == ThermistorExcitationType.Iex)
+                ? SupportedInternalCurrentExcitationValues
+                : Datasheet.SupportedInternalVoltageExcitationValues;
     }
 }

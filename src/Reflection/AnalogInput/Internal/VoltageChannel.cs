@@ -54,7 +54,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Reflection.AnalogInput.I
             get
             {
                 var supportedExcitationSources = new List<ExcitationSource>();
-                var supportedInternalCurrentExcitationValues = SupportedInternalCurrentExcitationValues;
+                var supportedInternalCurrentExcitationValues = SupportedInternalIepeCurrentExcitationValues;
 
                 if (supportedInternalCurrentExcitationValues.Any(supportedValue => supportedValue == default(double)))
                 {
