@@ -187,6 +187,8 @@ namespace Tests
             var channel = Excited("Dev1/ai2");
             var (operations, attributes) = Channel("AIAttributesAbsent", channel, AnalogInputTests.Sensors["Voltage"]("Dev1/ai2").Sensor);
 
+            // The host may query before it configures.
+            attributes.ForEach(a => a.Query(operations, channel));
             Apply(attributes, operations, channel);
 
             Assert.Equal(13, attributes.Count);

@@ -159,6 +159,11 @@ namespace Tests
             array = ArrayConstant(factory.DiagramMergeScript.CreateMergeScriptString("AOScript", multiple.ToString(), null));
             Assert.Equal("2, 4", array.Size);
             Assert.Equal(new[] { 1.0, 1, 1, 1, 0, 1, 0, -1 }, array.Values);
+
+            // A task string in another format is not read as JSON.
+            multiple["driverTaskFormat"] = "XML";
+            var script = factory.DiagramMergeScript.CreateMergeScriptString("AOScript", multiple.ToString(), null);
+            Assert.Equal(string.Empty, (string)XDocument.Parse(script).Descendants("ArrayConstant").Single().Attribute("Values"));
         }
 
         private static (string Size, double[] Values) ArrayConstant(string script)

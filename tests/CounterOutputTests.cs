@@ -25,6 +25,7 @@ namespace Tests
         {
             var pulse = Host.Operations<CounterOutput.IDriverOperations>(Output, "PulseJob");
             pulse.ConfigurePulse("pulse", true, "Dev1/ctr0", TerminalSource.Specify, "/Dev1/PFI3", 1000, 25, 0.001, CounterOutput.IdleState.High, Cleared);
+            pulse.ConfigurePulse("other", true, "Dev1/ctr1", TerminalSource.Specify, "/Dev1/PFI4", 50, 75, 0, CounterOutput.IdleState.Low, Cleared);
 
             pulse.QueryPulse("pulse", out var enabled, out var channel, out var terminal, out var frequency, out var dutyCycle, out var delay, out var idleState);
             Assert.True(enabled);

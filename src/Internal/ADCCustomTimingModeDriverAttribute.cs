@@ -114,8 +114,8 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Internal
         /// <param name="channelParameters">The initialized channel parameters.</param>
         public void Query(IDriverOperations driverOperations, IChannelParameters channelParameters)
         {
-            // Availability here comes from the previous CheckState; the check runs only after
-            // reading.
+            // The state is refreshed before the read, so an unsupported device skips it.
+            CheckState(driverOperations, channelParameters);
             if(!Available)
             {
                 return;

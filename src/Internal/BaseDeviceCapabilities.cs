@@ -113,7 +113,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Internal
                     chassisOrParentName = DAQmxUtility.GetChassisNameForDevice(DeviceName, DaqException.NullLogger);
                     DaqSystem.GetDevCompactDAQSlotNum(DeviceName, out chassisOrParentSlot, DaqException.NullLogger);
                 }
-                else if (BusType == BusType.CompactVision || BusType == BusType.CompactRIO)
+                else if (BusType == BusType.Pxi || BusType == BusType.Pxie)
                 {
                     DaqSystem.GetDevPXIChassisNum(DeviceName, out chassisNumber, DaqException.NullLogger);
                     // The chassis name is built from the chassis number, for example chassis 1

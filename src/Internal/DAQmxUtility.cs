@@ -227,7 +227,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Internal
         public static NationalInstruments.DAQmx.Api.Internal.TaskStringFormat TaskStringFormatFromString(string configurationFormatString)
         {
             var isJson = configurationFormatString.Equals("JSON", StringComparison.OrdinalIgnoreCase);
-            return TaskStringFormat.JSON;
+            return isJson ? TaskStringFormat.JSON : TaskStringFormat.Unknown;
         }
 
         /// <summary>

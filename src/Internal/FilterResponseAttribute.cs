@@ -124,6 +124,8 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Internal
         /// <inheritdoc />
         public void Query(IDriverOperations driverOperations, IChannelParameters channelParameters)
         {
+            // The state is refreshed before the read, so an unsupported device skips it.
+            CheckState(driverOperations, channelParameters, ((AnalogInputDriverOperations)driverOperations).ReflectionFactory.CreateDevice(driverOperations.DeviceManager, channelParameters.Source, null));
             if (!Available)
                 return;
 

@@ -66,9 +66,9 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogOutput.Internal
         /// <param name="task">The current task.</param>
         public void UpdateConfiguration(IDaqTask task)
         {
-            // Min and max are applied to the channel named by Source, not by Name.
-            task.SetAOMin(Source, Minimum);
-            task.SetAOMax(Source, Maximum);
+            // The range is set on the channel created under Name.
+            task.SetAOMin(Name, Minimum);
+            task.SetAOMax(Name, Maximum);
         }
     }
 }

@@ -37,10 +37,9 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogOutput.Internal
         /// </summary>
         public void UpdateConfiguration(IDaqTask task)
         {
-            // The range is set on the physical source, while creation uses the virtual channel
-            // name.
-            task.SetAOMin(Source, Minimum);
-            task.SetAOMax(Source, Maximum);
+            // The range is set on the channel created under Name.
+            task.SetAOMin(Name, Minimum);
+            task.SetAOMax(Name, Maximum);
         }
     }
 }

@@ -89,10 +89,9 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.CounterInput.Internal
             get
             {
                 var units = UnitsForMeasurementType(MeasurementType.DutyCycle).ToList();
-                // The lower bound is the default minimum frequency while the upper bound is 100
-                // percent. Single() throws if the duty-cycle unit list ever holds more or fewer
-                // than one entry.
-                return RangeFactory.CreateDoubleRange(DefaultFrequencyMinimumValue, 100.0, UnitsFactory.CreateMetricUnits(units.Single()));
+                // The range spans 0 to 100 percent. Single() throws if the duty-cycle unit list
+                // ever holds more or fewer than one entry.
+                return RangeFactory.CreateDoubleRange(0.0, 100.0, UnitsFactory.CreateMetricUnits(units.Single()));
             }
         }
 

@@ -17,10 +17,10 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.CounterOutput.Internal
         private readonly ICounterOutputReflectionFactory reflectionFactory;
 
         /// <summary>
-        /// Holds the last values applied by ConfigurePulse, because QueryPulse returns these rather
-        /// than reading them back from the driver.
+        /// Holds the last values applied by ConfigurePulse to each channel, because QueryPulse
+        /// returns these rather than reading them back from the driver.
         /// </summary>
-        private PulseConfiguration configuration = new PulseConfiguration();
+        private readonly Dictionary<string, PulseConfiguration> configurations = new Dictionary<string, PulseConfiguration>();
 
         #endregion fields
 
@@ -86,7 +86,8 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.CounterOutput.Internal
 
             this.Task.GetPhysicalChanName(name, out channel);
             this.Task.GetCOPulseTerm(name, out terminal);
-            this.configuration.Query(out frequency, out dutyCycle, out initialDelay, out idleState);
+            (this.configurations.TryGetValue(name, out PulseConfiguration configuration) ? configuration : new PulseConfiguration())
+                .Query(out frequency, out dutyCycle, out initialDelay, out idleState);
         }
 
         /// <summary>
@@ -144,7 +145,8 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.CounterOutput.Internal
             this.Task.CfgImplicitTiming(AcquisitionType.ContinuousSamples, 1000);
             // Cached last, so QueryPulse reflects only settings that reached the driver without
             // throwing.
-            configuration.Update(frequency, dutyCycle, initialDelay, idleState);
+            configurations[name] = new PulseConfiguration();
+            configurations[name].Update(frequency, dutyCycle, initialDelay, idleState);
         }
 
         /// <summary>

@@ -122,9 +122,9 @@ namespace NationalInstruments.DAQmx.Api.Internal
         private static Language GetDaqLanguage()
         {
             // A process-wide default UI culture, when set, takes precedence over the current
-            // thread's culture.
+            // thread's UI culture.
             var windowsLanguage =
-                (CultureInfo.DefaultThreadCurrentUICulture ?? CultureInfo.CurrentCulture).ThreeLetterWindowsLanguageName;
+                (CultureInfo.DefaultThreadCurrentUICulture ?? CultureInfo.CurrentUICulture).ThreeLetterWindowsLanguageName;
 
             if (!WindowsLanguageToDAQLanguage.ContainsKey(windowsLanguage))
             {

@@ -805,6 +805,7 @@ namespace NationalInstruments.DAQmx.Api.Internal
 	internal enum TaskStringFormat : int
 	{
 		JSON = 0,
+		Unknown = -1,
 	}
 
 	internal enum TaskMode : int
