@@ -124,14 +124,14 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Internal
         /// <inheritdoc />
         public void Query(IDriverOperations driverOperations, IChannelParameters channelParameters)
         {
-            // The state is refreshed before the read, so an unsupported device skips it.
-            CheckState(driverOperations, channelParameters, ((AnalogInputDriverOperations)driverOperations).ReflectionFactory.CreateDevice(driverOperations.DeviceManager, channelParameters.Source, null));
-            if (!Available)
-                return;
-
             AnalogInputDriverOperations analogInputDriverOperations = (AnalogInputDriverOperations)driverOperations;
 
             IAnalogInputDevice device = analogInputDriverOperations.ReflectionFactory.CreateDevice(driverOperations.DeviceManager, channelParameters.Source, null);
+
+            // The state is refreshed before the read, so an unsupported device skips it.
+            CheckState(driverOperations, channelParameters, device);
+            if (!Available)
+                return;
 
             string virtualChannelString = FilterHelpers.GetDriverChannelString(channelParameters, driverOperations.DeviceManager, analogInputDriverOperations.ReflectionFactory);
             // Runs before the driver read so the one-time datasheet default cannot overwrite the
