@@ -60,12 +60,12 @@ namespace NationalInstruments.DAQmx.Api.Internal
 
                 // get english extended error information
 
-                string daqLanguageEnglish;
+                string englishExtendedErrorString;
                 // The extended description is fetched a second time in Language.Raw, so
                 // untranslated keys can be placed next to the localized text.
-                DaqSystem.InternalGetLastErrorDescription(ADE.LabVIEW, Language.Raw, out daqLanguageEnglish, NullLogger);
+                DaqSystem.InternalGetLastErrorDescription(ADE.LabVIEW, Language.Raw, out englishExtendedErrorString, NullLogger);
 
-                extendedErrorString = AddRawKeys(extendedErrorString, daqLanguageEnglish);
+                extendedErrorString = AddRawKeys(extendedErrorString, englishExtendedErrorString);
 
                 throw new DaqException(code, description, extendedErrorString);
             }

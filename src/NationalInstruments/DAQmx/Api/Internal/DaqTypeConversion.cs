@@ -22,7 +22,7 @@ namespace NationalInstruments.DAQmx.Api.Internal
 
             // Fractional second. Unsigned 64-bit integer is scaled
             // so that all values of 0..ULLONG_MAX represent [0.0, 1.0).
-            var fractionalSecon = (double)cviTime.lsb / ulong.MaxValue;
+            var fractionalSecond = (double)cviTime.lsb / ulong.MaxValue;
 
             // The epoch is built with Kind Utc, so the result is always a UTC DateTime whatever
             // the input was.
@@ -31,7 +31,7 @@ namespace NationalInstruments.DAQmx.Api.Internal
 
             // DateTime only resolves 100 ns ticks, so most of the 64-bit fraction is lost here;
             // for example, lsb = ulong.MaxValue / 2 adds 0.5 s.
-            result = result.AddSeconds(fractionalSecon);
+            result = result.AddSeconds(fractionalSecond);
 
             return result;
         }

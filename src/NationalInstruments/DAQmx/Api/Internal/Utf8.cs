@@ -24,13 +24,13 @@ namespace NationalInstruments.DAQmx.Api.Internal
             return data;
         }
 
-        internal static string ConvertString(byte[] u)
+        internal static string ConvertString(byte[] bytes)
         {
             // Decoding stops at the first zero. Without a zero the whole array is decoded, and
             // bytes after an embedded zero are ignored.
-            int cb = System.Array.IndexOf<byte>(u, Utf8.NullChar);
-            if (cb < 0) cb = u.Length;
-            return System.Text.Encoding.UTF8.GetString(u, 0, cb);
+            int length = System.Array.IndexOf<byte>(bytes, Utf8.NullChar);
+            if (length < 0) length = bytes.Length;
+            return System.Text.Encoding.UTF8.GetString(bytes, 0, length);
         }
 
         internal class Builder

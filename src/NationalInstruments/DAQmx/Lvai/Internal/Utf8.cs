@@ -73,16 +73,16 @@ namespace NationalInstruments.DAQmx.Lvai.Internal
             return bytes;
         }
 
-        internal static string ConvertString(byte[] u)
+        internal static string ConvertString(byte[] bytes)
         {
             // Decoding stops at the first null. Without one, the whole array is decoded.
-            var length = Array.IndexOf(u, NullChar);
+            var length = Array.IndexOf(bytes, NullChar);
             if (length < 0)
             {
-                length = u.Length;
+                length = bytes.Length;
             }
 
-            return Encoding.UTF8.GetString(u, 0, length);
+            return Encoding.UTF8.GetString(bytes, 0, length);
         }
     }
 }
