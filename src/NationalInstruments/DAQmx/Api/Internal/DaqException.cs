@@ -146,7 +146,7 @@ namespace NationalInstruments.DAQmx.Api.Internal
         {
             var extendedErrorInformation = String.Empty;
             // lets parse the extended error string into JSON
-            var json = NationalInstruments.InstrumentFramework.BaseLexicon.ParseJson(extendedErrorString);
+            var json = BaseLexicon.ParseJson(extendedErrorString);
 
             JToken dynamicToken;
 

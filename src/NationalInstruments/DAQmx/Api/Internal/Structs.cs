@@ -8,8 +8,8 @@ namespace NationalInstruments.DAQmx.Api.Internal
 	/// </summary>
 	internal struct CVITime
 	{
-		public System.UInt64 lsb;
-		public System.Int64 msb;
+		public UInt64 lsb;
+		public Int64 msb;
 	}
 
 	internal struct CtrTime
