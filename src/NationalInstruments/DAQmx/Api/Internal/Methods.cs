@@ -1,7 +1,5 @@
 using System;
 using System.Runtime.InteropServices;
-using AnsiString = System.String;
-using WAnsiString = System.String;
 
 namespace NationalInstruments.DAQmx.Api.Internal
 {

@@ -1,5 +1,4 @@
 using System;
-using NationalInstruments.DAQmx.Lvai.Internal;
 
 namespace NationalInstruments.DAQmx.Lvai.Internal
 {
