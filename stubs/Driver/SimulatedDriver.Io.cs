@@ -44,7 +44,7 @@ namespace NationalInstruments.DAQmx.Simulated
             samplesPerChannelWritten = 0;
             lock (Sync)
             {
-                int status = Begin(handle, "AO", samplesPerChannel, data?.Length ?? 0, false, false, out SimTask task, out List<Channel> channels, out int k);
+                int status = Begin(handle, "AO", samplesPerChannel, data?.Length ?? 0, false, false, out SimTask task, out List<Channel> channels, out int sampleCount);
                 if (status != 0)
                 {
                     return status;
@@ -53,7 +53,7 @@ namespace NationalInstruments.DAQmx.Simulated
                 foreach (Channel ch in channels)
                 {
                     double min = ChannelDouble(ch, "AOMin"), max = ChannelDouble(ch, "AOMax");
-                    if (data.Skip(channels.IndexOf(ch) * k).Take(k).Any(v => double.IsNaN(v) || v < min || v > max))
+                    if (data.Skip(channels.IndexOf(ch) * sampleCount).Take(sampleCount).Any(v => double.IsNaN(v) || v < min || v > max))
                     {
                         return Fail(DriverStatus.InvalidPropertyValue, channel: ch.Name);
                     }
@@ -64,9 +64,9 @@ namespace NationalInstruments.DAQmx.Simulated
                     Start(task);
                 }
 
-                channels.ForEach(ch => AnalogOutputs[ch.Physical] = data.Skip(channels.IndexOf(ch) * k).Take(k).ToArray());
-                task.SamplesWritten = k;
-                samplesPerChannelWritten = k;
+                channels.ForEach(ch => AnalogOutputs[ch.Physical] = data.Skip(channels.IndexOf(ch) * sampleCount).Take(sampleCount).ToArray());
+                task.SamplesWritten = sampleCount;
+                samplesPerChannelWritten = sampleCount;
                 return 0;
             }
         }
@@ -98,18 +98,18 @@ namespace NationalInstruments.DAQmx.Simulated
             samplesPerChannelWritten = 0;
             lock (Sync)
             {
-                int status = Begin(handle, "DO", samplesPerChannel, data?.Length ?? 0, false, autoStart, out SimTask task, out List<Channel> channels, out int k);
+                int status = Begin(handle, "DO", samplesPerChannel, data?.Length ?? 0, false, autoStart, out SimTask task, out List<Channel> channels, out int sampleCount);
                 if (status != 0)
                 {
                     return status;
                 }
 
-                for (int i = 0; i < channels.Count && k > 0; i++)
+                for (int i = 0; i < channels.Count && sampleCount > 0; i++)
                 {
-                    LineStates[channels[i].Physical] = data[(i * k) + k - 1] != 0;
+                    LineStates[channels[i].Physical] = data[(i * sampleCount) + sampleCount - 1] != 0;
                 }
 
-                samplesPerChannelWritten = k;
+                samplesPerChannelWritten = sampleCount;
                 return 0;
             }
         }
@@ -268,19 +268,19 @@ namespace NationalInstruments.DAQmx.Simulated
             read = 0;
             lock (Sync)
             {
-                int status = Begin(handle, kind, samplesPerChannel, length, true, true, out SimTask task, out List<Channel> channels, out int k);
+                int status = Begin(handle, kind, samplesPerChannel, length, true, true, out SimTask task, out List<Channel> channels, out int sampleCount);
                 for (int i = 0; i < channels.Count && status == 0; i++)
                 {
-                    for (int j = 0; j < k; j++)
+                    for (int j = 0; j < sampleCount; j++)
                     {
-                        fill(channels[i], (i * k) + j, task.SamplesRead + j);
+                        fill(channels[i], (i * sampleCount) + j, task.SamplesRead + j);
                     }
                 }
 
                 if (status == 0)
                 {
-                    task.SamplesRead += k;
-                    read = k;
+                    task.SamplesRead += sampleCount;
+                    read = sampleCount;
                 }
 
                 return status;
@@ -288,9 +288,9 @@ namespace NationalInstruments.DAQmx.Simulated
         }
 
         /// <summary>Common checks: task, channels of the kind, sample count (-1: all available / from data length), samples left in a finite acquisition, buffer size, auto-start.</summary>
-        private static int Begin(nuint handle, string kind, int samplesPerChannel, int length, bool read, bool autoStart, out SimTask task, out List<Channel> channels, out int k)
+        private static int Begin(nuint handle, string kind, int samplesPerChannel, int length, bool read, bool autoStart, out SimTask task, out List<Channel> channels, out int sampleCount)
         {
-            k = 0;
+            sampleCount = 0;
             channels = new List<Channel>();
             if (!Tasks.TryGetValue(handle, out task))
             {
@@ -308,13 +308,13 @@ namespace NationalInstruments.DAQmx.Simulated
                 Start(task);
             }
 
-            k = samplesPerChannel >= 0 ? samplesPerChannel : !read ? length / channels.Count : IsSampleClock(task) ? (int)AvailableSamples(task) : 1;
-            if (read && IsFiniteSampleClock(task) && k > AvailableSamples(task))
+            sampleCount = samplesPerChannel >= 0 ? samplesPerChannel : !read ? length / channels.Count : IsSampleClock(task) ? (int)AvailableSamples(task) : 1;
+            if (read && IsFiniteSampleClock(task) && sampleCount > AvailableSamples(task))
             {
                 return Fail(DriverStatus.SamplesNotYetAcquired, task: task.Name);
             }
 
-            return length < channels.Count * k ? Fail(DriverStatus.BufferTooSmall, task: task.Name) : 0;
+            return length < channels.Count * sampleCount ? Fail(DriverStatus.BufferTooSmall, task: task.Name) : 0;
         }
 
         private static double ChannelDouble(Channel ch, string property)

@@ -202,8 +202,8 @@ namespace NationalInstruments.DAQmx.Simulated
                     return Fail(DriverStatus.InvalidTaskHandle);
                 }
 
-                string k = Kinds.FirstOrDefault(x => Ci.Equals(x, kind));
-                if (k == null)
+                string knownKind = Kinds.FirstOrDefault(x => Ci.Equals(x, kind));
+                if (knownKind == null)
                 {
                     return Fail(DriverStatus.InvalidChannelKind, physical: physicalChannel);
                 }
@@ -220,7 +220,7 @@ namespace NationalInstruments.DAQmx.Simulated
                         return Fail(DriverStatus.UnknownDevice, physical: token, device: devName);
                     }
 
-                    List<string> available = dev.ChannelsOfKind(k);
+                    List<string> available = dev.ChannelsOfKind(knownKind);
                     foreach (string local in ExpandRange(slash > 0 ? token.Substring(slash + 1) : string.Empty))
                     {
                         string match = available.FirstOrDefault(c => Ci.Equals(c, local));
@@ -249,7 +249,7 @@ namespace NationalInstruments.DAQmx.Simulated
 
                     created.Add(new Channel
                     {
-                        Kind = k,
+                        Kind = knownKind,
                         Name = name,
                         Physical = found[i].Item2,
                         Device = found[i].Item3,
@@ -552,11 +552,11 @@ namespace NationalInstruments.DAQmx.Simulated
                 return new List<string> { text };
             }
 
-            int a = int.Parse(m.Groups[2].Value, CultureInfo.InvariantCulture);
-            int b = int.Parse(m.Groups[3].Value, CultureInfo.InvariantCulture);
-            int step = a <= b ? 1 : -1;
+            int first = int.Parse(m.Groups[2].Value, CultureInfo.InvariantCulture);
+            int last = int.Parse(m.Groups[3].Value, CultureInfo.InvariantCulture);
+            int step = first <= last ? 1 : -1;
             var result = new List<string>();
-            for (int i = a; i != b + step; i += step)
+            for (int i = first; i != last + step; i += step)
             {
                 result.Add(m.Groups[1].Value + i.ToString(CultureInfo.InvariantCulture));
             }
