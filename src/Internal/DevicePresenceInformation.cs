@@ -30,8 +30,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Internal
             // reports the device online with product identifier zero.
             get
             {
-                DevicePresenceInformation retVal = new DevicePresenceInformation(false, 0);
-                return retVal;
+                return new DevicePresenceInformation(false, 0);
             }
         }
 

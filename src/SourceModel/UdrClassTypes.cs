@@ -61,11 +61,11 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.SourceModel
         /// <summary>
         /// The qualified name of the Task type.
         /// </summary>
-        public static readonly QualifiedName TaskQualifiedName = new QualifiedName((IReadOnlyList<string>)new List<string>(GNamespaceIdentifiers) { UdrFileName, TaskRefnumName });
+        public static readonly QualifiedName TaskQualifiedName = new QualifiedName(new List<string>(GNamespaceIdentifiers) { UdrFileName, TaskRefnumName });
 
         /// <summary>
         /// The qualified name of the Channel type.
         /// </summary>
-        public static readonly QualifiedName ChannelQualifiedName = new QualifiedName((IReadOnlyList<string>)new List<string>(GNamespaceIdentifiers) { UdrFileName, ChannelTagName });
+        public static readonly QualifiedName ChannelQualifiedName = new QualifiedName(new List<string>(GNamespaceIdentifiers) { UdrFileName, ChannelTagName });
     }
 }
