@@ -135,8 +135,6 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Internal
                 chassisOrParentName = deviceCreationInformation.ChassisOrParentName;
                 chassisOrParentSlot = (uint)deviceCreationInformation.ChassisOrParentSlot;
                 chassisNumber = (uint)deviceCreationInformation.ChassisNumber;
-                chassisOrParentName = deviceCreationInformation.ChassisOrParentName;
-                chassisOrParentSlot = (uint)deviceCreationInformation.ChassisOrParentSlot;
             }
         }
         #endregion

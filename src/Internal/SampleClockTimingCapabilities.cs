@@ -39,7 +39,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Internal
             // reported rate, unless it is infinite.
             maxSampleClockRate = double.IsInfinity(maximumSampleRateWithBackConvertExplicit) ? maxSampleClockRate : maximumSampleRateWithBackConvertExplicit;
             MinimumSampleRate = minSampleRate;
-            MaximumSampleRate = MaximumSampleRate = Math.Min(maxSampleClockRate, maximumSampleRateWithBackConvert);
+            MaximumSampleRate = Math.Min(maxSampleClockRate, maximumSampleRateWithBackConvert);
             // The rate without back conversion only limits the target when every module in the
             // task is slow. Otherwise the sample clock maximum is used.
             targetMaximumSampleRateWithoutBackConvert = taskConstraintsProvider.TaskContainsAllSlowModules(deviceManager, task) ? targetMaximumSampleRateWithoutBackConvert : maxSampleClockRate;
