@@ -364,14 +364,14 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Internal
         public bool CanExpandAcrossChassis(IDeviceInformation otherDeviceInformation)
         {
             // Both chassis are looked up by name in the device manager.
-            var f = this.deviceManager.ExpandableChassisInfo(this.ChassisOrParentName);
-            var s = this.deviceManager.ExpandableChassisInfo(otherDeviceInformation.ChassisOrParentName);
+            var thisChassis = this.deviceManager.ExpandableChassisInfo(this.ChassisOrParentName);
+            var otherChassis = this.deviceManager.ExpandableChassisInfo(otherDeviceInformation.ChassisOrParentName);
 
             // some kind of expandable chassis between us, continue considering
-            if ((f.Type & s.Type) != 0)
+            if ((thisChassis.Type & otherChassis.Type) != 0)
             {
                 // make sure these chassis are actually the same chassis
-                return f.Group.Equals(s.Group);
+                return thisChassis.Group.Equals(otherChassis.Group);
             }
 
             return false;

@@ -226,9 +226,9 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Internal
             usageType.Remove();
 
             // Create the updated daqexception with the remove usage object based on the orignal target.
-            var updatedTask = jsonObject.ToString();
+            var updatedDescription = jsonObject.ToString();
             // The original code and message are kept; only the extended description is replaced.
-            newException = new DaqException(daqException.Code, exception.Message, updatedTask);
+            newException = new DaqException(daqException.Code, exception.Message, updatedDescription);
 
             return true;
         }
@@ -284,8 +284,8 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Internal
             // Array values are joined with single spaces, so ["a","b"] becomes "a b".
             if (updatedJsonElement.GetValue(UsageKeyValue).Type == JTokenType.Array)
             {
-                var array = updatedJsonElement.GetValue(UsageKeyValue).Values<string>();
-                value = string.Join(" ", array);
+                var values = updatedJsonElement.GetValue(UsageKeyValue).Values<string>();
+                value = string.Join(" ", values);
             }
             else
             {
@@ -336,15 +336,15 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Internal
 
             // The usage type comes from the number after the colon in rawKey. A rawKey without a
             // colon throws IndexOutOfRangeException, and a non-numeric part makes Convert throw.
-            UsageTypes dictKey = (UsageTypes)Convert.ToInt32(jsonElement[UsageKeyRawKey].ToString().Split(':')[1]);
+            UsageTypes usageType = (UsageTypes)Convert.ToInt32(jsonElement[UsageKeyRawKey].ToString().Split(':')[1]);
 
-            if (!UsageTypeDelegateDictionary.ContainsKey(dictKey))
+            if (!UsageTypeDelegateDictionary.ContainsKey(usageType))
             {
                 return;
             }
 
             // Handlers return the key unchanged and replace only the value when a mapping exists.
-            UsageTypeDelegateDictionary[dictKey].Invoke(key, value, rawValue, instrumentInformation, out JToken updatedKey, out JToken updatedValue);
+            UsageTypeDelegateDictionary[usageType].Invoke(key, value, rawValue, instrumentInformation, out JToken updatedKey, out JToken updatedValue);
             updatedJsonElement[UsageKeyKey] = updatedKey;
             updatedJsonElement[UsageKeyValue] = updatedValue;
         }

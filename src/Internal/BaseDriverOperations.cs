@@ -22,8 +22,8 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Internal
                 // Finished means the task reports done and no unread samples remain; done with
                 // samples still buffered is not finished.
                 Task.IsTaskDone(out var isDone);
-                Task.GetReadAvailSampPerChan(out var availableSampPer);
-                return isDone == 1 && availableSampPer == 0;
+                Task.GetReadAvailSampPerChan(out var availableSamplesPerChannel);
+                return isDone == 1 && availableSamplesPerChannel == 0;
             }
         }
 

@@ -29,7 +29,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Internal
         /// <summary>
         /// Determines if the max rate query needs to have the min sample rate set before querying the maximum rate.
         /// </summary>
-        public virtual bool TaskRequiresSetMinRateBeforeGetMaxRate(IDeviceManager deviceManger, IDaqTask task)
+        public virtual bool TaskRequiresSetMinRateBeforeGetMaxRate(IDeviceManager deviceManager, IDaqTask task)
         {
             // This returns false by default; derived providers that need the minimum rate set
             // before querying the maximum override it.

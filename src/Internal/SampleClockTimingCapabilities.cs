@@ -30,8 +30,8 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Internal
 
             task.SetSampTimingType(SampleTimingType.SampleClock);
 
-            var requiresSetminRateBeforeGetMaxRate = taskConstraintsProvider.TaskRequiresSetMinRateBeforeGetMaxRate(deviceManager, task);
-            var maxSampleClockRate = GetMaxSampleClockRate(task, minSampleRate, requiresSetminRateBeforeGetMaxRate);
+            var requiresSetMinRateBeforeGetMaxRate = taskConstraintsProvider.TaskRequiresSetMinRateBeforeGetMaxRate(deviceManager, task);
+            var maxSampleClockRate = GetMaxSampleClockRate(task, minSampleRate, requiresSetMinRateBeforeGetMaxRate);
 
             var maximumSampleRateWithBackConvert = taskConstraintsProvider.QueryMaximumRateWithBackConvert(deviceManager, task);
             var maximumSampleRateWithBackConvertExplicit = taskConstraintsProvider.QueryMaximumRateExplicit(deviceManager, task);
