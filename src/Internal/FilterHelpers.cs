@@ -4,7 +4,7 @@ using NationalInstruments.DAQmx.Api.Internal;
 using NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal;
 using NationalInstruments.InstrumentFramework.DAQmx.Reflection.AnalogInput;
 using AnalogInputDriverOperations = NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal.DriverOperations;
-using DriverFilterResponse = NationalInstruments.DAQmx.Internal.FilterResponse;
+using InstrumentsFilterResponse = NationalInstruments.DAQmx.Internal.FilterResponse;
 
 namespace NationalInstruments.InstrumentFramework.DAQmx.Internal
 {
@@ -17,14 +17,14 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Internal
         /// Returns filter frequency that will be rounded to.
         /// </summary>
         public static double GetFirstValidFilterFrequency(
-            DriverFilterResponse filterResponse,
+            InstrumentsFilterResponse filterResponse,
             double sampleRate,
             double timebaseRate,
             IAnalogInputDevice deviceReflection)
         {
             // For brickwall and comb filters the frequency is the sample rate divided by the first
             // divisor. For example, 1000 S/s with divisor 2 gives 500 Hz.
-            if (filterResponse == DriverFilterResponse.Brickwall || filterResponse == DriverFilterResponse.Comb)
+            if (filterResponse == InstrumentsFilterResponse.Brickwall || filterResponse == InstrumentsFilterResponse.Comb)
             {
                 var divisor = GetFilterFrequencySampleClockDivisors(
                         filterResponse, deviceReflection).FirstOrDefault();
@@ -35,7 +35,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Internal
                     return sampleRate / divisor;
                 }
             }
-            else if (filterResponse == DriverFilterResponse.Butterworth)
+            else if (filterResponse == InstrumentsFilterResponse.Butterworth)
             {
                 // The drivers do not expose helper methods that tell the frequency of the previous
                 // order. We will instead assume that coercing to any frequency will first attempt to
@@ -66,17 +66,17 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Internal
         /// <param name="deviceReflection">A reference to a particular device data.</param>
         /// <returns>Filter frequency sample clock dividers.</returns>
         public static IEnumerable<double> GetFilterFrequencySampleClockDivisors(
-            DriverFilterResponse response, 
+            InstrumentsFilterResponse response, 
             IAnalogInputDevice deviceReflection)
         {
-            if (response == DriverFilterResponse.Comb)
+            if (response == InstrumentsFilterResponse.Comb)
             {
                 // The list is materialised, so later changes to the reflection data do not affect
                 // the result.
                 return deviceReflection.CombFilterSampleRateDivisors.ToList();
             }
             
-            if (response == DriverFilterResponse.Brickwall)
+            if (response == InstrumentsFilterResponse.Brickwall)
             {
                 // A brickwall filter always uses divisor 2, so its cut-off is half the sample
                 // rate.
@@ -162,7 +162,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Internal
         /// <param name="reflectionData">A reference to device reflection data.</param>
         /// <param name="orderValues">A out parameter for array of uint values.</param>
         /// <returns>Returns false if given filter response doesn't support filter order.</returns>
-        public static bool TryGetValidOrderValues(DriverFilterResponse response, IAnalogInputDevice reflectionData, out List<uint> orderValues)
+        public static bool TryGetValidOrderValues(InstrumentsFilterResponse response, IAnalogInputDevice reflectionData, out List<uint> orderValues)
         {
             // Converts the response type and reuses the overload above, so both overloads return
             // the same orders.
@@ -210,7 +210,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Internal
         /// <returns>
         /// A <see cref="FilterResponse1"/>.
         /// </returns>
-        public static FilterResponse1 ConvertToDriverFilterResponse(DriverFilterResponse filterResponse)
+        public static FilterResponse1 ConvertToDriverFilterResponse(InstrumentsFilterResponse filterResponse)
         {
             // Both conversions use the same converter, so the two enum types map to each other in
             // both directions.
@@ -222,9 +222,9 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Internal
         /// </summary>
         /// <param name="driverFilterResponse">A reference to driver's client enumeration type.</param>
         /// <returns>
-        /// A <see cref="DriverFilterResponse"/>.
+        /// A <see cref="InstrumentsFilterResponse"/>.
         /// </returns>
-        public static DriverFilterResponse ConvertToFilterResponse(FilterResponse1 driverFilterResponse)
+        public static InstrumentsFilterResponse ConvertToFilterResponse(FilterResponse1 driverFilterResponse)
         {
             return AnalogInputDriverOperations.FilterResponse1Converter.ConvertValueFromDriver(driverFilterResponse);
         }
