@@ -224,7 +224,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Internal
             return ranges.Last();
         }
  
-        public static NationalInstruments.DAQmx.Api.Internal.TaskStringFormat TaskStringFormatFromString(string configurationFormatString)
+        public static TaskStringFormat TaskStringFormatFromString(string configurationFormatString)
         {
             var isJson = configurationFormatString.Equals("JSON", StringComparison.OrdinalIgnoreCase);
             return isJson ? TaskStringFormat.JSON : TaskStringFormat.Unknown;
@@ -305,7 +305,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Internal
         /// </summary>
         public static bool TryGetProductIdentifierFromDeviceManager(IDeviceManager deviceManager, string physicalChannelName, out uint productIdentifier)
         {
-            var deviceName = DAQmxUtility.GetDeviceFromPhysicalName(physicalChannelName);
+            var deviceName = GetDeviceFromPhysicalName(physicalChannelName);
             IDeviceInformation deviceInfo;
             var deviceIdInfo = deviceManager
                 .DeviceIdentificationInformations

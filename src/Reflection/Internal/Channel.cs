@@ -13,7 +13,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Reflection.Internal
     {
         private const string TerminalFormatString = "/{0}{1}";
 
-        protected Channel(IDeviceManager deviceManager, string physicalChannelName, NationalInstruments.InstrumentFramework.DAQmx.Internal.IDAQmxDeviceInformation deviceInfo)
+        protected Channel(IDeviceManager deviceManager, string physicalChannelName, IDAQmxDeviceInformation deviceInfo)
             : base(deviceManager, physicalChannelName, deviceInfo)
         {
             this.DeviceName = DAQmxUtility.GetDeviceFromPhysicalName(physicalChannelName);
