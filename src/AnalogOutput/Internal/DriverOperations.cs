@@ -222,7 +222,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogOutput.Internal
         /// <summary>
         /// Performs the device specific tasks.
         /// </summary>
-        public void PerformDeviceSpeicifTasks()
+        public void PerformDeviceSpecificTasks()
         {
             var devices = Task.Devices();
             foreach(var device in devices)
@@ -246,7 +246,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogOutput.Internal
         {
             // The device-specific checks run before the base validation, so an exception from them
             // stops validation early.
-            PerformDeviceSpeicifTasks();
+            PerformDeviceSpecificTasks();
             base.ValidateConfiguration();
         }
 

@@ -68,27 +68,27 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.CounterInput.Internal
             };
 
             // The code is written in this way so that if any of the measurement types maps to floating point,
-            // dateFormat is set to floatingpoint.
-            var dateFormat = string.Empty;
+            // dataFormat is set to floatingpoint.
+            var dataFormat = string.Empty;
             // FloatingPoint wins as soon as any channel maps to it; otherwise the last mapped type
             // decides, so mixing CountEdges and PulseFrequency depends on channel order.
             foreach (var measurementType in measurementTypes)
             {
                 if (readDataFormatMap.ContainsKey(measurementType))
                 {
-                    dateFormat = readDataFormatMap[measurementType];
-                    if (dateFormat == FloatingPoint)
+                    dataFormat = readDataFormatMap[measurementType];
+                    if (dataFormat == FloatingPoint)
                         break;
                 }
             }
 
             // Reached when no measurement type is in the map; falls back to the CountEdges format,
             // UnsignedInteger.
-            if (string.IsNullOrEmpty(dateFormat))
+            if (string.IsNullOrEmpty(dataFormat))
             {
-                dateFormat = readDataFormatMap[DefaultMergeScriptMeasurementType];
+                dataFormat = readDataFormatMap[DefaultMergeScriptMeasurementType];
             }
-            return dateFormat;
+            return dataFormat;
         }
 
         private string GetChannelCount(JToken[] channels, IEnumerable<CIMeasurementType> measurementTypes)

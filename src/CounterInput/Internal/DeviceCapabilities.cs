@@ -28,7 +28,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.CounterInput.Internal
             // because instance methods can't be referenced from field initializers. Each key here
             // should also have an entry in the default-range table in CapabilitiesForSource and in
             // UnitsForMeasurementType, or those lookups throw KeyNotFoundException.
-            factoryForCounterCapabilties = new Dictionary<MeasurementType, CreateCounterCapabilitiesDelegate>
+            factoryForCounterCapabilities = new Dictionary<MeasurementType, CreateCounterCapabilitiesDelegate>
             {
                 { MeasurementType.DutyCycle, CreateDutyCycleCounterCapabilities },
                 { MeasurementType.Event, CreateEventCounterCapabilities },
@@ -170,7 +170,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.CounterInput.Internal
                 {
                     // A DaqException from the factory is swallowed, so the caller gets null and
                     // nothing is cached. The next call tries the factory again.
-                    capabilities = factoryForCounterCapabilties[measurementType]();
+                    capabilities = factoryForCounterCapabilities[measurementType]();
                     counterCapabilitiesDictionary.Add(measurementType, capabilities);
                 }
                 catch (DaqException)
@@ -634,7 +634,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.CounterInput.Internal
 
         #endregion Private Functions
 
-        private readonly IDictionary<MeasurementType, CreateCounterCapabilitiesDelegate> factoryForCounterCapabilties;
+        private readonly IDictionary<MeasurementType, CreateCounterCapabilitiesDelegate> factoryForCounterCapabilities;
 
         private readonly IDictionary<MeasurementType, DefaultTerminalDelegate> factoryForDefaultTerminal;
 
