@@ -44,11 +44,11 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogOutput.Internal
 
             int sampleCount = lexicon.GetSampleCount(configurationDocument);
 
-            var jTokens = DAQmxUtility.GetChannels(DAQmxUtility.GetDriverConfigurationJson(lexicon, configuration));
+            var taskChannels = DAQmxUtility.GetChannels(DAQmxUtility.GetDriverConfigurationJson(lexicon, configuration));
             // Zip pairs the saved channels with the task channels by position and stops at the
             // shorter list. Because the array size still uses the saved channel count, a shorter
             // task list leaves fewer values than the size expects.
-            foreach (var channelPair in channels.Zip(jTokens, (c, t) => new { Configuration = c, Task = t }))
+            foreach (var channelPair in channels.Zip(taskChannels, (c, t) => new { Configuration = c, Task = t }))
             {
                 TestDataType testDataType = lexicon.GetTestDataType(channelPair.Configuration);
                 double data;
@@ -79,7 +79,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogOutput.Internal
 
             // Commas are turned into dots so that decimal values formatted under a comma-decimal
             // culture still read as dots. Values are joined with ", ".
-            string formattedData = string.Join(", ", dataList.Select(b => b.ToString().Replace(',', '.')).ToArray());
+            string formattedData = string.Join(", ", dataList.Select(value => value.ToString().Replace(',', '.')).ToArray());
             Update2DArraySize(root, channelCount.ToString(), sampleCount.ToString(), formattedData);
         }
 
@@ -91,14 +91,14 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogOutput.Internal
                 return 0;
             }
 
-            int aODevScalingcoeff = 4487;
-            JToken deviceScalingCoefficients = channel[aODevScalingcoeff.ToString()];
-            if (deviceScalingCoefficients == null)
+            int aOMin = 4487;
+            JToken minimum = channel[aOMin.ToString()];
+            if (minimum == null)
             {
                 return 0;
             }
 
-            return deviceScalingCoefficients.Value<double>();
+            return minimum.Value<double>();
         }
 
         private double GetTaskMaximumValue(JToken channel)
@@ -109,13 +109,13 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogOutput.Internal
             }
 
             int aOMax = 4486;
-            JToken deviceScalingCoefficients = channel[aOMax.ToString()];
-            if (deviceScalingCoefficients == null)
+            JToken maximum = channel[aOMax.ToString()];
+            if (maximum == null)
             {
                 return 0;
             }
 
-            return deviceScalingCoefficients.Value<double>();
+            return maximum.Value<double>();
         }
     }
 }

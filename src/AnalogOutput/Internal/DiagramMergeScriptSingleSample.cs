@@ -39,7 +39,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogOutput.Internal
             IEnumerable<double> dataList = channels.Select(channel => lexicon.GetConstantValue(channel));
             // Commas are turned into dots so the output does not depend on the culture's decimal
             // separator.
-            string formattedData = string.Join(", ", dataList.Select(b => b.ToString().Replace(',', '.')).ToArray());
+            string formattedData = string.Join(", ", dataList.Select(value => value.ToString().Replace(',', '.')).ToArray());
             Update1DArraySize(root, channels.Count.ToString(), formattedData);
         }       
     }

@@ -1117,15 +1117,15 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.CounterInput.Internal
 			ActiveEdge activeEdge = ActiveEdgeConverter.ConvertValueFromDriver(driverEdge);
 
             // The counter timebase rate is reported along with the pulse width settings.
-            double timebases;
-            Task.GetCICtrTimebaseRate(counterName, out timebases);
+            double timebase;
+            Task.GetCICtrTimebaseRate(counterName, out timebase);
 
             channelParameters = new CounterChannelParameters(counterName, enabled, source,
                 TerminalSource.Specify, terminal);
 
             // Units and edge come back from the driver, so a value the converters do not map makes
             // the query throw.
-            counterParameters = new Counter.PulseWidth.CounterParameters(minimum, maximum, units, activeEdge, timebases);
+            counterParameters = new Counter.PulseWidth.CounterParameters(minimum, maximum, units, activeEdge, timebase);
 		}
 
 		/// <summary>Configures the duty cycle counter.</summary>

@@ -53,15 +53,15 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.CounterOutput.Internal
         /// </summary>
         public IEnumerable<IRange> RangesForSource(string source)
         {
-            const int maxOfTimebaseSources = 4;
-            double minTimebase = 0;
-            double maxTimebase = MaximumTimebase / maxOfTimebaseSources;
+            const int timebaseDivisor = 4;
+            double minimumFrequency = 0;
+            double maximumFrequency = MaximumTimebase / timebaseDivisor;
 
             IUnits unit = UnitsFactory.CreateMetricUnits(Units.Hertz);
 
             var ranges = new List<IRange>()
             {
-                RangeFactory.CreateDoubleRange(minTimebase, maxTimebase, unit, string.Empty)
+                RangeFactory.CreateDoubleRange(minimumFrequency, maximumFrequency, unit, string.Empty)
             };
 
             return ranges;
