@@ -224,8 +224,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogOutput.Internal
         /// </summary>
         public void PerformDeviceSpecificTasks()
         {
-            var devices = Task.Devices();
-            foreach(var device in devices)
+            foreach(var device in Task.Devices())
             {
                 string productType;
                 DaqSystem.GetDevProductType(device, out productType, WarningLogger);

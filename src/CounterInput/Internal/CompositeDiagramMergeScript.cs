@@ -23,8 +23,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.CounterInput.Internal
 
         public string CreateMergeScriptString(string taskName, string configuration, ICeipLogger logger)
         {
-            var mergeScript = GetDiagramMergeScript(configuration);
-            return mergeScript.CreateMergeScriptString(taskName, configuration, logger);
+            return GetDiagramMergeScript(configuration).CreateMergeScriptString(taskName, configuration, logger);
         }
 
         private DiagramMergeScript GetDiagramMergeScript(string configuration)
@@ -114,8 +113,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.CounterInput.Internal
             var measurementTypes = new List<CIMeasurementType>();
             foreach (var channel in channels)
             {
-                var measurementType = GetCounterInputMeasurementType(channel);
-                measurementTypes.Add(measurementType);
+                measurementTypes.Add(GetCounterInputMeasurementType(channel));
             }
             return measurementTypes;
         }

@@ -72,8 +72,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.CounterInput.Internal
                 // The largest count the counter can hold is 2^size - 1. The minimum frequency is
                 // the fastest timebase divided by that count: a 32-bit counter on a 100 MHz
                 // timebase gives 1e8 / 4294967295, about 0.023 Hz.
-                uint maximumCounterSize = MaximumCounterSize;
-                var maximumCounterValue = Math.Pow(2, maximumCounterSize) - 1;
+                var maximumCounterValue = Math.Pow(2, MaximumCounterSize) - 1;
                 return MaximumTimebase / maximumCounterValue;
             }
         }

@@ -1560,8 +1560,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.CounterInput.Internal
 			{
 				// Counters never configured through this instance default to Frequency, so they
 				// are read through the ordinary counter path without percent scaling.
-				CIMeasurementType transformedMeasurementType = driverMeasurementTypeForCounter.ContainsKey(counters[i]) ? driverMeasurementTypeForCounter[counters[i]] : CIMeasurementType.Frequency;
-				measurementTypes[i] = transformedMeasurementType;
+				measurementTypes[i] = driverMeasurementTypeForCounter.ContainsKey(counters[i]) ? driverMeasurementTypeForCounter[counters[i]] : CIMeasurementType.Frequency;
 			}
 		}
 

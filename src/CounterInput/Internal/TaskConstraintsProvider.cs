@@ -27,9 +27,8 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.CounterInput.Internal
             foreach (string currentDevice in DAQmxUtility.Devices(task))
             {
                 var timing = new Reflection.CounterInput.Internal.Timing(deviceManager, currentDevice, deviceInformation);
-                double temp = timing.MinimumRate;
                 // The strictest device wins: minima of 2 and 5 give 5.
-                minimumRate = Math.Max(minimumRate, temp);
+                minimumRate = Math.Max(minimumRate, timing.MinimumRate);
             }
 
             return minimumRate;

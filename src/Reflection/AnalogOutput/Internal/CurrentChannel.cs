@@ -39,10 +39,9 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Reflection.AnalogOutput.
         {
             get
             {
-                IEnumerable<CurrentUnits1> result = this.Datasheet.SupportedCurrentUnits;
                 // Driver current units without a mapping are filtered out, so this list may be
                 // shorter than the datasheet's.
-                return CurrentUnits1Converter.ConvertAndFilterValuesFromDriver(result);
+                return CurrentUnits1Converter.ConvertAndFilterValuesFromDriver(this.Datasheet.SupportedCurrentUnits);
             }
         }
 
@@ -54,10 +53,9 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Reflection.AnalogOutput.
         {
             get
             {
-                CurrentUnits1 result = this.Datasheet.DefaultCurrentUnit;
                 // Unlike SupportedUnits, this converts a single value with no filtering step; how
                 // an unmapped default unit is handled is left to ConvertValueFromDriver.
-                return CurrentUnits1Converter.ConvertValueFromDriver(result);
+                return CurrentUnits1Converter.ConvertValueFromDriver(this.Datasheet.DefaultCurrentUnit);
             }
         }
     }

@@ -33,9 +33,8 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Reflection.AnalogOutput.
         {
             get
             {
-                IEnumerable<SampleTimingType> timings = Datasheet.SupportedTimingTypes;
                 // The result may be empty if the datasheet lists no mappable timing type.
-                return TimingTypeConverter.ConvertAndFilterValuesFromDriver(timings);
+                return TimingTypeConverter.ConvertAndFilterValuesFromDriver(Datasheet.SupportedTimingTypes);
             }
         }
 

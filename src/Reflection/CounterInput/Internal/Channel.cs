@@ -85,8 +85,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Reflection.CounterInput.
                 // Driver edges are mapped through ActiveEdgeConverter; values with no counterpart
                 // in the tool's ActiveEdge are filtered out rather than failing, so the result can
                 // be shorter than the datasheet list.
-                IEnumerable<Edge1> activeEdges = Datasheet.SupportedActiveEdges;
-                return ActiveEdgeConverter.ConvertAndFilterValuesFromDriver(activeEdges);
+                return ActiveEdgeConverter.ConvertAndFilterValuesFromDriver(Datasheet.SupportedActiveEdges);
             }
         }
 
@@ -96,8 +95,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Reflection.CounterInput.
             {
                 // Same convert-and-filter rule: driver count directions without a mapping are
                 // dropped.
-                IEnumerable<CountDirection1> countDirections = Datasheet.SupportedCountDirections;
-                return CountDirectionConverter.ConvertAndFilterValuesFromDriver(countDirections);
+                return CountDirectionConverter.ConvertAndFilterValuesFromDriver(Datasheet.SupportedCountDirections);
             }
         }
 
@@ -107,8 +105,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Reflection.CounterInput.
             {
                 // Count-direction control and reset control share one converter, so both expose
                 // only Internal and External.
-                IEnumerable<SourceSelection> controlTypes = Datasheet.SupportedCountDirectionControlTypes;
-                return ControlTypeConverter.ConvertAndFilterValuesFromDriver(controlTypes);
+                return ControlTypeConverter.ConvertAndFilterValuesFromDriver(Datasheet.SupportedCountDirectionControlTypes);
             }
         }
 
@@ -116,8 +113,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Reflection.CounterInput.
         {
             get
             {
-                IEnumerable<SourceSelection> controlTypes = Datasheet.SupportedResetControlTypes;
-                return ControlTypeConverter.ConvertAndFilterValuesFromDriver(controlTypes);
+                return ControlTypeConverter.ConvertAndFilterValuesFromDriver(Datasheet.SupportedResetControlTypes);
             }
         }
 

@@ -34,8 +34,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Reflection.CounterInput.
         {
             get
             {
-                IEnumerable<SampleTimingType> timings = Datasheet.SupportedTimingTypes;
-                return TimingTypeConverter.ConvertAndFilterValuesFromDriver(timings);
+                return TimingTypeConverter.ConvertAndFilterValuesFromDriver(Datasheet.SupportedTimingTypes);
             }
         }
 
