@@ -21,7 +21,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogOutput.Internal
         {
             // Device information is a clone of the default that carries this provider's datasheet
             // factory.
-            IDAQmxDeviceInformation deviceInformation = ((DAQmxDeviceInformation)DAQmxDeviceInformation.DefaultDAQmxDeviceInfo).CreateModifiedClone(null, null, DatasheetFactory);
+            IDAQmxDeviceInformation deviceInformation = DAQmxDeviceInformation.DefaultDAQmxDeviceInfo.CreateModifiedClone(null, null, DatasheetFactory);
             // Starts at zero, so a task with no devices reports 0.
             double minimumRate = 0.0;
             foreach(var device in GetDeviceManagerDevicesFromTask(deviceManager, task))

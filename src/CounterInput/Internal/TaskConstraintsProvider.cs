@@ -21,7 +21,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.CounterInput.Internal
         { 
             // A modified clone of the default device information carrying this provider's
             // datasheet factory is used for every device.
-            var deviceInformation = ((DAQmxDeviceInformation)DAQmxDeviceInformation.DefaultDAQmxDeviceInfo).CreateModifiedClone(null, null, DatasheetFactory);
+            var deviceInformation = DAQmxDeviceInformation.DefaultDAQmxDeviceInfo.CreateModifiedClone(null, null, DatasheetFactory);
             double minimumRate = 0;
             // If the task has no devices, the loop does not run and 0 is returned.
             foreach (string currentDevice in DAQmxUtility.Devices(task))
