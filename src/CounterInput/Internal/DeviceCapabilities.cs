@@ -395,12 +395,12 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.CounterInput.Internal
         {
             //// Retrieves the Supported Sources for Measurement Type "Duty Cycle" and sets
             //// "Frequency" as Supported if "Duty Cycle" is not.
-            IEnumerable<string> supportedSourcesForMeasurementType = GetSupportedSourcesForMeasurementType(NationalInstruments.DAQmx.Api.Internal.CIMeasurementType.DutyCycle);
+            IEnumerable<string> supportedSourcesForMeasurementType = GetSupportedSourcesForMeasurementType(CIMeasurementType.DutyCycle);
             // Devices that report no duty-cycle sources fall back to the sources that support
             // pulse-frequency measurement.
             if (!supportedSourcesForMeasurementType.Any())
             {
-                supportedSourcesForMeasurementType = GetSupportedSourcesForMeasurementType(NationalInstruments.DAQmx.Api.Internal.CIMeasurementType.PulseFrequency);
+                supportedSourcesForMeasurementType = GetSupportedSourcesForMeasurementType(CIMeasurementType.PulseFrequency);
             }
 
             var supportedUnits = UnitsForMeasurementType(MeasurementType.DutyCycle);
@@ -410,7 +410,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.CounterInput.Internal
 
         private ICounterCapabilities CreatePulseWidthCounterCapabilities()
         {
-            var supportedSourcesForMeasurementType = GetSupportedSourcesForMeasurementType(NationalInstruments.DAQmx.Api.Internal.CIMeasurementType.PulseWidth);
+            var supportedSourcesForMeasurementType = GetSupportedSourcesForMeasurementType(CIMeasurementType.PulseWidth);
             var supportedUnits = UnitsForMeasurementType(MeasurementType.PulseWidth);
 
             return new NationalInstruments.InstrumentFramework.CounterInput.PulseWidth.CounterCapabilities(supportedSourcesForMeasurementType, supportedUnits);
@@ -418,7 +418,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.CounterInput.Internal
 
         private ICounterCapabilities CreateFrequencyCounterCapabilities()
         {
-            var supportedSourcesForMeasurementType = GetSupportedSourcesForMeasurementType(NationalInstruments.DAQmx.Api.Internal.CIMeasurementType.Frequency);
+            var supportedSourcesForMeasurementType = GetSupportedSourcesForMeasurementType(CIMeasurementType.Frequency);
             var supportedUnits = UnitsForMeasurementType(MeasurementType.Frequency);
 
             return new NationalInstruments.InstrumentFramework.CounterInput.FrequencyCounter.CounterCapabilities(supportedSourcesForMeasurementType, supportedUnits);
@@ -427,7 +427,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.CounterInput.Internal
         private ICounterCapabilities CreateEventCounterCapabilities()
         {
             //// Retrieves the Supported Sources for Measurement Type "CountEdges"
-            var supportedSourcesForMeasurementType = GetSupportedSourcesForMeasurementType(NationalInstruments.DAQmx.Api.Internal.CIMeasurementType.CountEdges);
+            var supportedSourcesForMeasurementType = GetSupportedSourcesForMeasurementType(CIMeasurementType.CountEdges);
             var supportedUnits = UnitsForMeasurementType(MeasurementType.Event);
 
             return new NationalInstruments.InstrumentFramework.CounterInput.EventCounter.CounterCapabilities(supportedSourcesForMeasurementType, supportedUnits);
@@ -435,7 +435,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.CounterInput.Internal
 
         private ICounterCapabilities CreateAngularPositionCounterCapabilities()
         {
-            var supportedSourcesForMeasurementType = GetSupportedSourcesForMeasurementType(NationalInstruments.DAQmx.Api.Internal.CIMeasurementType.AngularEncoder);
+            var supportedSourcesForMeasurementType = GetSupportedSourcesForMeasurementType(CIMeasurementType.AngularEncoder);
             var supportedUnits = UnitsForMeasurementType(MeasurementType.AngularPosition);
 
             return new NationalInstruments.InstrumentFramework.CounterInput.Encoder.Position.CounterCapabilities(supportedSourcesForMeasurementType, supportedUnits);
@@ -443,7 +443,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.CounterInput.Internal
 
         private ICounterCapabilities CreateLinearPositionCounterCapabilities()
         {
-            var supportedSourcesForMeasurementType = GetSupportedSourcesForMeasurementType(NationalInstruments.DAQmx.Api.Internal.CIMeasurementType.LinearEncoder);
+            var supportedSourcesForMeasurementType = GetSupportedSourcesForMeasurementType(CIMeasurementType.LinearEncoder);
             var supportedUnits = UnitsForMeasurementType(MeasurementType.LinearPosition);
 
             return new NationalInstruments.InstrumentFramework.CounterInput.Encoder.Position.CounterCapabilities(supportedSourcesForMeasurementType, supportedUnits);
@@ -451,7 +451,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.CounterInput.Internal
 
         private ICounterCapabilities CreateAngularVelocityCounterCapabilities()
         {
-            var supportedSourcesForMeasurementType = GetSupportedSourcesForMeasurementType(NationalInstruments.DAQmx.Api.Internal.CIMeasurementType.VelocityAngularEncoder);
+            var supportedSourcesForMeasurementType = GetSupportedSourcesForMeasurementType(CIMeasurementType.VelocityAngularEncoder);
             var supportedUnits = UnitsForMeasurementType(MeasurementType.AngularVelocity);
 
             return new NationalInstruments.InstrumentFramework.CounterInput.Encoder.Velocity.CounterCapabilities(supportedSourcesForMeasurementType, supportedUnits);
@@ -459,7 +459,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.CounterInput.Internal
 
         private ICounterCapabilities CreateLinearVelocityCounterCapabilities()
         {
-            var supportedSourcesForMeasurementType = GetSupportedSourcesForMeasurementType(NationalInstruments.DAQmx.Api.Internal.CIMeasurementType.VelocityLinearEncoder);
+            var supportedSourcesForMeasurementType = GetSupportedSourcesForMeasurementType(CIMeasurementType.VelocityLinearEncoder);
             var supportedUnits = UnitsForMeasurementType(MeasurementType.LinearVelocity);
 
             return new NationalInstruments.InstrumentFramework.CounterInput.Encoder.Velocity.CounterCapabilities(supportedSourcesForMeasurementType, supportedUnits);

@@ -48,10 +48,10 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.CounterOutput.Internal
         /// <summary>
         /// Maps the instrument idle state onto the driver level. Only Low and High are defined.
         /// </summary>
-        public static readonly IDriverValueConverter<IdleState, Level1> IdleStateConverter = DriverValueConverterFactory.Create(new Dictionary<NationalInstruments.InstrumentFramework.CounterOutput.IdleState, Level1>()
+        public static readonly IDriverValueConverter<IdleState, Level1> IdleStateConverter = DriverValueConverterFactory.Create(new Dictionary<IdleState, Level1>()
         {
-        	{ NationalInstruments.InstrumentFramework.CounterOutput.IdleState.Low, Level1.Low },
-        	{ NationalInstruments.InstrumentFramework.CounterOutput.IdleState.High, Level1.High }
+        	{ IdleState.Low, Level1.Low },
+        	{ IdleState.High, Level1.High }
         });
 
         #endregion fields
@@ -118,7 +118,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.CounterOutput.Internal
                 this.Task.CreateCOPulseChanFreq(
                     channel,
                     name,
-                    NationalInstruments.DAQmx.Api.Internal.FrequencyUnits2.Hertz,
+                    FrequencyUnits2.Hertz,
                     IdleStateConverter.ConvertValueToDriver(idleState),
                     initialDelay,
                     frequency,
@@ -184,13 +184,13 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.CounterOutput.Internal
         private double frequency;
         private double dutyCycle;
         private double initialDelay;
-        private NationalInstruments.InstrumentFramework.CounterOutput.IdleState idleState;
+        private IdleState idleState;
 
         #endregion fields
 
         #region methods
 
-        public void Update(double frequency, double dutyCycle, double initialDelay, NationalInstruments.InstrumentFramework.CounterOutput.IdleState idleState)
+        public void Update(double frequency, double dutyCycle, double initialDelay, IdleState idleState)
         {
             this.frequency = frequency;
             this.dutyCycle = dutyCycle;
