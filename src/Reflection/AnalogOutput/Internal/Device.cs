@@ -7,7 +7,6 @@ using static NationalInstruments.InstrumentFramework.DAQmx.AnalogOutput.Internal
 using NationalInstruments.InstrumentFramework.DAQmx.Internal;
 using NationalInstruments.InstrumentFramework.DAQmx.Reflection.Internal;
 using OutputType = NationalInstruments.InstrumentFramework.AnalogOutput.OutputType;
-using DriverOutputChannelType = NationalInstruments.DAQmx.Api.Internal.AOOutputChannelType;
 
 namespace NationalInstruments.InstrumentFramework.DAQmx.Reflection.AnalogOutput.Internal
 {

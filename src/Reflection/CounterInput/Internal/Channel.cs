@@ -6,8 +6,6 @@ using NationalInstruments.InstrumentFramework.DAQmx.Reflection.Internal;
 using NationalInstruments.DAQmx.Datasheet.Internal;
 using NationalInstruments.DAQmx.Api.Internal;
 using static NationalInstruments.InstrumentFramework.DAQmx.CounterInput.Internal.DriverOperations;
-using ApiEdge1 = NationalInstruments.DAQmx.Api.Internal.Edge1;
-using ApiCountDirection = NationalInstruments.DAQmx.Api.Internal.CountDirection1;
 using ApiSourceSelection = NationalInstruments.DAQmx.Api.Internal.SourceSelection;
 using ActiveEdge = NationalInstruments.InstrumentFramework.CounterInput.ActiveEdge;
 using CountDirection = NationalInstruments.InstrumentFramework.CounterInput.CountDirection;
