@@ -12,7 +12,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
         {
             // The template is chosen from the task's timing setting before the script text is
             // built.
-            return ((MergeScript)GetDiagramMergeScript(configuration)).CreateMergeScriptString(taskName, configuration, logger);
+            return GetDiagramMergeScript(configuration).CreateMergeScriptString(taskName, configuration, logger);
         }
 
         DiagramMergeScript GetDiagramMergeScript(string configuration)

@@ -31,7 +31,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
 
             // Without the onboard clock a finite sample count cannot be assumed, so the duration
             // literal is set to 1 and relabeled.
-            if (((BaseConfigurationLexicon)configurationLexicon).GetTimingType(jsonConfig) != TimingType.OnboardClock)
+            if (configurationLexicon.GetTimingType(jsonConfig) != TimingType.OnboardClock)
             {
                 UpdateValueOfLiteral(root, "duration", "1");
                 UpdateNodeLabel(root, "duration", Strings.MergeScriptDurationLabel);

@@ -501,7 +501,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
         /// <param name="channelParameters">The channel parameters.</param>
         private void ConfigureTerminalConfiguration(IChannelParameters channelParameters)
         {
-            TerminalConfiguration terminalConfiguration = ((IAnalogInputChannelParameters)channelParameters).TerminalConfiguration;
+            TerminalConfiguration terminalConfiguration = channelParameters.TerminalConfiguration;
             // The default TerminalConfiguration means no explicit choice was made. The driver's
             // terminal setting is reset on the source instead of being set.
             if (!terminalConfiguration.Equals(default(TerminalConfiguration)))
@@ -523,8 +523,8 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
         /// <param name="sensorParameters">The bridge sensor parameters.</param>
         private void ConfigureBridgeCalibration(IAnalogInputChannelParameters channelParameters, BridgeSensorParameters sensorParameters)
         {
-            ConfigureNullOffsetCalibration(((IChannelParameters)channelParameters).Name, sensorParameters.EnableNullOffset, sensorParameters.InitialVoltage);
-            ConfigureShuntCalibration(((IChannelParameters)channelParameters).Name, sensorParameters.EnableShuntCalibration, sensorParameters.GainAdjustment);
+            ConfigureNullOffsetCalibration(channelParameters.Name, sensorParameters.EnableNullOffset, sensorParameters.InitialVoltage);
+            ConfigureShuntCalibration(channelParameters.Name, sensorParameters.EnableShuntCalibration, sensorParameters.GainAdjustment);
             ConfigureExtendedShuntCalibration(
                 channelParameters,
                 sensorParameters.ShuntCalibrationSelect,
@@ -593,15 +593,15 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
         private void ConfigureExtendedShuntCalibration(IAnalogInputChannelParameters channelParameters, ShuntCalibrationSelect shuntCalibrationSelect, ShuntCalibrationSource shuntCalibrationSource, double shuntCalibrationResistance)
         {
             // We use the name of the channel to ensure that the resulting shunt calibration settings are serialized with the task.
-            string channelName = ((IChannelParameters)channelParameters).Name;
+            string channelName = channelParameters.Name;
             // Each shunt setting is applied only when the device reports support for it, because
             // the driver APIs are not available on every device.
             ShuntCalSelect shuntCalSelect = ShuntCalSelectConverter.ConvertValueToDriver(shuntCalibrationSelect);
             BridgeShuntCalSource shuntCalSource = ShuntCalSourceConverter.ConvertValueToDriver(shuntCalibrationSource);
 
-            bool callShuntCalibrationSelect = ShouldCallShuntCalibrationSelectApi(((IChannelParameters)channelParameters).Source);
-            bool callShuntCalibrationSource = ShouldCallShuntCalibrationSourceApi(((IChannelParameters)channelParameters).Source);
-            bool callShuntCalibrationResistance = ShouldCallShuntCalibrationResistanceApi(((IChannelParameters)channelParameters).Source);
+            bool callShuntCalibrationSelect = ShouldCallShuntCalibrationSelectApi(channelParameters.Source);
+            bool callShuntCalibrationSource = ShouldCallShuntCalibrationSourceApi(channelParameters.Source);
+            bool callShuntCalibrationResistance = ShouldCallShuntCalibrationResistanceApi(channelParameters.Source);
 
             if (callShuntCalibrationSelect)
             {
@@ -638,8 +638,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
         {
             if (CanCallDaqCouplingApi(channelParameters.Source))
             {
-                IAnalogInputChannelParameters aiChannelParameters = (IAnalogInputChannelParameters)channelParameters;
-                Coupling1 driverCoupling = CouplingConverter.ConvertValueToDriver(aiChannelParameters.Coupling);
+                Coupling1 driverCoupling = CouplingConverter.ConvertValueToDriver(channelParameters.Coupling);
                 Task.SetAICoupling(channelParameters.Source, driverCoupling);
             }
         }
@@ -840,7 +839,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
         /// <param name="channelParameters">The channel parameters.</param>
         private void ConfigureBridgeResistance(IAnalogInputChannelParameters channelParameters)
         {
-            string source = ((IChannelParameters)channelParameters).Source;
+            string source = channelParameters.Source;
             if (ShouldCallBridgeResistanceApi(source))
             {
                 var device = ReflectionFactory.CreateDevice(DeviceManager, source);

@@ -81,15 +81,15 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
             var sensorParameters = (LoadCell.SensorParameters)baseSensorParameters;
 
             ExcitationSource excitationSource = ExcitationSourceConverter.ConvertValueToDriver(channelParameters.ExcitationSource);
-            BridgeConfiguration1 bridgeConfiguration = BridgeConfigurationConverter.ConvertValueToDriver(((Bridge.SensorParameters)sensorParameters).BridgeConfiguration);
-            TorqueUnits units = TorqueUnitsConverter.ConvertValueToDriver(((AI.SensorParameters)sensorParameters).Units);
-            BridgePhysicalUnits physicalUnits = BridgePhysicalUnitsConverter.ConvertValueToDriver(((AI.SensorParameters)sensorParameters).Units);
+            BridgeConfiguration1 bridgeConfiguration = BridgeConfigurationConverter.ConvertValueToDriver(sensorParameters.BridgeConfiguration);
+            TorqueUnits units = TorqueUnitsConverter.ConvertValueToDriver(sensorParameters.Units);
+            BridgePhysicalUnits physicalUnits = BridgePhysicalUnitsConverter.ConvertValueToDriver(sensorParameters.Units);
             // The two-point linear map pairs these electrical values with Minimum and Maximum as
             // the physical values, so RatiometricSensitivity is read in millivolts per volt per
             // physical unit. For a sensitivity of 2 and a range of -50 to 50 the points are -100
             // mV/V and 100 mV/V. A sensitivity of zero gives two equal electrical points.
-            double startValue = sensorParameters.RatiometricSensitivity * ((AI.SensorParameters)sensorParameters).Minimum;
-            double endValue = sensorParameters.RatiometricSensitivity * ((AI.SensorParameters)sensorParameters).Maximum;
+            double startValue = sensorParameters.RatiometricSensitivity * sensorParameters.Minimum;
+            double endValue = sensorParameters.RatiometricSensitivity * sensorParameters.Maximum;
 
             // A channel that already exists is updated property by property instead of being
             // created again; both branches must write the same settings so the channel ends up in
@@ -98,37 +98,37 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
             {
                 Task.CreateAITorqueBridgeTwoPointLinChan(channelParameters.Source,
                     channelParameters.Name,
-                    ((AI.SensorParameters)sensorParameters).Minimum,
-                    ((AI.SensorParameters)sensorParameters).Maximum,
+                    sensorParameters.Minimum,
+                    sensorParameters.Maximum,
                     units,
                     bridgeConfiguration,
                     excitationSource,
-                    ((Bridge.SensorParameters)sensorParameters).ExcitationVoltage,
+                    sensorParameters.ExcitationVoltage,
                     sensorParameters.NominalBridgeResistance,
                     startValue,
                     endValue,
                     BridgeElectricalUnits.MillivoltsPerVolt,
-                    ((AI.SensorParameters)sensorParameters).Minimum,
-                    ((AI.SensorParameters)sensorParameters).Maximum,
+                    sensorParameters.Minimum,
+                    sensorParameters.Maximum,
                     physicalUnits,
                     string.Empty);
             }
             else
             {
                 Task.SetAITorqueUnits(channelParameters.Source, units);
-                Task.SetAIMin(channelParameters.Source, ((AI.SensorParameters)sensorParameters).Minimum);
-                Task.SetAIMax(channelParameters.Source, ((AI.SensorParameters)sensorParameters).Maximum);
+                Task.SetAIMin(channelParameters.Source, sensorParameters.Minimum);
+                Task.SetAIMax(channelParameters.Source, sensorParameters.Maximum);
                 Task.SetAIBridgeCfg(channelParameters.Source, bridgeConfiguration);
                 Task.SetAIExcitSrc(channelParameters.Source, excitationSource);
-                Task.SetAIExcitVal(channelParameters.Source, ((Bridge.SensorParameters)sensorParameters).ExcitationVoltage);
+                Task.SetAIExcitVal(channelParameters.Source, sensorParameters.ExcitationVoltage);
                 Task.SetAIBridgeNomResistance(channelParameters.Source, sensorParameters.NominalBridgeResistance);
                 Task.SetAIBridgeTwoPointLinFirstElectricalVal(channelParameters.Source, startValue);
                 Task.SetAIBridgeTwoPointLinSecondElectricalVal(channelParameters.Source, endValue);
                 // The electrical units are always millivolts per volt here, matching the value
                 // passed on channel creation and the meaning of startValue and endValue.
                 Task.SetAIBridgeElectricalUnits(channelParameters.Source, BridgeElectricalUnits.MillivoltsPerVolt);
-                Task.SetAIBridgeTwoPointLinFirstPhysicalVal(channelParameters.Source, ((AI.SensorParameters)sensorParameters).Minimum);
-                Task.SetAIBridgeTwoPointLinSecondPhysicalVal(channelParameters.Source, ((AI.SensorParameters)sensorParameters).Maximum);
+                Task.SetAIBridgeTwoPointLinFirstPhysicalVal(channelParameters.Source, sensorParameters.Minimum);
+                Task.SetAIBridgeTwoPointLinSecondPhysicalVal(channelParameters.Source, sensorParameters.Maximum);
                 Task.SetAIBridgePhysicalUnits(channelParameters.Source, physicalUnits);
             }
             ConfigureTerminalConfiguration(channelParameters);
@@ -196,7 +196,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
 
             ResistanceConfiguration resistanceConfiguration = ResistanceConfigurationConverter.ConvertValueToDriver(sensorParameters.ResistanceConnection);
             ExcitationSource excitationSource = ExcitationSourceConverter.ConvertValueToDriver(channelParameters.ExcitationSource);
-            TemperatureUnits units = TemperatureUnitsConverter.ConvertValueToDriver(((AI.SensorParameters)sensorParameters).Units);
+            TemperatureUnits units = TemperatureUnitsConverter.ConvertValueToDriver(sensorParameters.Units);
 
             if (ShouldReconfigureChannel(updateInformation, channelParameters))
             {
@@ -206,8 +206,8 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
                 {
                    Task.CreateAIThrmstrChanIex(channelParameters.Source,
                         channelParameters.Name,
-                        ((AI.SensorParameters)sensorParameters).Minimum,
-                        ((AI.SensorParameters)sensorParameters).Maximum,
+                        sensorParameters.Minimum,
+                        sensorParameters.Maximum,
                         units,
                         resistanceConfiguration,
                         excitationSource,
@@ -220,8 +220,8 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
                 {
                     Task.CreateAIThrmstrChanVex(channelParameters.Source,
                         channelParameters.Name,
-                        ((AI.SensorParameters)sensorParameters).Minimum,
-                        ((AI.SensorParameters)sensorParameters).Maximum,
+                        sensorParameters.Minimum,
+                        sensorParameters.Maximum,
                         units,
                         resistanceConfiguration,
                         excitationSource,
@@ -237,8 +237,8 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
                 // The driver setter takes TemperatureUnits1, so the converted TemperatureUnits
                 // value is cast to it.
                 Task.SetAITempUnits(channelParameters.Source, (TemperatureUnits1)units);
-                Task.SetAIMin(channelParameters.Source, ((AI.SensorParameters)sensorParameters).Minimum);
-                Task.SetAIMax(channelParameters.Source, ((AI.SensorParameters)sensorParameters).Maximum);
+                Task.SetAIMin(channelParameters.Source, sensorParameters.Minimum);
+                Task.SetAIMax(channelParameters.Source, sensorParameters.Maximum);
                 Task.SetAIResistanceCfg(channelParameters.Source, resistanceConfiguration);
                 Task.SetAIExcitVoltageOrCurrent(channelParameters.Source, ThermistorExcitationTypeConverter.ConvertValueToDriver(sensorParameters.ThermistorExcitationType));
                 Task.SetAIExcitSrc(channelParameters.Source, excitationSource);
@@ -308,14 +308,14 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
             var sensorParameters = (Thermocouple.SensorParameters)baseSensorParameters;
 
             ThermocoupleType1 thermocoupleType = ThermocoupleTypeConverter.ConvertValueToDriver(sensorParameters.ThermocoupleType);
-            TemperatureUnits units = TemperatureUnitsConverter.ConvertValueToDriver(((AI.SensorParameters)sensorParameters).Units);
+            TemperatureUnits units = TemperatureUnitsConverter.ConvertValueToDriver(sensorParameters.Units);
             CJCSource1 cJcSource = CjcSourceConverter.ConvertValueToDriver(sensorParameters.CjcSource);
             if (ShouldReconfigureChannel(updateInformation, channelParameters))
             {
                 Task.CreateAIThrmcplChan(channelParameters.Source,
                     channelParameters.Name,
-                    ((AI.SensorParameters)sensorParameters).Minimum,
-                    ((AI.SensorParameters)sensorParameters).Maximum,
+                    sensorParameters.Minimum,
+                    sensorParameters.Maximum,
                     units,
                     thermocoupleType,
                     cJcSource,
@@ -325,8 +325,8 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
             else
             {
                 Task.SetAITempUnits(channelParameters.Source, (TemperatureUnits1)units);
-                Task.SetAIMin(channelParameters.Source, ((AI.SensorParameters)sensorParameters).Minimum);
-                Task.SetAIMax(channelParameters.Source, ((AI.SensorParameters)sensorParameters).Maximum);
+                Task.SetAIMin(channelParameters.Source, sensorParameters.Minimum);
+                Task.SetAIMax(channelParameters.Source, sensorParameters.Maximum);
                 Task.SetAIThrmcplType(channelParameters.Source, thermocoupleType);
                 Task.SetAIThrmcplCJCSrc(channelParameters.Source, cJcSource);
                 Task.SetAIThrmcplCJCVal(channelParameters.Source, sensorParameters.CjcConstantTemperature);
@@ -385,7 +385,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
             var channelParameters = (ChannelParametersWithExcitation)baseChannelParameters;
             var sensorParameters = (Voltage.SensorParameters)baseSensorParameters;
 
-            VoltageUnits2 voltageUnits = VoltageUnits2Converter.ConvertValueToDriver(((AI.SensorParameters)sensorParameters).Units);
+            VoltageUnits2 voltageUnits = VoltageUnits2Converter.ConvertValueToDriver(sensorParameters.Units);
 
             // CreateScale may change voltageUnits through the reference so that the channel
             // reports values in the scaled units.
@@ -396,18 +396,18 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
             if (!scaleParameters.Enabled)
             {
                 customScaleName = string.Empty;
-                voltageUnits = VoltageUnits2Converter.ConvertValueToDriver(((AI.SensorParameters)sensorParameters).Units);
+                voltageUnits = VoltageUnits2Converter.ConvertValueToDriver(sensorParameters.Units);
             }
 
             if (ShouldReconfigureChannel(updateInformation, channelParameters))
             {
-                InputTermCfg inputTermCfg = TerminalConfigurationConverter.ConvertValueToDriver(((ChannelParameters)channelParameters).TerminalConfiguration);
+                InputTermCfg inputTermCfg = TerminalConfigurationConverter.ConvertValueToDriver(channelParameters.TerminalConfiguration);
 
                 Task.CreateAIVoltageChan(channelParameters.Source,
                     channelParameters.Name,
                     inputTermCfg,
-                    ((AI.SensorParameters)sensorParameters).Minimum,
-                    ((AI.SensorParameters)sensorParameters).Maximum,
+                    sensorParameters.Minimum,
+                    sensorParameters.Maximum,
                     voltageUnits,
                     customScaleName);
 
@@ -424,8 +424,8 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
                 Task.SetAICustomScaleName(channelParameters.Source, customScaleName);
                 // The driver setter takes VoltageUnits1, so the VoltageUnits2 value is cast to it.
                 Task.SetAIVoltageUnits(channelParameters.Source, (VoltageUnits1)voltageUnits);
-                Task.SetAIMin(channelParameters.Source, ((AI.SensorParameters)sensorParameters).Minimum);
-                Task.SetAIMax(channelParameters.Source, ((AI.SensorParameters)sensorParameters).Maximum);
+                Task.SetAIMin(channelParameters.Source, sensorParameters.Minimum);
+                Task.SetAIMax(channelParameters.Source, sensorParameters.Maximum);
             }
 
             // Excitation is only written to channels that support it, so channels without
@@ -479,7 +479,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
         {
             var sensorParameters = (AccelerationCharge.SensorParameters)baseSensorParameters;
 
-            AccelUnits2 accelerometerUnits = AccelerometerUnitsConverter.ConvertValueToDriver(((AI.SensorParameters)sensorParameters).Units);
+            AccelUnits2 accelerometerUnits = AccelerometerUnitsConverter.ConvertValueToDriver(sensorParameters.Units);
             AccelChargeSensitivityUnits sensitivityUnits = AccelerationChargeSensitivityUnitsConverter.ConvertValueToDriver(sensorParameters.SensitivityUnits);
 
             if (ShouldReconfigureChannel(updateInformation, channelParameters))
@@ -489,8 +489,8 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
                 Task.CreateAIAccelChargeChan(channelParameters.Source,
                     channelParameters.Name,
                     inputTermCfg,
-                    ((AI.SensorParameters)sensorParameters).Minimum,
-                    ((AI.SensorParameters)sensorParameters).Maximum,
+                    sensorParameters.Minimum,
+                    sensorParameters.Maximum,
                     accelerometerUnits,
                     sensorParameters.Sensitivity,
                     sensitivityUnits,
@@ -500,8 +500,8 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
             {
                 ConfigureTerminalConfiguration(channelParameters);
                 Task.SetAIAccelUnits(channelParameters.Source, accelerometerUnits);
-                Task.SetAIMin(channelParameters.Source, ((AI.SensorParameters)sensorParameters).Minimum);
-                Task.SetAIMax(channelParameters.Source, ((AI.SensorParameters)sensorParameters).Maximum);
+                Task.SetAIMin(channelParameters.Source, sensorParameters.Minimum);
+                Task.SetAIMax(channelParameters.Source, sensorParameters.Maximum);
                 Task.SetAIAccelChargeSensitivity(channelParameters.Source, sensorParameters.Sensitivity);
                 Task.SetAIAccelChargeSensitivityUnits(channelParameters.Source, sensitivityUnits);
             }
