@@ -30,7 +30,6 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
         /// <inheritdoc/>
 		public override IErrorInformation TranslateDaqException(Exception e, string title, IInstrumentInformation instrumentInformation)
         {
-            IErrorInformation errorInformation;
             DaqException daqException = e as DaqException;
             if (daqException == null)
                 return base.TranslateDaqException(e, title, instrumentInformation);
@@ -51,13 +50,11 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
                 if (AdjustedErrors.TryGetValue(daqException.Code, out usageTypesToRemove) &&
                     TryRemoveUsageType(daqException, (int)usageTypesToRemove, out newException))
                 {
-                    errorInformation = base.TranslateDaqException(newException, title, instrumentInformation);
-                    return errorInformation;
+                    return base.TranslateDaqException(newException, title, instrumentInformation);
                 }
 
                 //In keeping with convention, grab the base implementation for situations when no match is found
-                errorInformation = base.TranslateDaqException(e, title, instrumentInformation);
-                return errorInformation;
+                return base.TranslateDaqException(e, title, instrumentInformation);
             }
 
             // The help link stays empty for overridden messages, and the original driver code is

@@ -816,10 +816,9 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
         /// <returns><see langword="true"/> if the voltage channel supports excitation; <see langword="false"/> otherwise.</returns>
         private bool VoltageChannelSupportsExcitation(string deviceName)
         {
-            var supportsExcitation = ReflectionFactory.CreateDevice(DeviceManager, deviceName)
+            return ReflectionFactory.CreateDevice(DeviceManager, deviceName)
                 .SupportedInternalCurrentExcitationValues
                 .Any(value => value != 0.0);
-            return supportsExcitation;
         }
 
         /// <summary>
@@ -880,8 +879,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
         private bool ShouldCallBridgeResistanceApi(string source)
         {
             var device = ReflectionFactory.CreateDevice(DeviceManager, source);
-            var shouldCallBridgeResistanceApi = device.CanConfigureBridgeResistance;
-            return shouldCallBridgeResistanceApi;
+            return device.CanConfigureBridgeResistance;
         }
 
         /// <summary>
@@ -892,8 +890,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
         private bool ShouldCallShuntCalibrationSelectApi(string source)
         {
             var device = ReflectionFactory.CreateDevice(DeviceManager, source);
-            var shouldCallShuntCalibrationSelectApi = device.SupportsShuntCalibration;
-            return shouldCallShuntCalibrationSelectApi;
+            return device.SupportsShuntCalibration;
         }
 
         /// <summary>
@@ -904,8 +901,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
         private bool ShouldCallShuntCalibrationSourceApi(string source)
         {
             var device = ReflectionFactory.CreateDevice(DeviceManager, source);
-            bool shouldCallShuntCalibrationSourceApi = device.SupportsShuntCalibrationSourceConfiguration;
-            return shouldCallShuntCalibrationSourceApi;
+            return device.SupportsShuntCalibrationSourceConfiguration;
         }
 
         /// <summary>
@@ -916,8 +912,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
         private bool ShouldCallShuntCalibrationResistanceApi(string source)
         {
             var device = ReflectionFactory.CreateDevice(DeviceManager, source);
-            var shouldCallShuntCalibrationResistanceApi = device.SupportsShuntCalibrationResistanceConfiguration;
-            return shouldCallShuntCalibrationResistanceApi;
+            return device.SupportsShuntCalibrationResistanceConfiguration;
         }
 
         #endregion
