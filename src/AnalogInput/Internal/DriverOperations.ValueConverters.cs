@@ -633,7 +633,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
                                                 NationalInstruments.DAQmx.Api.Internal.InputTermCfg>(
             new Dictionary<NationalInstruments.InstrumentFramework.AnalogInput.TerminalConfiguration, NationalInstruments.DAQmx.Api.Internal.InputTermCfg>
             {
-                { TerminalConfiguration.Default, (NationalInstruments.DAQmx.Api.Internal.InputTermCfg)(-1) }, // The default config is left unset, so the driver picks it from the channel or the system configuration
+                { TerminalConfiguration.Default, DefaultTerminalConfiguration }, // The default config is left unset, so the driver picks it from the channel or the system configuration
                 { TerminalConfiguration.Differential, NationalInstruments.DAQmx.Api.Internal.InputTermCfg.Differential },
                 { TerminalConfiguration.NonReferenced, NationalInstruments.DAQmx.Api.Internal.InputTermCfg.Pseudodifferential },
                 { TerminalConfiguration.Rse, NationalInstruments.DAQmx.Api.Internal.InputTermCfg.Rse },

@@ -20,10 +20,9 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
     internal sealed partial class DriverOperations : DAQmx.Internal.BaseDriverOperations, NationalInstruments.InstrumentFramework.AnalogInput.IDriverOperations
     {
         /// <summary>
-        /// A value of -1 cast to the enum lies outside the named members. It is used as a marker
-        /// for the terminal configuration the driver chooses by default.
+        /// Marks the terminal configuration the driver chooses by default.
         /// </summary>
-        private const InputTermCfg DefaultTerminalConfiguration = (InputTermCfg) (-1);
+        private const InputTermCfg DefaultTerminalConfiguration = InputTermCfg.DefaultCfg;
 
         private readonly IDictionary<string, bool> enableNullOffsetForChannel = new Dictionary<string, bool>();
         private readonly IDictionary<string, bool> enableShuntCalibrationForChannel = new Dictionary<string, bool>();
@@ -227,7 +226,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
             var readData = new Double[actualSampleCount*channels.Count];
             // A timeout of -1.0 makes the read wait with no time limit. numSamplesAvailable is
             // what the driver actually filled in, and it sizes each per-channel array below.
-            Task.InternalReadAnalogWaveform(actualSampleCount, -1.0, FillMode.GroupByChannel, waveforms, readData, out numSamplesAvailable);
+            Task.InternalReadAnalogWaveform(actualSampleCount, Constants.WaitInfinitely, FillMode.GroupByChannel, waveforms, readData, out numSamplesAvailable);
 
             sensors = channels.ToArray();
             startTimes = new DateTime[channels.Count];
