@@ -97,11 +97,11 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
             out IScaleParameters scaleParameters)
         {
             string physicalName;
-            bool terminalNamesAreUnavailable;
+            bool enabled;
             double minimumValue, maximumValue;
             TerminalConfiguration terminalConfigurationParameters;
             Coupling coupling;
-            QueryCommonChannelParameters(sensorName, out physicalName, out terminalNamesAreUnavailable, out minimumValue, out maximumValue, out terminalConfigurationParameters, out coupling);
+            QueryCommonChannelParameters(sensorName, out physicalName, out enabled, out minimumValue, out maximumValue, out terminalConfigurationParameters, out coupling);
 
             double sensitivity;
             Task.GetAIForceIEPESensorSensitivity(sensorName, out sensitivity);
@@ -123,7 +123,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
 
             channelParameters = new IepeChannelParameters(
                 sensorName,
-                terminalNamesAreUnavailable,
+                enabled,
                 physicalName,
                 terminalConfigurationParameters,
                 coupling,
@@ -210,11 +210,11 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
             out IScaleParameters scaleParameters)
         {
             string physicalName;
-            bool terminalNamesAreUnavailable;
+            bool enabled;
             double minimumValue, maximumValue;
             TerminalConfiguration terminalConfigurationParameters;
             Coupling coupling;
-            QueryCommonChannelParameters(sensorName, out physicalName, out terminalNamesAreUnavailable, out minimumValue, out maximumValue, out terminalConfigurationParameters, out coupling);
+            QueryCommonChannelParameters(sensorName, out physicalName, out enabled, out minimumValue, out maximumValue, out terminalConfigurationParameters, out coupling);
 
             double sensitivity;
             Task.GetAIMicrophoneSensitivity(sensorName, out sensitivity);
@@ -236,7 +236,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
 
             channelParameters = new IepeChannelParameters(
                 sensorName,
-                terminalNamesAreUnavailable,
+                enabled,
                 physicalName,
                 terminalConfigurationParameters,
                 coupling,
@@ -349,11 +349,11 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
             out IScaleParameters scaleParameters)
         {
             string physicalName;
-            bool terminalNamesAreUnavailable;
+            bool enabled;
             double minimumValue, maximumValue;
             TerminalConfiguration terminalConfigurationParameters;
             Coupling coupling;
-            QueryCommonChannelParameters(sensorName, out physicalName, out terminalNamesAreUnavailable, out minimumValue, out maximumValue, out terminalConfigurationParameters, out coupling);
+            QueryCommonChannelParameters(sensorName, out physicalName, out enabled, out minimumValue, out maximumValue, out terminalConfigurationParameters, out coupling);
 
             BridgeConfiguration1 bridgeConfiguration;
             Task.GetAIBridgeCfg(sensorName, out bridgeConfiguration);
@@ -388,7 +388,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
 
             channelParameters = new ChannelParametersWithExcitation(
                 sensorName,
-                terminalNamesAreUnavailable,
+                enabled,
                 physicalName,
                 terminalConfigurationParameters,
                 coupling,

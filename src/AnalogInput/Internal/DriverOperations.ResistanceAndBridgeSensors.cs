@@ -119,7 +119,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
         )
         {
             string physicalChannel;
-            bool isCjcChan;
+            bool enabled;
             double driverMin;
             double driverMax;
             TerminalConfiguration driverTermConfig;
@@ -130,7 +130,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
             QueryCommonChannelParameters(
                 sensorName,
                 out physicalChannel,
-                out isCjcChan,
+                out enabled,
                 out driverMin,
                 out driverMax,
                 out driverTermConfig,
@@ -180,7 +180,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
             // them from.
             channelParameters = new ChannelParametersWithExcitation(
                 sensorName,
-                isCjcChan,
+                enabled,
                 physicalChannel,
                 driverTermConfig,
                 driverCoupling,
@@ -318,7 +318,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
         )
         {
             string physicalChannel;
-            bool isCjcChan;
+            bool enabled;
             double driverMin;
             double driverMax;
             TerminalConfiguration driverTermConfig;
@@ -328,21 +328,21 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
             QueryCommonChannelParameters(
                 sensorName,
                 out physicalChannel,
-                out isCjcChan,
+                out enabled,
                 out driverMin,
                 out driverMax,
                 out driverTermConfig,
                 out driverCoupling
             );
 
-            NationalInstruments.DAQmx.Api.Internal.ResistanceConfiguration driverConfigType1;
+            NationalInstruments.DAQmx.Api.Internal.ResistanceConfiguration driverConfigType;
             Task.GetAIResistanceCfg(
                 sensorName,
-                out driverConfigType1
+                out driverConfigType
             );
-            ResistanceConnectionType driverConfigType =
+            ResistanceConnectionType resistanceConnection =
                 ResistanceConfigurationConverter.ConvertValueFromDriver(
-                    driverConfigType1
+                    driverConfigType
                 );
 
             NationalInstruments.DAQmx.Api.Internal.ExcitationSource driverExcSource;
@@ -407,7 +407,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
 
             channelParameters = new ChannelParametersWithExcitation(
                 sensorName,
-                isCjcChan,
+                enabled,
                 physicalChannel,
                 driverTermConfig,
                 driverCoupling,
@@ -418,7 +418,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
                 driverMin,
                 driverMax,
                 units,
-                driverConfigType,
+                resistanceConnection,
                 excitationValue,
                 rtdType,
                 r0,
@@ -553,7 +553,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
         )
         {
             string physicalChannel;
-            bool isCjcChan;
+            bool enabled;
             double driverMin;
             double driverMax;
             TerminalConfiguration driverTermConfig;
@@ -562,20 +562,20 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
             QueryCommonChannelParameters(
                 sensorName,
                 out physicalChannel,
-                out isCjcChan,
+                out enabled,
                 out driverMin,
                 out driverMax,
                 out driverTermConfig,
                 out driverCoupling
             );
 
-            NationalInstruments.DAQmx.Api.Internal.StrainGageBridgeType1 driverBridgeConfig1;
+            NationalInstruments.DAQmx.Api.Internal.StrainGageBridgeType1 driverBridgeConfig;
             Task.GetAIStrainGageCfg(
                 sensorName,
-                out driverBridgeConfig1
+                out driverBridgeConfig
             );
-            NationalInstruments.InstrumentFramework.AnalogInput.Bridge.BridgeConfiguration driverBridgeConfig = StrainBridgeConfigurationConverter.ConvertValueFromDriver(
-                driverBridgeConfig1
+            NationalInstruments.InstrumentFramework.AnalogInput.Bridge.BridgeConfiguration bridgeConfiguration = StrainBridgeConfigurationConverter.ConvertValueFromDriver(
+                driverBridgeConfig
             );
 
             NationalInstruments.DAQmx.Api.Internal.ExcitationSource driverExcSource;
@@ -620,20 +620,20 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
                 out leadResistance
             );
 
-            bool shuntCalUsesCustomResistor;
-            double customShuntCalResistance;
-            bool shuntCalEnabled;
-            double voltageOutForFullScale;
+            bool enableNullOffset;
             double initialVoltage;
+            bool enableShuntCalibration;
+            double shuntCalibrationResistance;
+            double gainAdjustment;
             // The initial voltage is read here, with the shunt calibration settings, rather than
             // by its own getter.
             QueryBridgeCalibrationInfo(
                 sensorName,
-                out shuntCalUsesCustomResistor,
-                out customShuntCalResistance,
-                out shuntCalEnabled,
-                out voltageOutForFullScale,
-                out initialVoltage
+                out enableNullOffset,
+                out initialVoltage,
+                out enableShuntCalibration,
+                out shuntCalibrationResistance,
+                out gainAdjustment
             );
 
             NationalInstruments.DAQmx.Api.Internal.StrainUnits1 driverUnits;
@@ -647,14 +647,14 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
 
             NationalInstruments.DAQmx.Api.Internal.ShuntCalSelect driverShuntCalSelect;
             NationalInstruments.DAQmx.Api.Internal.BridgeShuntCalSource driverShuntCalSource;
-            // voltageOutForFullScale is passed by ref, so this call can replace the value read
+            // shuntCalibrationResistance is passed by ref, so this call can replace the value read
             // just above. That makes the order fixed: the basic calibration query must run first
             // to assign it.
             QueryExtendedBridgeCalibrationInfo(
                 sensorName,
                 out driverShuntCalSelect,
                 out driverShuntCalSource,
-                ref voltageOutForFullScale
+                ref shuntCalibrationResistance
             );
             ShuntCalibrationSelect shuntCalSelect = ShuntCalSelectConverter.ConvertValueFromDriver(
                 driverShuntCalSelect
@@ -665,7 +665,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
 
             channelParameters = new ChannelParametersWithExcitation(
                 sensorName,
-                isCjcChan,
+                enabled,
                 physicalChannel,
                 driverTermConfig,
                 driverCoupling,
@@ -676,16 +676,16 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
                 driverMin,
                 driverMax,
                 units,
-                driverBridgeConfig,
+                bridgeConfiguration,
                 excitationValue,
                 leadResistance,
-                shuntCalUsesCustomResistor,
-                customShuntCalResistance,
-                shuntCalEnabled,
+                enableNullOffset,
                 initialVoltage,
+                enableShuntCalibration,
+                gainAdjustment,
                 shuntCalSelect,
                 shuntCalSource,
-                voltageOutForFullScale,
+                shuntCalibrationResistance,
                 gageFactor,
                 gageResistance,
                 poissonRatio
@@ -852,7 +852,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
         )
         {
             string physicalChannel;
-            bool isCjcChan;
+            bool enabled;
             double driverMin;
             double driverMax;
             TerminalConfiguration driverTermConfig;
@@ -860,21 +860,21 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
             QueryCommonChannelParameters(
                 sensorName,
                 out physicalChannel,
-                out isCjcChan,
+                out enabled,
                 out driverMin,
                 out driverMax,
                 out driverTermConfig,
                 out driverCoupling
             );
 
-            NationalInstruments.DAQmx.Api.Internal.BridgeConfiguration1 driverBridgeConfig1;
+            NationalInstruments.DAQmx.Api.Internal.BridgeConfiguration1 driverBridgeConfig;
             Task.GetAIBridgeCfg(
                 sensorName,
-                out driverBridgeConfig1
+                out driverBridgeConfig
             );
-            var driverBridgeConfig =
+            var bridgeConfiguration =
                 BridgeConfigurationConverter.ConvertValueFromDriver(
-                    driverBridgeConfig1
+                    driverBridgeConfig
                 );
 
             NationalInstruments.DAQmx.Api.Internal.ExcitationSource driverExcSource;
@@ -921,29 +921,29 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
                 out ratiometricSensitivity
             );
 
-            bool shuntCalUsesCustomResistor;
-            double customShuntCalResistance;
-            bool shuntCalEnabled;
-            double voltageOutForFullScale;
+            bool enableNullOffset;
             double initialVoltage;
+            bool enableShuntCalibration;
+            double shuntCalibrationResistance;
+            double gainAdjustment;
             QueryBridgeCalibrationInfo(
                 sensorName,
-                out shuntCalUsesCustomResistor,
-                out customShuntCalResistance,
-                out shuntCalEnabled,
-                out voltageOutForFullScale,
-                out initialVoltage
+                out enableNullOffset,
+                out initialVoltage,
+                out enableShuntCalibration,
+                out shuntCalibrationResistance,
+                out gainAdjustment
             );
 
             NationalInstruments.DAQmx.Api.Internal.ShuntCalSelect driverShuntCalSelect;
             NationalInstruments.DAQmx.Api.Internal.BridgeShuntCalSource driverShuntCalSource;
-            // voltageOutForFullScale is passed by ref so this call can replace the value from
+            // shuntCalibrationResistance is passed by ref so this call can replace the value from
             // QueryBridgeCalibrationInfo; that call must come first to assign it.
             QueryExtendedBridgeCalibrationInfo(
                 sensorName,
                 out driverShuntCalSelect,
                 out driverShuntCalSource,
-                ref voltageOutForFullScale
+                ref shuntCalibrationResistance
             );
             ShuntCalibrationSelect shuntCalSelect = ShuntCalSelectConverter.ConvertValueFromDriver(
                 driverShuntCalSelect
@@ -954,7 +954,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
 
             channelParameters = new ChannelParametersWithExcitation(
                 sensorName,
-                isCjcChan,
+                enabled,
                 physicalChannel,
                 driverTermConfig,
                 driverCoupling,
@@ -968,15 +968,15 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
                 driverMin,
                 driverMax,
                 units,
-                driverBridgeConfig,
+                bridgeConfiguration,
                 excitationValue,
-                shuntCalUsesCustomResistor,
-                customShuntCalResistance,
-                shuntCalEnabled,
+                enableNullOffset,
                 initialVoltage,
+                enableShuntCalibration,
+                gainAdjustment,
                 shuntCalSelect,
                 shuntCalSource,
-                voltageOutForFullScale,
+                shuntCalibrationResistance,
                 ratiometricSensitivity,
                 gageResistance
             );

@@ -356,21 +356,21 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
             TerminalConfiguration terminalConfiguration;
             Coupling coupling;
             QueryCommonChannelParameters(sensorName, out physicalChannelName, out enabled, out minimum, out maximum, out terminalConfiguration, out coupling);
-            ThermocoupleType1 thermocoupleType;
-            Task.GetAIThrmcplType(sensorName, out thermocoupleType);
-            ThermocoupleType thermocoupletype = ThermocoupleTypeConverter.ConvertValueFromDriver(thermocoupleType);
-            CJCSource1 cjcSourcers;
-            Task.GetAIThrmcplCJCSrc(sensorName, out cjcSourcers);
-            CjcSource cJCSource = CjcSourceConverter.ConvertValueFromDriver(cjcSourcers);
-            double cJCVal;
-            Task.GetAIThrmcplCJCVal(sensorName, out cJCVal);
-            string cJCChan;
-            Task.GetAIThrmcplCJCChan(sensorName, out cJCChan);
+            ThermocoupleType1 driverThermocoupleType;
+            Task.GetAIThrmcplType(sensorName, out driverThermocoupleType);
+            ThermocoupleType thermocoupleType = ThermocoupleTypeConverter.ConvertValueFromDriver(driverThermocoupleType);
+            CJCSource1 driverCjcSource;
+            Task.GetAIThrmcplCJCSrc(sensorName, out driverCjcSource);
+            CjcSource cjcSource = CjcSourceConverter.ConvertValueFromDriver(driverCjcSource);
+            double cjcValue;
+            Task.GetAIThrmcplCJCVal(sensorName, out cjcValue);
+            string cjcChannel;
+            Task.GetAIThrmcplCJCChan(sensorName, out cjcChannel);
             TemperatureUnits1 temperatureUnits;
             Task.GetAITempUnits(sensorName, out temperatureUnits);
             Units measurementUnits = TemperatureUnits1Converter.ConvertValueFromDriver(temperatureUnits);
             channelParameters = new ChannelParameters(sensorName, enabled, physicalChannelName, terminalConfiguration, coupling);
-            sensorParameters = new Thermocouple.SensorParameters(minimum, maximum, measurementUnits, thermocoupletype, cJCSource, cJCVal, cJCChan);
+            sensorParameters = new Thermocouple.SensorParameters(minimum, maximum, measurementUnits, thermocoupleType, cjcSource, cjcValue, cjcChannel);
             scaleParameters = null;
         }
 

@@ -98,7 +98,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
         {
             // Name, enabled state, range, terminal configuration and coupling are read by the
             // shared helper; only the sensor-specific properties are read below.
-            QueryCommonChannelParameters(sensorName, out var name, out var enabled, out var minimum, out var maximum,
+            QueryCommonChannelParameters(sensorName, out var source, out var enabled, out var minimum, out var maximum,
                 out var terminalConfiguration, out var coupling);
             Task.GetAIAccel4WireDCVoltageSensitivity(sensorName, out var sensitivity);
             Task.GetAIAccel4WireDCVoltageSensitivityUnits(sensorName, out var sensitivityUnites);
@@ -113,7 +113,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
             // The driver returns the excitation-for-scaling flag as an integer; nonzero maps to
             // true.
             var useForScalingValue = Convert.ToBoolean(useForScaling);
-            channelParameters = new ChannelParametersWithExcitation(sensorName, enabled, name, terminalConfiguration, coupling,
+            channelParameters = new ChannelParametersWithExcitation(sensorName, enabled, source, terminalConfiguration, coupling,
                 excitationSourceValue);
             sensorParameters = new AccelerationFourWire.SensorParameters(minimum, maximum, unitesValue, sensitivity,
                 sensitivityUnitesValue, excitationValue, useForScalingValue);
@@ -180,7 +180,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
         private void QueryAccelerometerSensor(string sensorName, out IChannelParameters channelParameters,
             out ISensorParameters sensorParameters, out IScaleParameters scaleParameters)
         {
-            QueryCommonChannelParameters(sensorName, out var name, out var enabled, out var minimum, out var maximum,
+            QueryCommonChannelParameters(sensorName, out var source, out var enabled, out var minimum, out var maximum,
                 out var terminalConfiguration, out var coupling);
             Task.GetAIAccelSensitivity(sensorName, out var sensitivity);
             Task.GetAIAccelSensitivityUnits(sensorName, out var sensitivityUnites);
@@ -193,7 +193,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
             Task.GetAIExcitVal(sensorName, out var excitationValue);
             Task.GetAIAccelUnits(sensorName, out var unites);
             var unitesValue = AccelerometerUnitsConverter.ConvertValueFromDriver(unites);
-            channelParameters = new Iepe.ChannelParameters(sensorName, enabled, name, terminalConfiguration, coupling,
+            channelParameters = new Iepe.ChannelParameters(sensorName, enabled, source, terminalConfiguration, coupling,
                 excitationSourceValue, excitationValue);
             sensorParameters = new Iepe.Accelerometer.SensorParameters(minimum, maximum,
                 unitesValue, sensitivity, sensitivityUnitesValue);
@@ -259,7 +259,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
         private void QueryVelocimeterSensor(string sensorName, out IChannelParameters channelParameters,
             out ISensorParameters sensorParameters, out IScaleParameters scaleParameters)
         {
-            QueryCommonChannelParameters(sensorName, out var name, out var enabled, out var minimum,
+            QueryCommonChannelParameters(sensorName, out var source, out var enabled, out var minimum,
                 out var maximum, out var terminalConfiguration, out var coupling);
             Task.GetAIVelocityIEPESensorSensitivity(sensorName, out var sensitivity);
             Task.GetAIVelocityIEPESensorSensitivityUnits(sensorName, out var sensitivityUnites);
@@ -270,7 +270,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
             Task.GetAIExcitVal(sensorName, out var excitationValue);
             Task.GetAIVelocityUnits(sensorName, out var unites);
             var unitesValue = VelocimeterUnitsConverter.ConvertValueFromDriver(unites);
-            channelParameters = new Iepe.ChannelParameters(sensorName, enabled, name, terminalConfiguration, coupling,
+            channelParameters = new Iepe.ChannelParameters(sensorName, enabled, source, terminalConfiguration, coupling,
                 excitationSourceValue,
                 excitationValue);
             sensorParameters = new Iepe.Velocimeter.SensorParameters(minimum, maximum, unitesValue, sensitivity, sensitivityUnitesValue);
@@ -332,7 +332,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
         private void QueryEddyCurrentProximityProbeSensor(string sensorName, out IChannelParameters channelParameters,
             out ISensorParameters sensorParameters, out IScaleParameters scaleParameters)
         {
-            QueryCommonChannelParameters(sensorName, out var name, out var enabled, out var minimum, out var maximum,
+            QueryCommonChannelParameters(sensorName, out var source, out var enabled, out var minimum, out var maximum,
                 out var terminalConfiguration, out var coupling);
             Task.GetAIEddyCurrentProxProbeSensitivity(sensorName, out var sensitivity);
             Task.GetAIEddyCurrentProxProbeSensitivityUnits(sensorName, out var sensitivityUnits);
@@ -342,7 +342,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
             var unitesValue = ProximityProbeUnitsConverter.ConvertValueFromDriver(unites);
             // Plain ChannelParameters is built because the probe has no excitation settings to
             // report.
-            channelParameters = new ChannelParameters(sensorName, enabled, name, terminalConfiguration, coupling);
+            channelParameters = new ChannelParameters(sensorName, enabled, source, terminalConfiguration, coupling);
             sensorParameters = new EddyCurrentProximityProbe.SensorParameters(minimum, maximum, unitesValue,
                 sensitivity, sensitivityUnitsValue);
             // No custom scale applies to proximity probes, so the scale result is always null.
@@ -411,7 +411,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
         private void QueryLvdtSensor(string sensorName, out IChannelParameters channelParameters,
             out ISensorParameters sensorParameters, out IScaleParameters scaleParameters)
         {
-            QueryCommonChannelParameters(sensorName, out var name, out var enabled, out var minimum, out var maximum,
+            QueryCommonChannelParameters(sensorName, out var source, out var enabled, out var minimum, out var maximum,
                 out var terminalConfiguration, out var coupling);
             Task.GetAIACExcitWireMode(sensorName, out var excitationWireMode);
             var excitationWireModeValue = ExcitationWireModeConverter.ConvertValueFromDriver(excitationWireMode);
@@ -424,7 +424,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
             Task.GetAILVDTSensitivity(sensorName, out var ratiometricSensitivity);
             Task.GetAILVDTUnits(sensorName, out var lvdtUnits);
             var lvdtUnitsValue = LvdtUnitsConverter.ConvertValueFromDriver(lvdtUnits);
-            channelParameters = new ChannelParametersWithExcitation(sensorName, enabled, name, terminalConfiguration,
+            channelParameters = new ChannelParametersWithExcitation(sensorName, enabled, source, terminalConfiguration,
                 coupling, excitationSourceValue);
             // The LVDT and RVDT share Displacement.SensorParameters, so the sensor type is passed
             // to tell them apart.
@@ -491,7 +491,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
         private void QueryRvdtSensor(string sensorName, out IChannelParameters channelParameters,
             out ISensorParameters sensorParameters, out IScaleParameters scaleParameters)
         {
-            QueryCommonChannelParameters(sensorName, out var name, out var enabled, out var minimum, out var maximum,
+            QueryCommonChannelParameters(sensorName, out var source, out var enabled, out var minimum, out var maximum,
                 out var terminalConfiguration, out var coupling);
             Task.GetAIACExcitWireMode(sensorName, out var excitationWireMode);
             var excitationWireModeValue = ExcitationWireModeConverter.ConvertValueFromDriver(excitationWireMode);
@@ -504,7 +504,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
             Task.GetAIRVDTSensitivity(sensorName, out var ratiometricSensitivity);
             Task.GetAIRVDTUnits(sensorName, out var rvdtUnits);
             var rvdtUnitsValue = RvdtUnitsConverter.ConvertValueFromDriver(rvdtUnits);
-            channelParameters = new ChannelParametersWithExcitation(sensorName, enabled, name, terminalConfiguration,
+            channelParameters = new ChannelParametersWithExcitation(sensorName, enabled, source, terminalConfiguration,
                 coupling, excitationSourceValue);
             // SensorType.Rvdt marks these shared displacement parameters as rotary.
             sensorParameters = new Displacement.SensorParameters(SensorType.Rvdt,minimum, maximum, rvdtUnitsValue, excitationValue,
