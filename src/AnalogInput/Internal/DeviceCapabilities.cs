@@ -43,7 +43,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
     {
         #region Private and Protected Instance Variables
 
-        private readonly IDictionary<SensorType, CreateSensorCapabilitiesDelegate> factoryForSensorCapabilties;
+        private readonly IDictionary<SensorType, CreateSensorCapabilitiesDelegate> factoryForSensorCapabilities;
         private readonly Dictionary<string, IEnumerable<string>> measurementSourcesCache = new Dictionary<string, IEnumerable<string>>();
         private readonly bool digitalTriggeringSupported;
         private readonly bool analogTriggeringSupported;
@@ -102,7 +102,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
             // Maps each SensorType to the method that builds its capabilities. A sensor type that
             // has no entry here but appears in SupportedSensorTypes makes
             // CapabilitiesForSensorType throw.
-            this.factoryForSensorCapabilties = new Dictionary<SensorType, CreateSensorCapabilitiesDelegate>()
+            this.factoryForSensorCapabilities = new Dictionary<SensorType, CreateSensorCapabilitiesDelegate>()
             {
                 { SensorType.AccelerationCharge, CreateAccelerationChargeSensorCapabilities },
                 { SensorType.AccelerationFourWire, CreateAccelerationFourWireSensorCapabilities },
@@ -669,9 +669,9 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
                 List<string> sourcesList = new List<string>();
                 foreach (string source in Sources)
                 {
-                    IEnumerable<AIMeasurementType> masTypes = ReflectionFactory.CreateDevice(DeviceManager, source, DAQmxDeviceInformation).SupportedMeasurementTypes;
+                    IEnumerable<AIMeasurementType> measurementTypes = ReflectionFactory.CreateDevice(DeviceManager, source, DAQmxDeviceInformation).SupportedMeasurementTypes;
 
-                    if (masTypes.Any(measType => measType.Equals(measurementType)))
+                    if (measurementTypes.Any(measType => measType.Equals(measurementType)))
                     {
                         sourcesList.Add(source);
                     }
@@ -755,7 +755,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
         public ISensorCapabilities CapabilitiesForSensorType(SensorType sensorType, string source)
         {
             // Unsupported sensor types get an empty capabilities object and are not cached. Every
-            // type in SupportedSensorTypes must have an entry in factoryForSensorCapabilties, or
+            // type in SupportedSensorTypes must have an entry in factoryForSensorCapabilities, or
             // the indexer throws KeyNotFoundException.
             if (!SupportedSensorTypes.Contains(sensorType))
             {
@@ -781,7 +781,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
                 // calls the factory makes.
                 try
                 {
-                    sensorCapabilities = this.factoryForSensorCapabilties[sensorType].Invoke(source);
+                    sensorCapabilities = this.factoryForSensorCapabilities[sensorType].Invoke(source);
                     // Add throws on a duplicate key, and the check above under the same lock keeps
                     // a key from being added twice.
                     sensorCapabilitiesDictionary.Add(tuple, sensorCapabilities);

@@ -212,7 +212,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
             // But even while filling up the initial buffer waiting for the sample clock to get started,
             // we already read samples with that rate from the buffer. 
             var baseTimingOperations = (BaseTimingOperations)timingOperations;
-            var overwrittenRate = baseTimingOperations.AvailableSamplesPerChannel;
+            var availableSamplesPerChannel = baseTimingOperations.AvailableSamplesPerChannel;
             var expectedRate = baseTimingOperations.SampleRate;
             // Every channel gets the same interval, taken from the configured rate. Example: a
             // rate of 1000 samples per second gives 0.001 s.
@@ -222,7 +222,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
             // Reads as many samples per channel as the timing operations report available, not the
             // requested sampleCount, which is never used here. The cast to int truncates any
             // fractional part.
-            var actualSampleCount = (int) overwrittenRate;
+            var actualSampleCount = (int) availableSamplesPerChannel;
             var readData = new Double[actualSampleCount*channels.Count];
             // A timeout of -1.0 makes the read wait with no time limit. numSamplesAvailable is
             // what the driver actually filled in, and it sizes each per-channel array below.

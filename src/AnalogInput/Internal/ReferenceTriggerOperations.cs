@@ -133,14 +133,14 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
             string source;
             this.Task.GetDigEdgeRefTrigSrc(out source);
 
-            Edge1 triggerType;
-            this.Task.GetDigEdgeRefTrigEdge(out triggerType);
+            Edge1 edge;
+            this.Task.GetDigEdgeRefTrigEdge(out edge);
 
             long samples = GetPretriggerSamples();
 
             triggerParameters = new DigitalEdgeReferenceTriggerParameters(
                 source,
-                DriverOperations.DigitalEdgeTriggerTypeConverter.ConvertValueFromDriver(triggerType),
+                DriverOperations.DigitalEdgeTriggerTypeConverter.ConvertValueFromDriver(edge),
                 samples);
         }
 
@@ -149,8 +149,8 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
             string source;
             this.Task.GetAnlgEdgeRefTrigSrc(out source);
 
-            Slope1 triggerType;
-            this.Task.GetAnlgEdgeRefTrigSlope(out triggerType);
+            Slope1 slope;
+            this.Task.GetAnlgEdgeRefTrigSlope(out slope);
 
             double triggerLevel;
             this.Task.GetAnlgEdgeRefTrigLvl(out triggerLevel);
@@ -159,7 +159,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
 
             triggerParameters = new AnalogEdgeReferenceTriggerParameters(
                 source,
-                DriverOperations.AnalogSlopeTriggerTypeConverter.ConvertValueFromDriver(triggerType),
+                DriverOperations.AnalogSlopeTriggerTypeConverter.ConvertValueFromDriver(slope),
                 triggerLevel,
                 samples);
         }

@@ -31,8 +31,8 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
             var modelCalibrationInfo = DAQmxDeviceInformation.DefaultDAQmxDeviceInfo.CreateModifiedClone(datasheetFactory: DatasheetFactory);
             foreach (string deviceManagerDeviceName in GetDeviceManagerDevicesFromTask(deviceManager, task))
             {
-                var timingMetadata = reflectionFactory.CreateDevice(deviceManager, deviceManagerDeviceName, modelCalibrationInfo);
-                if (!timingMetadata.RequiresSetMinRateBeforeGetMaxRate)
+                var device = reflectionFactory.CreateDevice(deviceManager, deviceManagerDeviceName, modelCalibrationInfo);
+                if (!device.RequiresSetMinRateBeforeGetMaxRate)
                     return false;
             }
 
@@ -49,8 +49,8 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
             foreach (string deviceManagerDeviceName in GetDeviceManagerDevicesFromTask(deviceManager, task))
             {
                 var timing = new Reflection.AnalogInput.Internal.Timing(deviceManager, deviceManagerDeviceName, modelCalibrationInfo);
-                var timingMetadata = reflectionFactory.CreateDevice(deviceManager, deviceManagerDeviceName, modelCalibrationInfo);
-                if (timingMetadata.PhysicalChannels.Any() && !timing.IsSlowModule)
+                var device = reflectionFactory.CreateDevice(deviceManager, deviceManagerDeviceName, modelCalibrationInfo);
+                if (device.PhysicalChannels.Any() && !timing.IsSlowModule)
                     return false;
             }
 
