@@ -25,11 +25,11 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Reflection.AnalogInput.I
         {
             // The cast throws InvalidCastException when the parameters are not displacement
             // parameters.
-            NationalInstruments.InstrumentFramework.AnalogInput.Displacement.SensorParameters customSensorParameters = (NationalInstruments.InstrumentFramework.AnalogInput.Displacement.SensorParameters)sensorParameters;
+            NationalInstruments.InstrumentFramework.AnalogInput.Displacement.SensorParameters displacementParameters = (NationalInstruments.InstrumentFramework.AnalogInput.Displacement.SensorParameters)sensorParameters;
             // Divides out the sensitivity per volt of excitation. With 3 V excitation and
             // sensitivity 50, the factor is 1/150, so 0.5 maps to about 0.00333. A zero excitation
             // or sensitivity gives infinite ranges.
-            double scalingFactor = 1.0 / (customSensorParameters.ExcitationVoltage * customSensorParameters.RatiometricSensitivity);
+            double scalingFactor = 1.0 / (displacementParameters.ExcitationVoltage * displacementParameters.RatiometricSensitivity);
             this.supportedRanges = GetDisplacementRanges(scalingFactor, sensorParameters.Units.CreateMetricUnits());
         }
 

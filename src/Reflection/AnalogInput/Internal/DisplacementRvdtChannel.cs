@@ -25,11 +25,11 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Reflection.AnalogInput.I
         {
             // The cast throws InvalidCastException when the parameters are not displacement
             // parameters.
-            NationalInstruments.InstrumentFramework.AnalogInput.Displacement.SensorParameters customSensorParameters = (NationalInstruments.InstrumentFramework.AnalogInput.Displacement.SensorParameters)sensorParameters;
+            NationalInstruments.InstrumentFramework.AnalogInput.Displacement.SensorParameters displacementParameters = (NationalInstruments.InstrumentFramework.AnalogInput.Displacement.SensorParameters)sensorParameters;
             // Uses 1000 instead of the LVDT's 1.0, so the ratio is scaled by 1000. With 3 V
             // excitation and sensitivity 2, the factor is 1000/6, so 0.5 maps to about 83.3. A
             // zero input gives infinite ranges.
-            double scalingFactor = 1000 / (customSensorParameters.ExcitationVoltage * customSensorParameters.RatiometricSensitivity);
+            double scalingFactor = 1000 / (displacementParameters.ExcitationVoltage * displacementParameters.RatiometricSensitivity);
             this.supportedRanges = GetDisplacementRanges(scalingFactor, sensorParameters.Units.CreateMetricUnits());
         }
 

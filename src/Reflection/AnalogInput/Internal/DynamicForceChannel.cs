@@ -24,10 +24,10 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Reflection.AnalogInput.I
             TerminalConfiguration terminalConfiguration = TerminalConfiguration.Default)
             : base(deviceManager, physicalChannelName, sensorParameters, deviceInfo, terminalConfiguration, sensorParameters.Units)
         {
-            NationalInstruments.InstrumentFramework.AnalogInput.Iepe.DynamicForce.SensorParameters customSensorParameters = (NationalInstruments.InstrumentFramework.AnalogInput.Iepe.DynamicForce.SensorParameters)sensorParameters;
+            NationalInstruments.InstrumentFramework.AnalogInput.Iepe.DynamicForce.SensorParameters dynamicForceParameters = (NationalInstruments.InstrumentFramework.AnalogInput.Iepe.DynamicForce.SensorParameters)sensorParameters;
             // DefaultSensitivityUnit reads the datasheet while the object is still being
             // constructed, so the base constructor must have made the datasheet available.
-            this.supportedRanges = GetIepeRanges(customSensorParameters, customSensorParameters.Units, DefaultSensitivityUnit);
+            this.supportedRanges = GetIepeRanges(dynamicForceParameters, dynamicForceParameters.Units, DefaultSensitivityUnit);
         }
 
         public override IEnumerable<NationalInstruments.InstrumentFramework.Units> SupportedUnits

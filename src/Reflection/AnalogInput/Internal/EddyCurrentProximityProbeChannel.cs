@@ -27,7 +27,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Reflection.AnalogInput.I
         {
             // The cast throws InvalidCastException when the parameters are not proximity probe
             // parameters.
-            var customSensorParameters = (NationalInstruments.InstrumentFramework.AnalogInput.EddyCurrentProximityProbe.SensorParameters)sensorParameters;
+            var proximityProbeParameters = (NationalInstruments.InstrumentFramework.AnalogInput.EddyCurrentProximityProbe.SensorParameters)sensorParameters;
             var ranges = GetVoltageRanges(PhysicalChannelName, TerminalConfiguration).ToArray();
 
             var displacementRanges = new double[ranges.Length];
@@ -35,7 +35,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Reflection.AnalogInput.I
             {
                 // Volts divided by volts per distance gives distance: 10 V at 7.87 V per unit is
                 // about 1.27 units. A zero sensitivity gives infinite ranges.
-                displacementRanges[i] = ranges[i] / customSensorParameters.Sensitivity;
+                displacementRanges[i] = ranges[i] / proximityProbeParameters.Sensitivity;
             }
 
             // The values are treated as DefaultUnit and converted to the sensor's distance units.

@@ -43,15 +43,15 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Reflection.AnalogInput.I
 
         protected IEnumerable<IRange> GetIepeRanges(NationalInstruments.InstrumentFramework.AnalogInput.SensorParameters sensorParameters, Units units, Units defaultSensitivityUnits, double rangeUnitsMultiplier = 1000)
         {
-            var customParameters = (NationalInstruments.InstrumentFramework.AnalogInput.Iepe.SensorParameters)sensorParameters;
+            var iepeParameters = (NationalInstruments.InstrumentFramework.AnalogInput.Iepe.SensorParameters)sensorParameters;
 
-            double convertedSensitivity = customParameters.Sensitivity;
+            double convertedSensitivity = iepeParameters.Sensitivity;
 
             // Sensitivity is converted only when its units differ from the datasheet default, so
             // the scaling below always uses the default units.
-            if (defaultSensitivityUnits != customParameters.SensitivityUnits)
+            if (defaultSensitivityUnits != iepeParameters.SensitivityUnits)
             {
-                convertedSensitivity = ConvertSensitivity(customParameters.SensitivityUnits, defaultSensitivityUnits, customParameters.Sensitivity);
+                convertedSensitivity = ConvertSensitivity(iepeParameters.SensitivityUnits, defaultSensitivityUnits, iepeParameters.Sensitivity);
             }
 
             // With the default multiplier of 1000 and a sensitivity of 100, the factor is 10, so a
