@@ -42,7 +42,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
             DynamicForceSensorParameters sensorParameters = (DynamicForceSensorParameters)baseSensorParameters;
             IepeChannelParameters channelParameters = (IepeChannelParameters)baseChannelParameters;
             ForceUnits1 forceUnits = ForceUnits1Converter.ConvertValueToDriver(sensorParameters.Units);
-            ForceIEPESensorSensitivityUnits sensitivityUnits = ForceIepeSensorSensitivityUnitsConverter2.ConvertValueToDriver(sensorParameters.SensitivityUnits);
+            ForceIEPESensorSensitivityUnits sensitivityUnits = ForceIepeSensorSensitivityUnitsConverter.ConvertValueToDriver(sensorParameters.SensitivityUnits);
             ExcitationSource excitationSource = ExcitationSourceConverter.ConvertValueToDriver(channelParameters.ExcitationSource);
 
             if (ShouldReconfigureChannel(updateInformation, channelParameters))
@@ -108,7 +108,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
 
             ForceIEPESensorSensitivityUnits sensitivityUnits;
             Task.GetAIForceIEPESensorSensitivityUnits(sensorName, out sensitivityUnits);
-            Units sensitivityUnitsParameters = ForceIepeSensorSensitivityUnitsConverter2.ConvertValueFromDriver(sensitivityUnits);
+            Units sensitivityUnitsParameters = ForceIepeSensorSensitivityUnitsConverter.ConvertValueFromDriver(sensitivityUnits);
 
             ExcitationSource excitationSource;
             Task.GetAIExcitSrc(sensorName, out excitationSource);

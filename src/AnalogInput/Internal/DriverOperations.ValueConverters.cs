@@ -541,7 +541,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
             });
 
         /// <summary>Converts between <see cref="Units"/> and <see cref="NationalInstruments.DAQmx.Api.Internal.ForceIEPESensorSensitivityUnits"/></summary>
-        public static readonly IDriverValueConverter<Units, NationalInstruments.DAQmx.Api.Internal.ForceIEPESensorSensitivityUnits> ForceIepeSensorSensitivityUnitsConverter2 =
+        public static readonly IDriverValueConverter<Units, NationalInstruments.DAQmx.Api.Internal.ForceIEPESensorSensitivityUnits> ForceIepeSensorSensitivityUnitsConverter =
             DriverValueConverterFactory.Create<Units, NationalInstruments.DAQmx.Api.Internal.ForceIEPESensorSensitivityUnits>(
             new Dictionary<Units, NationalInstruments.DAQmx.Api.Internal.ForceIEPESensorSensitivityUnits>
             {

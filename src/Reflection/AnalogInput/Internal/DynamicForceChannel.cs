@@ -53,7 +53,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Reflection.AnalogInput.I
             get
             {
                 var supportedSensitivityUnits = Datasheet.SupportedDynamicForceSensitivityUnits;
-                return ForceIepeSensorSensitivityUnitsConverter2.ConvertAndFilterValuesFromDriver(supportedSensitivityUnits);
+                return ForceIepeSensorSensitivityUnitsConverter.ConvertAndFilterValuesFromDriver(supportedSensitivityUnits);
             }
         }
 
@@ -62,7 +62,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Reflection.AnalogInput.I
             get
             {
                 var driverSensitivityUnits = Datasheet.DefaultDynamicForceSensitivityUnit;
-                return ForceIepeSensorSensitivityUnitsConverter2.ConvertValueFromDriver(driverSensitivityUnits);
+                return ForceIepeSensorSensitivityUnitsConverter.ConvertValueFromDriver(driverSensitivityUnits);
             }
         }
 
