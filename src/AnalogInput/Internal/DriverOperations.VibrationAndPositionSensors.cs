@@ -40,9 +40,9 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
             // acceleration parameters only.
             var sensorParameters = (AccelerationFourWire.SensorParameters) baseSensorParameters;
             var channelParameters = (ChannelParametersWithExcitation) baseChannelParameters;
-            var unites = AccelerometerUnitsConverter.ConvertValueToDriver(sensorParameters.Units);
+            var units = AccelerometerUnitsConverter.ConvertValueToDriver(sensorParameters.Units);
             var excitationSource = ExcitationSourceConverter.ConvertValueToDriver(channelParameters.ExcitationSource);
-            var sensitivityUnites =
+            var sensitivityUnits =
                 AccelerometerSensitivityUnitsConverter.ConvertValueToDriver(sensorParameters.SensitivityUnits);
             // A new channel is created only when ShouldReconfigureChannel says so; otherwise the
             // existing channel is updated property by property, so both branches must be kept in
@@ -54,8 +54,8 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
                 // The boolean UseExcitationForScaling is passed as 0 or 1 because the driver call
                 // takes an integer flag.
                 Task.CreateAIAccel4WireDCVoltageChan(channelParameters.Source, channelParameters.Name,
-                    terminalConfiguration, sensorParameters.Minimum, sensorParameters.Maximum, unites,
-                    sensorParameters.Sensitivity, sensitivityUnites, excitationSource,
+                    terminalConfiguration, sensorParameters.Minimum, sensorParameters.Maximum, units,
+                    sensorParameters.Sensitivity, sensitivityUnits, excitationSource,
                     sensorParameters.ExcitationVoltage, Convert.ToInt32(sensorParameters.UseExcitationForScaling),
                     string.Empty);
             }
@@ -64,7 +64,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
                 // Terminal configuration is set here only in the update branch; on creation it is
                 // already passed to CreateAIAccel4WireDCVoltageChan.
                 ConfigureTerminalConfiguration(channelParameters);
-                Task.SetAIAccelUnits(channelParameters.Source, unites);
+                Task.SetAIAccelUnits(channelParameters.Source, units);
                 // Minimum and maximum are set as two separate calls, so a new range is applied one
                 // bound at a time on an existing channel.
                 Task.SetAIMin(channelParameters.Source, sensorParameters.Minimum);
@@ -72,7 +72,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
                 Task.SetAIAccel4WireDCVoltageSensitivity(channelParameters.Source,
                     sensorParameters.Sensitivity);
                 Task.SetAIAccel4WireDCVoltageSensitivityUnits(channelParameters.Source,
-                    sensitivityUnites);
+                    sensitivityUnits);
                 Task.SetAIExcitSrc(channelParameters.Source,
                     excitationSource);
                 Task.SetAIExcitVal(channelParameters.Source,
@@ -101,11 +101,11 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
             QueryCommonChannelParameters(sensorName, out var source, out var enabled, out var minimum, out var maximum,
                 out var terminalConfiguration, out var coupling);
             Task.GetAIAccel4WireDCVoltageSensitivity(sensorName, out var sensitivity);
-            Task.GetAIAccel4WireDCVoltageSensitivityUnits(sensorName, out var sensitivityUnites);
-            var sensitivityUnitesValue =
-                AccelerometerSensitivityUnitsConverter.ConvertValueFromDriver(sensitivityUnites);
-            Task.GetAIAccelUnits(sensorName, out var unites);
-            var unitesValue = AccelerometerUnitsConverter.ConvertValueFromDriver(unites);
+            Task.GetAIAccel4WireDCVoltageSensitivityUnits(sensorName, out var sensitivityUnits);
+            var sensitivityUnitsValue =
+                AccelerometerSensitivityUnitsConverter.ConvertValueFromDriver(sensitivityUnits);
+            Task.GetAIAccelUnits(sensorName, out var units);
+            var unitsValue = AccelerometerUnitsConverter.ConvertValueFromDriver(units);
             Task.GetAIExcitSrc(sensorName, out var excitationSource);
             var excitationSourceValue = ExcitationSourceConverter.ConvertValueFromDriver(excitationSource);
             Task.GetAIExcitVal(sensorName, out var excitationValue);
@@ -115,8 +115,8 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
             var useForScalingValue = Convert.ToBoolean(useForScaling);
             channelParameters = new ChannelParametersWithExcitation(sensorName, enabled, source, terminalConfiguration, coupling,
                 excitationSourceValue);
-            sensorParameters = new AccelerationFourWire.SensorParameters(minimum, maximum, unitesValue, sensitivity,
-                sensitivityUnitesValue, excitationValue, useForScalingValue);
+            sensorParameters = new AccelerationFourWire.SensorParameters(minimum, maximum, unitsValue, sensitivity,
+                sensitivityUnitsValue, excitationValue, useForScalingValue);
             // This sensor type has no custom scale, so the scale result is always null.
             scaleParameters = null;
         }
@@ -140,8 +140,8 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
             // ChannelParametersWithExcitation, where excitation belongs to the sensor parameters.
             var channelParameters = (Iepe.ChannelParameters) baseChannelParameters;
             var sensorParameters = (Iepe.Accelerometer.SensorParameters) baseSensorParameters;
-            var unites = AccelerometerUnitsConverter.ConvertValueToDriver(sensorParameters.Units);
-            var sensitivityUnites =
+            var units = AccelerometerUnitsConverter.ConvertValueToDriver(sensorParameters.Units);
+            var sensitivityUnits =
                 AccelerometerSensitivityUnitsConverter.ConvertValueToDriver(sensorParameters.SensitivityUnits);
             var excitationSource = ExcitationSourceConverter.ConvertValueToDriver(channelParameters.ExcitationSource);
 
@@ -151,17 +151,17 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
                 var terminalConfiguration =
                     TerminalConfigurationConverter.ConvertValueToDriver(channelParameters.TerminalConfiguration);
                 Task.CreateAIAccelChan(channelParameters.Source, channelParameters.Name, terminalConfiguration,
-                    sensorParameters.Minimum, sensorParameters.Maximum, unites, sensorParameters.Sensitivity,
-                    sensitivityUnites, excitationSource, currentValue, string.Empty);
+                    sensorParameters.Minimum, sensorParameters.Maximum, units, sensorParameters.Sensitivity,
+                    sensitivityUnits, excitationSource, currentValue, string.Empty);
             }
             else
             {
                 ConfigureTerminalConfiguration(channelParameters);
-                Task.SetAIAccelUnits(channelParameters.Source, unites);
+                Task.SetAIAccelUnits(channelParameters.Source, units);
                 Task.SetAIMin(channelParameters.Source, sensorParameters.Minimum);
                 Task.SetAIMax(channelParameters.Source, sensorParameters.Maximum);
                 Task.SetAIAccelSensitivity(channelParameters.Source, sensorParameters.Sensitivity);
-                Task.SetAIAccelSensitivityUnits(channelParameters.Source, sensitivityUnites);
+                Task.SetAIAccelSensitivityUnits(channelParameters.Source, sensitivityUnits);
                 Task.SetAIExcitSrc(channelParameters.Source, excitationSource);
                 Task.SetAIExcitVal(channelParameters.Source, CoerceIepeCurrentExcitationValueIfNecessary(channelParameters));
             }
@@ -183,20 +183,20 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
             QueryCommonChannelParameters(sensorName, out var source, out var enabled, out var minimum, out var maximum,
                 out var terminalConfiguration, out var coupling);
             Task.GetAIAccelSensitivity(sensorName, out var sensitivity);
-            Task.GetAIAccelSensitivityUnits(sensorName, out var sensitivityUnites);
-            var sensitivityUnitesValue =
-                AccelerometerSensitivityUnitsConverter.ConvertValueFromDriver(sensitivityUnites);
+            Task.GetAIAccelSensitivityUnits(sensorName, out var sensitivityUnits);
+            var sensitivityUnitsValue =
+                AccelerometerSensitivityUnitsConverter.ConvertValueFromDriver(sensitivityUnits);
             Task.GetAIExcitSrc(sensorName, out var excitationSource);
             var excitationSourceValue = ExcitationSourceConverter.ConvertValueFromDriver(excitationSource);
             // The excitation value read back is stored in the IEPE channel parameters, matching
             // where ConfigureAccelerometerSensor takes it from.
             Task.GetAIExcitVal(sensorName, out var excitationValue);
-            Task.GetAIAccelUnits(sensorName, out var unites);
-            var unitesValue = AccelerometerUnitsConverter.ConvertValueFromDriver(unites);
+            Task.GetAIAccelUnits(sensorName, out var units);
+            var unitsValue = AccelerometerUnitsConverter.ConvertValueFromDriver(units);
             channelParameters = new Iepe.ChannelParameters(sensorName, enabled, source, terminalConfiguration, coupling,
                 excitationSourceValue, excitationValue);
             sensorParameters = new Iepe.Accelerometer.SensorParameters(minimum, maximum,
-                unitesValue, sensitivity, sensitivityUnitesValue);
+                unitsValue, sensitivity, sensitivityUnitsValue);
             // No custom scale applies to IEPE accelerometers, so the scale result is always null.
             scaleParameters = null;
         }
@@ -218,8 +218,8 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
         {
             var channelParameters = (Iepe.ChannelParameters) baseChannelParameters;
             var sensorParameters = (Iepe.Velocimeter.SensorParameters) baseSensorParameters;
-            var unites = VelocimeterUnitsConverter.ConvertValueToDriver(sensorParameters.Units);
-            var sensitivityUnites =
+            var units = VelocimeterUnitsConverter.ConvertValueToDriver(sensorParameters.Units);
+            var sensitivityUnits =
                 VelocimeterSensitivityUnitsConverter.ConvertValueToDriver(sensorParameters.SensitivityUnits);
             var excitationSource =
                 ExcitationSourceConverter.ConvertValueToDriver(channelParameters.ExcitationSource);
@@ -230,17 +230,17 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
                     TerminalConfigurationConverter.ConvertValueToDriver(channelParameters.TerminalConfiguration);
                 Task.CreateAIVelocityIEPEChan(channelParameters.Source, channelParameters.Name,
                     terminalConfiguration, sensorParameters.Minimum, sensorParameters.Maximum,
-                    unites, sensorParameters.Sensitivity, sensitivityUnites, excitationSource,
+                    units, sensorParameters.Sensitivity, sensitivityUnits, excitationSource,
                     currentValue, string.Empty);
             }
             else
             {
                 ConfigureTerminalConfiguration(channelParameters);
-                Task.SetAIVelocityUnits(channelParameters.Source, unites);
+                Task.SetAIVelocityUnits(channelParameters.Source, units);
                 Task.SetAIMin(channelParameters.Source, sensorParameters.Minimum);
                 Task.SetAIMax(channelParameters.Source, sensorParameters.Maximum);
                 Task.SetAIVelocityIEPESensorSensitivity(channelParameters.Source, sensorParameters.Sensitivity);
-                Task.SetAIVelocityIEPESensorSensitivityUnits(channelParameters.Source, sensitivityUnites);
+                Task.SetAIVelocityIEPESensorSensitivityUnits(channelParameters.Source, sensitivityUnits);
                 Task.SetAIExcitSrc(channelParameters.Source, excitationSource);
                 Task.SetAIExcitVal(channelParameters.Source, CoerceIepeCurrentExcitationValueIfNecessary(channelParameters));
             }
@@ -262,18 +262,18 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
             QueryCommonChannelParameters(sensorName, out var source, out var enabled, out var minimum,
                 out var maximum, out var terminalConfiguration, out var coupling);
             Task.GetAIVelocityIEPESensorSensitivity(sensorName, out var sensitivity);
-            Task.GetAIVelocityIEPESensorSensitivityUnits(sensorName, out var sensitivityUnites);
-            var sensitivityUnitesValue =
-                VelocimeterSensitivityUnitsConverter.ConvertValueFromDriver(sensitivityUnites);
+            Task.GetAIVelocityIEPESensorSensitivityUnits(sensorName, out var sensitivityUnits);
+            var sensitivityUnitsValue =
+                VelocimeterSensitivityUnitsConverter.ConvertValueFromDriver(sensitivityUnits);
             Task.GetAIExcitSrc(sensorName, out var excitationSource);
             var excitationSourceValue = ExcitationSourceConverter.ConvertValueFromDriver(excitationSource);
             Task.GetAIExcitVal(sensorName, out var excitationValue);
-            Task.GetAIVelocityUnits(sensorName, out var unites);
-            var unitesValue = VelocimeterUnitsConverter.ConvertValueFromDriver(unites);
+            Task.GetAIVelocityUnits(sensorName, out var units);
+            var unitsValue = VelocimeterUnitsConverter.ConvertValueFromDriver(units);
             channelParameters = new Iepe.ChannelParameters(sensorName, enabled, source, terminalConfiguration, coupling,
                 excitationSourceValue,
                 excitationValue);
-            sensorParameters = new Iepe.Velocimeter.SensorParameters(minimum, maximum, unitesValue, sensitivity, sensitivityUnitesValue);
+            sensorParameters = new Iepe.Velocimeter.SensorParameters(minimum, maximum, unitsValue, sensitivity, sensitivityUnitsValue);
             // No custom scale applies to velocity sensors, so the scale result is always null.
             scaleParameters = null;
         }
@@ -338,12 +338,12 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
             Task.GetAIEddyCurrentProxProbeSensitivityUnits(sensorName, out var sensitivityUnits);
             var sensitivityUnitsValue =
                 ProximityProbeSensitivityUnitsConverter.ConvertValueFromDriver(sensitivityUnits);
-            Task.GetAIEddyCurrentProxProbeUnits(sensorName, out var unites);
-            var unitesValue = ProximityProbeUnitsConverter.ConvertValueFromDriver(unites);
+            Task.GetAIEddyCurrentProxProbeUnits(sensorName, out var units);
+            var unitsValue = ProximityProbeUnitsConverter.ConvertValueFromDriver(units);
             // Plain ChannelParameters is built because the probe has no excitation settings to
             // report.
             channelParameters = new ChannelParameters(sensorName, enabled, source, terminalConfiguration, coupling);
-            sensorParameters = new EddyCurrentProximityProbe.SensorParameters(minimum, maximum, unitesValue,
+            sensorParameters = new EddyCurrentProximityProbe.SensorParameters(minimum, maximum, unitsValue,
                 sensitivity, sensitivityUnitsValue);
             // No custom scale applies to proximity probes, so the scale result is always null.
             scaleParameters = null;
