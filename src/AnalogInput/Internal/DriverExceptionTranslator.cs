@@ -21,8 +21,8 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
 
         // When these errors are returned, we'll remove the mentioned usage types and try again. -200409 is for when
         // scale name is set but not created.
-        private static readonly IDictionary<int, NationalInstruments.DAQmx.Internal.UsageTypes> AdjustedErrors =
-            new Dictionary<int, NationalInstruments.DAQmx.Internal.UsageTypes>
+        private static readonly IDictionary<int, UsageTypes> AdjustedErrors =
+            new Dictionary<int, UsageTypes>
             {
                { -200409, UsageTypes.ScaleName },
             };

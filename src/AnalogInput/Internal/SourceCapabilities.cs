@@ -206,7 +206,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
                    sensorParameters,
                    this.DAQmxDeviceInformation,
                    TerminalConfiguration.Default))
-                   .SupportedShuntResistorLocations : System.Linq.Enumerable.Empty<ShuntLocation>();
+                   .SupportedShuntResistorLocations : Enumerable.Empty<ShuntLocation>();
         }
 
         /// <summary>

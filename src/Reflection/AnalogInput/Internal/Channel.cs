@@ -13,7 +13,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Reflection.AnalogInput.I
     /// </summary>
     internal abstract class Channel : InstrumentFramework.DAQmx.Reflection.Internal.Channel<IAnalogInputDatasheet>
     {
-        protected const NationalInstruments.DAQmx.Api.Internal.InputTermCfg DefaultTerminalConfiguration = InputTermCfg.DefaultCfg;
+        protected const InputTermCfg DefaultTerminalConfiguration = InputTermCfg.DefaultCfg;
 
         protected Channel(IDeviceManager deviceManager, string physicalChannelName, InstrumentFramework.AnalogInput.TerminalConfiguration terminalConfiguration, IDAQmxDeviceInformation deviceInfo) : base(deviceManager, physicalChannelName, deviceInfo)
         {
