@@ -120,7 +120,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
             if (!channelParameters.Enabled)
                 return;
 
-            this.sensorDelegates[sensorParameters.SensorType].ConfigureSensor(channelParameters, sensorParameters, scaleParameters, updateInformation);
+            sensorDelegates[sensorParameters.SensorType].ConfigureSensor(channelParameters, sensorParameters, scaleParameters, updateInformation);
         }
 
         public void QuerySensor(string sensorName, SensorType sensorType, out IChannelParameters channelParameters, out ISensorParameters sensorParameters)
@@ -131,7 +131,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
 
         public void QuerySensor(string sensorName, SensorType sensorType, out IChannelParameters channelParameters, out ISensorParameters sensorParameters, out IScaleParameters scaleParameters)
         {
-            this.sensorDelegates[sensorType].QuerySensor(sensorName, out channelParameters, out sensorParameters, out scaleParameters);
+            sensorDelegates[sensorType].QuerySensor(sensorName, out channelParameters, out sensorParameters, out scaleParameters);
         }
 
         public void PerformNullOffsetCalibration(string sensor, out double initialVoltage)
