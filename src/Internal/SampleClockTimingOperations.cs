@@ -13,7 +13,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Internal
         {
             configureTimingDelegatesForTimingMode = new Dictionary<TimingMode, ConfigureTimingDelegate>
             {
-                { TimingMode.Continuous, (sampleRate, sampleCount) => ConfigureContinousTimingOperations(sampleRate) },
+                { TimingMode.Continuous, (sampleRate, sampleCount) => ConfigureContinuousTimingOperations(sampleRate) },
                 { TimingMode.Finite,  (sampleRate, sampleCount) => ConfigureFiniteTimingOperations(sampleCount) }
             };
         }
@@ -68,7 +68,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.Internal
 
         private delegate void ConfigureTimingDelegate(double sampleRate, long sampleCount);
 
-        protected abstract void ConfigureContinousTimingOperations(double sampleRate);
+        protected abstract void ConfigureContinuousTimingOperations(double sampleRate);
 
         protected abstract void ConfigureFiniteTimingOperations(long sampleCount);
 

@@ -19,7 +19,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogInput.Internal
         {
         }
 
-        protected override void ConfigureContinousTimingOperations(double sampleRate)
+        protected override void ConfigureContinuousTimingOperations(double sampleRate)
         {
             // Buffers ten seconds of data. For example, 1000.5 S/s becomes 1000 after the cast and
             // gives 10000 samples; the fraction is truncated before the multiplication.

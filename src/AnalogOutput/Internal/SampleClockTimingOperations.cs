@@ -13,7 +13,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.AnalogOutput.Internal
         /// <summary>
         /// Intentionally empty: continuous timing needs no extra setup for analog output.
         /// </summary>
-        protected override void ConfigureContinousTimingOperations(double sampleRate)
+        protected override void ConfigureContinuousTimingOperations(double sampleRate)
         {
         }
 

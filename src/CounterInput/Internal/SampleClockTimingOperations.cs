@@ -13,7 +13,7 @@ namespace NationalInstruments.InstrumentFramework.DAQmx.CounterInput.Internal
         {
         }
 
-        protected override void ConfigureContinousTimingOperations(double sampleRate)
+        protected override void ConfigureContinuousTimingOperations(double sampleRate)
         {
             // The buffer holds ten times the rate, so 1000 samples per second gives 10000 samples
             // per channel. The cast to ulong drops any fraction before multiplying.
