@@ -37,7 +37,7 @@ namespace NationalInstruments.DAQmx.Simulated
             lock (Sync)
             {
                 int status = Resolve(handle, channel, out SimTask task, out List<Channel> channels);
-                if (status != 0)
+                if (status != DriverStatus.Success)
                 {
                     return status;
                 }
@@ -64,7 +64,7 @@ namespace NationalInstruments.DAQmx.Simulated
                     }
                 }
 
-                return 0;
+                return DriverStatus.Success;
             }
         }
 

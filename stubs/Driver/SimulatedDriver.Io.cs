@@ -29,7 +29,7 @@ namespace NationalInstruments.DAQmx.Simulated
             });
             lock (Sync)
             {
-                if (status == 0 && first >= 0 && IsSampleClock(Tasks[handle]) && TryGetTaskValue(Tasks[handle], "SampClkRate", out object rate))
+                if (status == DriverStatus.Success && first >= 0 && IsSampleClock(Tasks[handle]) && TryGetTaskValue(Tasks[handle], "SampClkRate", out object rate))
                 {
                     t0Ticks = Tasks[handle].StartTicks + (long)(first * TimeSpan.TicksPerSecond / Convert.ToDouble(rate, CultureInfo.InvariantCulture));
                 }
@@ -45,7 +45,7 @@ namespace NationalInstruments.DAQmx.Simulated
             lock (Sync)
             {
                 int status = Begin(handle, "AO", samplesPerChannel, data?.Length ?? 0, false, false, out SimTask task, out List<Channel> channels, out int sampleCount);
-                if (status != 0)
+                if (status != DriverStatus.Success)
                 {
                     return status;
                 }
@@ -67,7 +67,7 @@ namespace NationalInstruments.DAQmx.Simulated
                 channels.ForEach(ch => AnalogOutputs[ch.Physical] = data.Skip(channels.IndexOf(ch) * sampleCount).Take(sampleCount).ToArray());
                 task.SamplesWritten = sampleCount;
                 samplesPerChannelWritten = sampleCount;
-                return 0;
+                return DriverStatus.Success;
             }
         }
 
@@ -89,7 +89,7 @@ namespace NationalInstruments.DAQmx.Simulated
                 undriven |= !LineStates.TryGetValue(ch.Physical, out bool high);
                 data[i] = high ? (byte)1 : (byte)0;
             });
-            return status == 0 && undriven ? DriverStatus.UndrivenLineReadLow : status;
+            return status == DriverStatus.Success && undriven ? DriverStatus.UndrivenLineReadLow : status;
         }
 
         /// <summary>Writes DO lines (non-zero byte = high); the last sample per line is kept as the line state.</summary>
@@ -99,7 +99,7 @@ namespace NationalInstruments.DAQmx.Simulated
             lock (Sync)
             {
                 int status = Begin(handle, "DO", samplesPerChannel, data?.Length ?? 0, false, autoStart, out SimTask task, out List<Channel> channels, out int sampleCount);
-                if (status != 0)
+                if (status != DriverStatus.Success)
                 {
                     return status;
                 }
@@ -110,7 +110,7 @@ namespace NationalInstruments.DAQmx.Simulated
                 }
 
                 samplesPerChannelWritten = sampleCount;
-                return 0;
+                return DriverStatus.Success;
             }
         }
 
@@ -174,7 +174,7 @@ namespace NationalInstruments.DAQmx.Simulated
                 }
 
                 json = new JObject { { "name", task.Name }, { "DAQmxChannel", channels }, { "timing", timing } }.ToString(Formatting.None);
-                return 0;
+                return DriverStatus.Success;
             }
         }
 
@@ -190,7 +190,7 @@ namespace NationalInstruments.DAQmx.Simulated
                         ? new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase)
                         : new Dictionary<string, object>(properties, StringComparer.OrdinalIgnoreCase),
                 };
-                return 0;
+                return DriverStatus.Success;
             }
         }
 
@@ -211,7 +211,7 @@ namespace NationalInstruments.DAQmx.Simulated
                     return Fail(DriverStatus.PropertyNotApplicable, property: property, scale: name);
                 }
 
-                return TryConvert(stored, out value) ? 0 : Fail(DriverStatus.InvalidPropertyValue, property: property, scale: name);
+                return TryConvert(stored, out value) ? DriverStatus.Success : Fail(DriverStatus.InvalidPropertyValue, property: property, scale: name);
             }
         }
 
@@ -221,7 +221,7 @@ namespace NationalInstruments.DAQmx.Simulated
             lock (Sync)
             {
                 names = string.Join(", ", Devices.Select(d => d.Name));
-                return 0;
+                return DriverStatus.Success;
             }
         }
 
@@ -258,7 +258,7 @@ namespace NationalInstruments.DAQmx.Simulated
                     return Fail(DriverStatus.NotCompactDaqModule, property: property, device: dev.Name);
                 }
 
-                return TryConvert(stored, out value) ? 0 : Fail(DriverStatus.InvalidPropertyValue, property: property, device: dev.Name);
+                return TryConvert(stored, out value) ? DriverStatus.Success : Fail(DriverStatus.InvalidPropertyValue, property: property, device: dev.Name);
             }
         }
 
@@ -269,7 +269,7 @@ namespace NationalInstruments.DAQmx.Simulated
             lock (Sync)
             {
                 int status = Begin(handle, kind, samplesPerChannel, length, true, true, out SimTask task, out List<Channel> channels, out int sampleCount);
-                for (int i = 0; i < channels.Count && status == 0; i++)
+                for (int i = 0; i < channels.Count && status == DriverStatus.Success; i++)
                 {
                     for (int j = 0; j < sampleCount; j++)
                     {
@@ -277,7 +277,7 @@ namespace NationalInstruments.DAQmx.Simulated
                     }
                 }
 
-                if (status == 0)
+                if (status == DriverStatus.Success)
                 {
                     task.SamplesRead += sampleCount;
                     read = sampleCount;
@@ -314,7 +314,7 @@ namespace NationalInstruments.DAQmx.Simulated
                 return Fail(DriverStatus.SamplesNotYetAcquired, task: task.Name);
             }
 
-            return length < channels.Count * sampleCount ? Fail(DriverStatus.BufferTooSmall, task: task.Name) : 0;
+            return length < channels.Count * sampleCount ? Fail(DriverStatus.BufferTooSmall, task: task.Name) : DriverStatus.Success;
         }
 
         private static double ChannelDouble(Channel ch, string property)

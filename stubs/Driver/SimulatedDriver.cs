@@ -113,7 +113,7 @@ namespace NationalInstruments.DAQmx.Simulated
         public static int GetErrorString(int code, out string message)
         {
             message = DriverStatus.Message(code);
-            return 0;
+            return DriverStatus.Success;
         }
 
         /// <summary>JSON text {"dynamic":[usage items]} describing the last error, or {} when there was none.</summary>
@@ -124,7 +124,7 @@ namespace NationalInstruments.DAQmx.Simulated
                 if (lastError == null)
                 {
                     json = "{}";
-                    return 0;
+                    return DriverStatus.Success;
                 }
 
                 var items = new JArray();
@@ -139,7 +139,7 @@ namespace NationalInstruments.DAQmx.Simulated
                 }
 
                 json = new JObject { { "dynamic", items } }.ToString(Formatting.None);
-                return 0;
+                return DriverStatus.Success;
             }
         }
 
@@ -179,7 +179,7 @@ namespace NationalInstruments.DAQmx.Simulated
 
                 handle = nextHandle++;
                 Tasks[handle] = new SimTask { Name = name };
-                return 0;
+                return DriverStatus.Success;
             }
         }
 
@@ -188,7 +188,7 @@ namespace NationalInstruments.DAQmx.Simulated
         {
             lock (Sync)
             {
-                return Tasks.Remove(handle) ? 0 : Fail(DriverStatus.InvalidTaskHandle);
+                return Tasks.Remove(handle) ? DriverStatus.Success : Fail(DriverStatus.InvalidTaskHandle);
             }
         }
 
@@ -260,7 +260,7 @@ namespace NationalInstruments.DAQmx.Simulated
                 }
 
                 task.Channels.AddRange(created);
-                return 0;
+                return DriverStatus.Success;
             }
         }
 
@@ -271,7 +271,7 @@ namespace NationalInstruments.DAQmx.Simulated
             lock (Sync)
             {
                 int status = Resolve(handle, channel, out SimTask task, out List<Channel> channels);
-                if (status != 0)
+                if (status != DriverStatus.Success)
                 {
                     return status;
                 }
@@ -282,7 +282,7 @@ namespace NationalInstruments.DAQmx.Simulated
                     return Fail(DriverStatus.PropertyNotApplicable, channel: ch.Name, property: property);
                 }
 
-                return TryConvert(stored, out value) ? 0 : Fail(DriverStatus.InvalidPropertyValue, channel: ch.Name, property: property);
+                return TryConvert(stored, out value) ? DriverStatus.Success : Fail(DriverStatus.InvalidPropertyValue, channel: ch.Name, property: property);
             }
         }
 
@@ -292,7 +292,7 @@ namespace NationalInstruments.DAQmx.Simulated
             lock (Sync)
             {
                 int status = Resolve(handle, channel, out SimTask task, out List<Channel> channels);
-                if (status != 0)
+                if (status != DriverStatus.Success)
                 {
                     return status;
                 }
@@ -320,7 +320,7 @@ namespace NationalInstruments.DAQmx.Simulated
                     ch.Props[property] = value;
                 }
 
-                return 0;
+                return DriverStatus.Success;
             }
         }
 
@@ -330,7 +330,7 @@ namespace NationalInstruments.DAQmx.Simulated
             lock (Sync)
             {
                 int status = Resolve(handle, channel, out SimTask task, out List<Channel> channels);
-                if (status != 0)
+                if (status != DriverStatus.Success)
                 {
                     return status;
                 }
@@ -344,7 +344,7 @@ namespace NationalInstruments.DAQmx.Simulated
                 }
 
                 channels.ForEach(ch => ch.Props.Remove(property));
-                return 0;
+                return DriverStatus.Success;
             }
         }
 
@@ -364,7 +364,7 @@ namespace NationalInstruments.DAQmx.Simulated
                     return Fail(DriverStatus.PropertyNotApplicable, property: property);
                 }
 
-                return TryConvert(stored, out value) ? 0 : Fail(DriverStatus.InvalidPropertyValue, property: property);
+                return TryConvert(stored, out value) ? DriverStatus.Success : Fail(DriverStatus.InvalidPropertyValue, property: property);
             }
         }
 
@@ -396,7 +396,7 @@ namespace NationalInstruments.DAQmx.Simulated
                 }
 
                 task.Props[property] = value;
-                return 0;
+                return DriverStatus.Success;
             }
         }
 
@@ -404,8 +404,8 @@ namespace NationalInstruments.DAQmx.Simulated
         public static int CfgImplicitTiming(nuint handle, object sampleMode, ulong samplesPerChannel)
         {
             int status = SetTaskProperty(handle, "SampTimingType", "Implicit");
-            status = status != 0 ? status : SetTaskProperty(handle, "SampQuantSampMode", sampleMode);
-            return status != 0 ? status : SetTaskProperty(handle, "SampQuantSampPerChan", samplesPerChannel);
+            status = status != DriverStatus.Success ? status : SetTaskProperty(handle, "SampQuantSampMode", sampleMode);
+            return status != DriverStatus.Success ? status : SetTaskProperty(handle, "SampQuantSampPerChan", samplesPerChannel);
         }
 
         /// <summary>Removes a stored task property so the default comes back.</summary>
@@ -424,7 +424,7 @@ namespace NationalInstruments.DAQmx.Simulated
                 }
 
                 task.Props.Remove(property);
-                return 0;
+                return DriverStatus.Success;
             }
         }
 
@@ -484,11 +484,11 @@ namespace NationalInstruments.DAQmx.Simulated
                 switch ((action ?? string.Empty).ToUpperInvariant())
                 {
                     case "VERIFY":
-                        return task.Channels.Count == 0 ? Fail(DriverStatus.NoChannelsInTask, task: task.Name) : 0;
+                        return task.Channels.Count == 0 ? Fail(DriverStatus.NoChannelsInTask, task: task.Name) : DriverStatus.Success;
                     case "ABORT":
                     case "UNRESERVE":
                         task.Running = false;
-                        return 0;
+                        return DriverStatus.Success;
                     default:
                         return Fail(DriverStatus.InvalidTaskAction, task: task.Name);
                 }
@@ -522,7 +522,7 @@ namespace NationalInstruments.DAQmx.Simulated
                 }
 
                 result = func(task);
-                return 0;
+                return DriverStatus.Success;
             }
         }
 
@@ -576,7 +576,7 @@ namespace NationalInstruments.DAQmx.Simulated
             if (string.IsNullOrWhiteSpace(spec))
             {
                 channels.AddRange(task.Channels);
-                return channels.Count > 0 ? 0 : Fail(DriverStatus.ChannelNotInTask, channel: spec ?? string.Empty);
+                return channels.Count > 0 ? DriverStatus.Success : Fail(DriverStatus.ChannelNotInTask, channel: spec ?? string.Empty);
             }
 
             foreach (string raw in spec.Split(','))
@@ -596,7 +596,7 @@ namespace NationalInstruments.DAQmx.Simulated
                 }
             }
 
-            return 0;
+            return DriverStatus.Success;
         }
 
         private static Channel FindChannel(SimTask task, string name)
